@@ -1,0 +1,36 @@
+using System;
+
+namespace ApiGenerator.Contracts.GenerationAttributes.Class
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public class GenerateApi : Attribute
+    {
+        private ApiTarget[] _api = null;
+
+        private GenerateApi()
+        {
+
+        }
+
+
+        /// <summary>
+        /// Specifies that the API layers identified by the apiTargets parameter should be generated for this Request type
+        /// </summary>
+        /// <param name="apiTargets">ApiTargets that specify which Framework layers APIs will be generated for</param>
+        public GenerateApi(params ApiTarget[] apiTargets)
+        {
+            _api = apiTargets;
+        }
+    }
+}
+
+namespace ApiGenerator.Contracts.GenerationAttributes
+{
+    public enum ApiTarget
+    {
+        CmdletDirect,
+        CmdletRemote,
+        REST,
+        SOAP
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ApiGenerator.Contracts.GenerationAttributes.Parameter
+{
+    [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = false, Inherited = false)]
+    public class Pipeline : Attribute
+    {
+        public Pipeline()
+        {
+        }
+    }
+}

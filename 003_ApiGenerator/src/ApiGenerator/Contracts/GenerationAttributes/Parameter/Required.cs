@@ -1,0 +1,13 @@
+using System;
+
+namespace ApiGenerator.Contracts.GenerationAttributes.Parameter
+{
+    [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = false, Inherited = false)]
+    public class Required : Attribute
+    {
+        public Required()
+        {
+
+        }
+    }
+}

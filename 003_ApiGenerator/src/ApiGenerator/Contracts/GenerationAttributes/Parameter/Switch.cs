@@ -1,0 +1,15 @@
+using System;
+
+namespace ApiGenerator.Contracts.GenerationAttributes.Parameter
+{
+    [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = false, Inherited = false)]
+    public class Switch : Attribute
+    {
+
+        public Switch()
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace ApiGenerator.Contracts.Objects
+{
+    [Serializable]
+    public enum OutputRecordType
+    {
+        Debug,
+        Verbose,
+        Error,
+        Warning
+    }
+}

@@ -1,0 +1,7 @@
+namespace ApiGenerator.Contracts.SourceControl
+{
+    public interface ISourceControlOptions
+    {
+        string csprojlocation { get; set; }
+    }
+}

@@ -1,0 +1,267 @@
+namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+    using Aspose.Email;
+    using Aspose.Email.Mapi;
+    using global::AsposeFileConvert.MSG;
+    using global::Contracts.CommonContracts;
+    using global::Contracts.MSGConvert;
+    using global::Contracts.ImageContracts;
+    using EVVIVO.FileConvert.AsposeFileConvert.DOC;
+    using EVVIVO.FileConvert.Contracts;
+
+    /// <summary>
+    /// Used for MSG Files.
+    /// </summary>
+    public class MSGConverter : IMSGConverter
+    {
+        private const int DEFAULT_RESOLUTION = 96;
+        private const float SCALE = 1.0f;
+        private static Aspose.Email.License _license;
+
+        private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
+        {
+            { FileType.MSG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+        };
+
+        private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
+        {
+            { FileType.GIF, new List<SupportedFeatures> { SupportedFeatures.Page } },
+            { FileType.BMP, new List<SupportedFeatures> { SupportedFeatures.Page } },
+            { FileType.JPEG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+        };
+
+        private MapiMessage _message;
+        private DOCConverter _messageBody;
+        private MemoryStream _messageBodyStream;
+        private FileType _emailType;
+
+        public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedInputFileTypes
+        {
+            get => _supportedInputFileTypes;
+            set => _supportedInputFileTypes = value;
+        }
+
+        public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedOutputFileTypes
+        {
+            get => _supportedOutputFileTypes;
+            set => _supportedOutputFileTypes = value;
+        }
+
+        public bool AutoDisposesStream => false;
+
+        public IFileContainer FileContainer { get; set; }
+
+        public static License License
+        {
+            get
+            {
+                if (_license == null)
+                {
+                    _license = new Aspose.Email.License();
+                }
+
+                return _license;
+            }
+        }
+
+        public MSGConverter(Stream msgStream, FileType emailType)
+        {
+            int retryAttempt = 5;
+            do
+            {
+                try
+                {
+                    License.SetLicense(new MemoryStream(global::AsposeFileConvert.Resources.Aspose_Total));
+                    break;
+                }
+                catch (NullReferenceException ex)
+                {
+                    retryAttempt--;
+                    Thread.Sleep(1000);
+                    EventLog.WriteEntry("CS5", ex.ToString(), EventLogEntryType.Warning);
+                }
+            }
+            while (retryAttempt > 0);
+
+            _emailType = emailType;
+            _message = emailType == FileType.MSG ? msgStream != null ? MapiMessage.Load(msgStream, new MsgLoadOptions()) : new MapiMessage() : msgStream != null ? MapiMessage.Load(msgStream, new EmlLoadOptions()) : new MapiMessage();
+            _messageBodyStream = new MemoryStream();
+            _message.Save(_messageBodyStream, SaveOptions.DefaultMhtml);
+            _messageBody = new DOCConverter(_messageBodyStream, FileType.MHT);
+        
+            FileContainer = new MSGFileContainer(
+                msgStream,
+                MSGUtility.GetMSGMetada(_message, msgStream as FileStream));
+        }
+
+        public IPageMetadata GetPageMetadata(int index)
+        {
+            if (_messageBody == null)
+            {
+                return default(IPageMetadata);
+            }
+
+            return (this._messageBody).GetPageMetadata(index);
+        }
+
+        public int GetPageCount()
+        {
+            if (_messageBody == null)
+            {
+                return 0;
+            }
+
+            return this._messageBody.GetPageCount();
+        }
+
+        public IMSGFileMetadata GetMSGMetada()
+        {
+            if (FileContainer == null)
+            {
+                return new MSGFileMetadata();
+            }
+
+            return FileContainer.FileMetadata as MSGFileMetadata;
+        }
+
+        public void SaveTo(Stream output)
+        {
+            _message.Save(output);
+        }
+
+        public void SaveTo(string fileName)
+        {
+            _message.Save(fileName);
+        }
+
+        public void CloseStream(bool overrideAutoDispose = false)
+        {
+            if (!AutoDisposesStream || overrideAutoDispose)
+            {
+                FileContainer.ContainerStream.Close();
+            }
+        }
+
+        public void DisposeStream(bool overrideAutoDispose = false)
+        {
+            if (!AutoDisposesStream || overrideAutoDispose)
+            {
+                FileContainer.ContainerStream.Dispose();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (_messageBodyStream != null)
+            {
+                _messageBodyStream.Close();
+                _messageBodyStream.Dispose();
+            }
+
+            if (_messageBody != null)
+            {
+                _messageBody.CloseStream();
+                _messageBody.DisposeStream();
+                _messageBody.Dispose();
+            }
+
+            if (_message != null)
+            {
+                _message.Dispose();
+            }
+        }
+
+        public void InsertPage(Stream page, FileType streamFileType, int? insertIndex)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void ExtractPage(Stream output, int index, double? width, double? height, double? zoomFactor = null, FileType? outputFileType = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void ExtractPageAsImage(Stream output, int index, double? width = null, double? height = null, double? zoomFactor = null, FileType? outputFileType = null, IImageConvertOptions convertOptions = null)
+        {
+            if (_messageBody == null)
+            {
+                throw new NotSupportedException("Message body does not exist.");
+            }
+
+            if (index < 0 || index >= _messageBody.GetPageCount())
+            {
+                throw new ArgumentOutOfRangeException("index");
+            }
+
+            if (outputFileType.HasValue)
+            {
+                if (!global::FileConvert.Common.Utility.IsSupportedExtractFileType(_supportedOutputFileTypes, outputFileType.Value))
+                {
+                    throw new NotSupportedException($"ExtractPageAsImage is not supported for file type of {outputFileType}");
+                }
+            }
+
+            this._messageBody.ExtractPageAsImage(output, index, width, height, zoomFactor, outputFileType, convertOptions);
+        }
+
+        public int GetEmbeddedContentCount()
+        {
+            return MSGUtility.GetAttachmentCount(_message);
+        }
+
+        public string GetEmbeddedContentName(int index)
+        {
+            string attachmentName = "";
+            if (_message != null && MSGUtility.GetVisibleAttachments(_message) != null && index < MSGUtility.GetVisibleAttachments(_message).Count)
+            {
+                attachmentName = MSGUtility.GetVisibleAttachments(_message)[index].LongFileName;
+            }
+
+            return attachmentName;
+        }
+
+        public void GetEmbeddedContent(Stream output, int index)
+        {
+            if (_message != null && _message.Attachments != null && index < _message.Attachments.Count)
+            {
+                MSGUtility.GetVisibleAttachments(_message)[index].Save(output);
+            }
+        }
+
+        public FileStream GetMSGWithoutEmbeddedContent()
+        {
+            var fileExt = _emailType == FileType.EML? ".eml" : ".msg";
+            var tempFilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + fileExt);
+
+            using (FileStream fileStream = Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Create, FileAccess.Write))
+            {
+                this.FileContainer.ContainerStream.Position = 0;
+                this.FileContainer.ContainerStream.CopyTo(fileStream);
+            }
+
+            var reader = new MapiMessageReader(tempFilePath);
+            var updatedMessage = reader.ReadMessage();
+
+            foreach (MapiAttachment attachment in MSGUtility.GetVisibleAttachments(updatedMessage))
+            {
+                var attachmentIndex = updatedMessage.Attachments.IndexOf(attachment);
+                updatedMessage.Attachments.RemoveAt(attachmentIndex);
+            }
+
+            updatedMessage.Save(tempFilePath);
+
+            return Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Open, FileAccess.ReadWrite);
+        }
+
+        private bool IsSupportedExtractFileType(FileType outputFileType)
+        {
+            return _supportedOutputFileTypes.ContainsKey(outputFileType) && _supportedOutputFileTypes[outputFileType].Contains(SupportedFeatures.Page);
+        }
+    }
+}

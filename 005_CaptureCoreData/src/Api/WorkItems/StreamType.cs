@@ -1,0 +1,8 @@
+namespace Capture.Core.Data.Api.WorkItems
+{
+    public enum StreamType
+    {
+        FileStream,
+        MemoryStream,
+    }
+}

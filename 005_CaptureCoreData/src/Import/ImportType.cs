@@ -1,0 +1,10 @@
+namespace Capture.Core.Data.Import
+{
+	public enum ImportType
+	{
+		CSV,
+		BatchFolder,
+		KLPortableBatch,
+		Collate
+	}
+}

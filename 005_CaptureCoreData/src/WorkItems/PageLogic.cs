@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ApiGenerator.Contracts.GenerationAttributes;
+using ApiGenerator.Contracts.GenerationAttributes.Class;
+using ApiGenerator.Contracts.GenerationAttributes.Method;
+using ApiGenerator.Contracts.GenerationAttributes.Property;
+using ApiGenerator.Contracts.GenerationAttributes.Parameter;
+using ApiGenerator.Contracts.Objects;
+using Capture.Core.Data.Configuration;
+using Capture.Core.Data.Contracts;
+using Capture.Core.Data.Contracts.Configuration;
+using Capture.Core.Data.Contracts.WorkItems;
+using Capture.Core.Data.Api.Logic.Operational.WorkItemLogic;
+using Capture.Core.Utility;
+using Capture.Core.Data.Api.WorkItems;
+
+namespace Capture.Core.Data.WorkItems
+{
+    [GenerateApi(ApiTarget.WebClient)]
+    public class PageLogic
+    {
+        [ApiMethod(Verb = "Add", Noun = "Page")]
+        [DefaultParamSet( ParamSet = "None")]
+        public static ApiReturn<Page> Add(
+            [SessionInject]ApiParameter<ICluster> cluster,
+            [Required]
+            [Pipeline]ApiParameter<Document> document,
+            ApiParameter<Nullable<Guid>> specifiedGuid = null,
+            ApiParameter<Nullable<int>> index = null)
+        {
+            var output = new ApiReturn<Page>();
+
+            // get value from api parameters
+            var documentPtr = document.GetApiParameterValue(null);
+            var SpecifiedGuidPtr = specifiedGuid.GetApiParameterValue(new Guid?());
+            var IndexPtr = index.GetApiParameterValue(new Nullable<int>());
+
+            Logic.ThrowIfReadonly(documentPtr._ReadOnly);
+
+            Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
+
+            newItem = new Page
+            {
+                ParentDocumentId = documentPtr.Id,
+                CacheDatabase = documentPtr.CacheDatabase,
+                CachePath = documentPtr.CachePath,
+                Id = SpecifiedGuidPtr ?? Guid.NewGuid(),
+                PageFiles = new List<PageFile>(),
+                ParentBatchId = documentPtr.ParentBatchId,
+                Status = ItemStatus.Unknown,
+                Version = 1,
+                _readOnly = false,
+            };
+
+            if (IndexPtr != null && IndexPtr > -1)
+            {
+                documentPtr._Pages.Insert(IndexPtr.Value, newItem);
+            }
+            else
+            {
+                documentPtr._Pages.Add(newItem);
+            }
+
+            ResetIndex(documentPtr._Pages);
+
+            output.Payload = newItem;
+
+            DocumentMetadataLogic.Set(
+                cluster: cluster,
+                documentA: new ApiParameter<Document>(documentPtr),
+                nameSpaceA: new ApiParameter<string>("System"),
+                keyA: new ApiParameter<string>("DocumentChanged"),
+                valueA: new ApiParameter<string>(true.ToString()));
+
+            return output;
+        }
+
+        [ApiMethod(Verb = "Move", Noun = "Page")]
+        public static ApiReturn<Page> Move(
+            [SessionInject]ApiParameter<ICluster> cluster,
+            [Required]ApiParameter<Document> documentFrom,
+            [Required]ApiParameter<Page> page,
+            ApiParameter<int> newLocation,
+            ApiParameter<Document> documentTo = null)
+        {
+            var output = new ApiReturn<Page>();
+
+            // get value from api parameters
+            var DocumentFrom = documentFrom.GetApiParameterValue(null);
+            var PagePtr = page.GetApiParameterValue(null);
+            var NewLocation = newLocation.GetApiParameterValue(-1);
+            var DocumentTo = documentTo.GetApiParameterValue(null);
+
+            Logic.ThrowIfReadonly(DocumentFrom._ReadOnly);
+
+            if (documentTo != null && documentTo.HasValue) // Move to another document
+            {
+                PagePtr.ParentDocumentId = DocumentTo.Id;
+                DocumentTo._Pages.Insert(NewLocation, PagePtr);
+                DocumentFrom._Pages.Remove(PagePtr);
+
+                ResetIndex(DocumentTo._Pages);
+            }
+            else // Same document move the page
+            {
+                DocumentFrom._Pages.Remove(PagePtr);
+                DocumentFrom._Pages.Insert(NewLocation, PagePtr);
+            }
+
+            ResetIndex(DocumentFrom._Pages);
+
+            output.Payload = PagePtr;
+
+            DocumentMetadataLogic.Set(
+               cluster:cluster,
+               documentA: new ApiParameter<Document>(DocumentFrom),
+               nameSpaceA: new ApiParameter<string>("System"),
+               keyA: new ApiParameter<string>("DocumentChanged"),
+               valueA: new ApiParameter<string>(true.ToString()));
+
+            if (documentTo != null && documentTo.HasValue)
+            {
+                DocumentMetadataLogic.Set(
+               cluster:cluster,
+               documentA: new ApiParameter<Document>(DocumentTo),
+               nameSpaceA: new ApiParameter<string>("System"),
+               keyA: new ApiParameter<string>("DocumentChanged"),
+               valueA: new ApiParameter<string>(true.ToString()));
+            }
+
+            return output;
+        }
+
+        [ApiMethod(Verb = "Get", Noun = "Page")]
+        public static ApiReturn<Page[]> Get(
+            [SessionInject]ApiParameter<ICluster> cluster,
+            [Pipeline]ApiParameter<Document> document,
+            ApiParameter<Guid> pageId)
+        {
+            var output = new ApiReturn<Page[]>();
+
+            // get value from api parameters
+            var DocumentPtr = document.GetApiParameterValue(null);
+            var PageIdPtr = pageId.GetApiParameterValue(Guid.Empty);
+
+            var pages = DocumentPtr.Pages.Where(p => (PageIdPtr == Guid.Empty || p.Id == PageIdPtr)).ToArray();
+
+            output.Payload = pages;
+
+            return output;
+        }
+
+        private static void MergeRemovedMetadata(ICluster cluster, Document doc, Page page, string innerKey)
+        {
+            var docAdd = DocumentMetadataLogic
+                .Get((Cluster)cluster, doc, "System", innerKey).Payload.Count > 0
+                ? doc.Metadata["System"][innerKey]
+                : "";
+            var pageMetadata = PageMetadataLogic.Get((Cluster)cluster, page, "System", innerKey).Payload;
+            var pageAdd =
+                pageMetadata.Count > 0
+                    ? pageMetadata["System"][innerKey].Split(';')
+                    : new string[0];
+
+            var mergedString = string.Join(";", (docAdd.Split(';').ToList().Concat(pageAdd)).Where(v => !string.IsNullOrWhiteSpace(v)));
+
+            DocumentMetadataLogic.Set((Cluster)cluster,
+                documentA: doc,
+                nameSpaceA: "System",
+                keyA: innerKey,
+                valueA: mergedString);
+
+            DocumentMetadataLogic.Set((Cluster)cluster, documentA: doc, nameSpaceA: "System",
+                keyA: "Flush_Version_If_Increment",
+                valueA: "true");
+        }
+
+        [ApiMethod(Verb = "Remove", Noun = "Page")]
+        public static ApiReturn Remove(
+            [SessionInject]ApiParameter<ICluster> cluster,
+            [Required]ApiParameter<Document> document,
+            [Required]ApiParameter<Page> page)
+        {
+            var output = new ApiReturn();
+
+            // get value from api parameters
+            var clusterPtr = cluster.GetApiParameterValue(null);
+            var documentPtr = document.GetApiParameterValue(null);
+            var pagePtr = page.GetApiParameterValue(null);
+
+            Logic.ThrowIfReadonly(documentPtr._ReadOnly);
+
+            documentPtr._Pages.Remove(documentPtr._Pages.FirstOrDefault(p => p.Id == pagePtr.Id));
+
+            ResetIndex(documentPtr._Pages);
+
+            DocumentMetadataLogic.Set(cluster:cluster, documentA: new ApiParameter<Document>(documentPtr), nameSpaceA: new ApiParameter<string>("System"), keyA: new ApiParameter<string>("DocumentChanged"), valueA: new ApiParameter<string>(true.ToString()));
+
+            MergeRemovedMetadata(clusterPtr, documentPtr, pagePtr, "PageFilesAddedThisVersion");
+            MergeRemovedMetadata(clusterPtr, documentPtr, pagePtr, "PageFilesRemovedThisVersion");
+
+            return output;
+        }
+
+        [ApiMethod(Verb = "Copy", Noun = "Page")]
+        public static ApiReturn<Page> Copy(
+            [SessionInject]ApiParameter<ICluster> cluster,
+            [Pipeline]ApiParameter<Document> documentTo,
+            [Pipeline]ApiParameter<Page> page,
+            ApiParameter<Nullable<Guid>> specifiedId = null,
+            ApiParameter<Nullable<int>> index = null)
+        {
+            var output = new ApiReturn<Page>();
+
+            // get value from api parameters
+            var Cluster = cluster.GetApiParameterValue(null);
+            var DocumentTo = documentTo.GetApiParameterValue(null);
+            var PagePtr = page.GetApiParameterValue(null);
+            var SpecifiedId = specifiedId.GetApiParameterValue(new Guid?());
+            var Index = index.GetApiParameterValue(new int?());
+
+            Logic.ThrowIfReadonly(DocumentTo._ReadOnly);
+
+            Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
+
+            newItem = new Page
+            {
+                ParentDocumentId = DocumentTo.Id,
+                CacheDatabase = DocumentTo.CacheDatabase,
+                CachePath = DocumentTo.CachePath,
+                Id = SpecifiedId ?? Guid.NewGuid(),
+                PageFiles = new List<PageFile>(),
+                ParentBatchId = DocumentTo.ParentBatchId,
+                Status = ItemStatus.Unknown,
+                Version = 1,
+                _readOnly = PagePtr._readOnly,
+                _Metadata = PagePtr._Metadata,
+            };
+
+            if (PagePtr.PageFiles != null && PagePtr.PageFiles.Count > 0)
+            {
+                foreach (var pageFile in PagePtr.PageFiles)
+                {
+                    var pageFileCopyResult = PageFileLogic.Copy(
+                        cluster: cluster,
+                        page: new ApiParameter<Page>(newItem),
+                        pageFile: new ApiParameter<PageFile>(pageFile),
+                        specifiedId: new ApiParameter<Guid?>(),
+                        index: new ApiParameter<int?>());
+
+                    output.AppendOutputRecords(pageFileCopyResult.OutputRecords);
+
+                    if (pageFileCopyResult.HasErrors())
+                        return output;
+                }
+            }
+
+            if (Index != null && Index > -1)
+            {
+                DocumentTo._Pages.Insert(Index.Value, newItem);
+            }
+            else
+            {
+                DocumentTo._Pages.Add(newItem);
+            }
+
+            ResetIndex(DocumentTo._Pages);
+
+            output.Payload = newItem;
+
+            DocumentMetadataLogic.Set(
+                cluster: cluster,
+                documentA: new ApiParameter<Document>(DocumentTo),
+                nameSpaceA: new ApiParameter<string>("System"),
+                keyA: new ApiParameter<string>("DocumentChanged"),
+                valueA: new ApiParameter<string>(true.ToString()));
+
+            return output;
+        }
+
+        private static void ResetIndex(List<Page> pages)
+        {
+            for (var i = 0; i < pages.Count; i++)
+            {
+                pages[i].Index = i;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Capture.Core.Data.WorkItems
+{
+	public enum ProcessingLevel
+	{
+		Batch,
+		Document,
+		Page,
+		Job
+	}
+}

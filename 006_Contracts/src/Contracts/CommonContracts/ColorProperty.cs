@@ -1,0 +1,8 @@
+namespace Contracts.CommonContracts {
+    public enum ColorProperty {
+        BlackAndWhite,
+        Grayscale,
+        Rgb,
+        Undefined
+    }
+}

@@ -1,0 +1,11 @@
+namespace Contracts {
+    public enum MessageConverterType {
+        Legacy,
+        MAPI
+    }
+
+    public enum FileConverterType {
+        Aspose,
+        DataLogics
+    }
+}

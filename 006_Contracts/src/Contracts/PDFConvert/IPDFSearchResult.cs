@@ -1,0 +1,5 @@
+namespace Contracts.PDFConvert{
+	public interface IPDFSearchResult{
+		int PageNumber { get; set; }
+	}
+}

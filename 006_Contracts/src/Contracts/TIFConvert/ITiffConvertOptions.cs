@@ -1,0 +1,8 @@
+using Contracts.ImageContracts;
+
+namespace Contracts.TIFConvert {
+    public interface ITiffConvertOptions : IGenericConvertOptions {
+        bool ConfigureFiles { get; set; }
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace EVVIVO.FileConvert.Contracts {
+    public enum FileCompression {
+        CCITT4,
+        CCITT3,
+        Rle,
+        LZW,
+        None,
+        JPEG
+    }
+}

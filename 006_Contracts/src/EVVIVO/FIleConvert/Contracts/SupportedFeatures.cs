@@ -1,0 +1,8 @@
+namespace EVVIVO.FileConvert.Contracts {
+    public enum SupportedFeatures {
+        Conversion = 0,
+        Search,
+        StructureChanges,
+        Insert
+    }
+}

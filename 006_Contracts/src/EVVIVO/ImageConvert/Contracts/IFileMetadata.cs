@@ -1,0 +1,7 @@
+using EVVIVO.FileConvert.Contracts;
+
+namespace EVVIVO.ImageConvert.Contracts {
+    public interface IFileMetadata {
+        FileType FileType { get; set; }
+    }
+}

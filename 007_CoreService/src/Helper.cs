@@ -1,0 +1,6 @@
+namespace CoreService
+{
+    using Capture.Core.Data.Api.WorkItems;
+
+ 
+}

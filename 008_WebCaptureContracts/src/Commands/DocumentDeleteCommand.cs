@@ -1,0 +1,13 @@
+using System;
+namespace WebCapture.Contracts.Commands
+{
+    public class DocumentDeleteCommand : ICommand
+    {
+        public Guid InstanceId { get; set; }
+
+        public string BatchName { get; set; }
+        public Guid DocumentId { get; set; }
+
+        public WebCaptureCommand Command { get; set; } = WebCaptureCommand.DocumentDeleteCommand;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+namespace WebCapture.Contracts.Commands
+{
+    public class ImageRotateCommand : ICommand
+    {
+        public Guid InstanceId { get; set; }
+        public string BatchName { get; set; }
+        public Guid DocumentId { get; set; }
+        public Guid ImageId { get; set; }
+        public int RotateDegrees { get; set; }
+
+        public WebCaptureCommand Command { get; set; } = WebCaptureCommand.ImageRotateCommand;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+namespace WebCapture.Contracts.Commands
+{
+    public class OpenBatchCommand : ICommand
+    {
+        public Guid InstanceId { get; set; }
+
+        public string BatchName { get; set; }
+        public WebCaptureCommand Command { get; set; } = WebCaptureCommand.OpenBatchCommand;
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Config
+{
+    public interface IBatchSQLiteConfig
+    {
+        string BatchRelativeFileName { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Config
+{
+    public interface IDocumentFileSQLiteConfig
+    {
+        string DocumentFileRelativeFileName { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Config
+{
+    public interface IImageSQLiteConfig
+    {
+        string ImageRelativeFileName { get; }
+    }
+}

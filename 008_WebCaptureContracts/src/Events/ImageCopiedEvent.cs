@@ -1,0 +1,19 @@
+namespace WebCapture.Contracts.Events
+{
+   using System;
+   using Structure;
+
+   public class ImageCopiedEvent : IEvent
+   {
+      public Guid InstanceId { set; get; }
+
+      public string SourceBatchName { set; get; }
+      public Guid SourceDocumentId { set; get; }
+      public Guid ImageId { set; get; }
+      public Guid TargetDocumentId { set; get; }
+      public int TargetPageNumber { set; get; }
+      public Batch Batch { get; set; }
+
+      public WebCaptureEvent EventId { set; get; } = WebCaptureEvent.ImageCopiedEvent;
+   }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace WebCapture.Contracts
+{
+    public interface IRunActionOnUIThread
+    {
+        void RunAction(Action act);
+    }
+}

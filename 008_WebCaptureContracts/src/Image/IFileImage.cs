@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Image
+{
+    public interface IFileImage : IImage
+    {
+        string FilePath { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Image
+{
+    public interface IProvideLength
+    {
+        long GetLength();
+    }
+}

@@ -1,0 +1,10 @@
+namespace WebCapture.Contracts
+{
+   using System;
+
+   public class SeparationAction
+   {
+      public Guid? ContentTypeId { get; set; }
+      public bool RequiresRemoval { get; set; }
+   }
+}

@@ -1,0 +1,9 @@
+using CoreService;
+
+namespace WebCapture.Contracts.Services
+{
+    public interface IMTOMServiceFactory
+    {
+        ICoreServiceMTOM CreateInstance(string mtomServiceURL, string xmlBindingInformation);
+    }
+}

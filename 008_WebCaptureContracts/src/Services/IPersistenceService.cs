@@ -1,0 +1,7 @@
+namespace WebCapture.Contracts.Services
+{
+    public interface IPersistenceService
+    {
+        string GetConnectionStringName();
+    }
+}

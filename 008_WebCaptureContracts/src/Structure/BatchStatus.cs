@@ -1,0 +1,5 @@
+namespace WebCapture.Contracts.Structure
+{
+
+    public enum BatchStatus { InProgress, Uploading, Error }
+}

@@ -1,0 +1,7 @@
+namespace EVVIVO.Nuance
+{
+    public class Constants
+    {
+        public const string EngineTimeoutName = "KLEngineTimeout";
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebCapture.Security
+{
+	public class TokenString
+	{
+		public string Token { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace Capture.Core.Data.Contracts.Configuration
+{
+	public enum DatabaseType
+	{
+		Cache,
+		Configuration,
+		Monitoring,
+		Reporting
+	}
+}

@@ -1,0 +1,31 @@
+using Capture.Core.Data.Contracts.Access;
+using Capture.Core.Data.Contracts.Management;
+
+namespace Capture.Core.Data.Contracts.Configuration
+{
+	public interface ICacheDatabase : IManagementObject<int>
+	{
+        [ManagementProperty]
+		string Server { get; set; }
+        [ManagementProperty]
+		string Instance { get; set; }
+        [ManagementProperty]
+		string Port { get; set; }
+        [ManagementProperty]
+		string Name { get; set; }
+        [ManagementProperty]
+		string UserName { get; set; }
+        [ManagementProperty]
+		string Password { get; set; }
+        [ManagementProperty]
+		bool Active { get; set; }
+        [ManagementProperty]
+		string DbPostPend { get; set; }
+        [ManagementProperty]
+		bool VersioningEnabled { get; set; }
+        ICacheDB Database { get; set; }
+        [ManagementProperty(ManagementPropertyType.SQLIdentity)]
+		int ID { get; set; }
+
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Capture.Core.Data.Contracts.Management {
+    [AttributeUsage(AttributeTargets.Property)]
+    public class ManagementIdentityProperty : Attribute {
+        public ManagementIdentityProperty() { }
+    }
+}

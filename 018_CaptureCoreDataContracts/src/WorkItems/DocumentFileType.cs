@@ -1,0 +1,8 @@
+namespace Capture.Core.Data.Contracts.WorkItems
+{
+    public enum DocumentFileType
+    {
+        Input,
+        Output
+    }
+}

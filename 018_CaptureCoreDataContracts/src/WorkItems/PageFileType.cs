@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace Capture.Core.Data.Contracts.WorkItems
+{
+    [DataContract]
+    public enum PageFileType
+    {
+        [EnumMember]
+        Raw = 0,
+        [EnumMember]
+        CompressedRaw = 1,
+        [EnumMember]
+        CompressedScaled = 2,
+        [EnumMember]
+        Thumbnail = 3
+    }
+}

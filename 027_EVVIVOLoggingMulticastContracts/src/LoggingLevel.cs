@@ -1,0 +1,7 @@
+namespace EVVIVO.Logging.Multicast.Contracts
+{
+    public enum LoggingLevel
+    {
+        Always, Critical, Error, Warning, Informational, Verbose
+    }
+}
