@@ -23,7 +23,7 @@ namespace FileConvert.Common
 
         public static bool IsSupportedExtractFileType(IDictionary<FileType, IEnumerable<SupportedFeatures>> supportedOutputFileTypes, FileType fileType)
         {
-            return supportedOutputFileTypes.ContainsKey(fileType) && supportedOutputFileTypes[fileType].Contains(SupportedFeatures.Extract);
+            return supportedOutputFileTypes.ContainsKey(fileType) && supportedOutputFileTypes[fileType].Contains(SupportedFeatures.Conversion);
         }
 
         /// <summary>
@@ -37,12 +37,12 @@ namespace FileConvert.Common
             }
 
             var extractSupportedOutputFileTypes = supportedOutputFileTypes
-                .Where(soft => soft.Value.Contains(SupportedFeatures.Extract));
+                .Where(soft => soft.Value.Contains(SupportedFeatures.Conversion));
 
             // When no type supports extract, the default is PDF. Otherwise it is the first
             // matching entry in the dictionary's enumeration order.
             return !extractSupportedOutputFileTypes.Any() ?
-                FileType.PDF :
+                FileType.Pdf :
                 extractSupportedOutputFileTypes.First().Key;
         }
 
@@ -287,13 +287,13 @@ namespace FileConvert.Common
             switch (outputFileType)
             {
                 case FileType.JPEG2000:
-                case FileType.JPEG:
+                case FileType.Jpeg:
                     return ImageCodecInfo.GetImageEncoders().SingleOrDefault(c => c.MimeType == @"image/jpeg");
-                case FileType.Bitmap:
+                case FileType.Bmp:
                     return ImageCodecInfo.GetImageEncoders().SingleOrDefault(c => c.MimeType == @"image/bmp");
-                case FileType.PNG:
+                case FileType.Png:
                     return ImageCodecInfo.GetImageEncoders().SingleOrDefault(c => c.MimeType == @"image/png");
-                case FileType.GIF:
+                case FileType.Gif:
                     return ImageCodecInfo.GetImageEncoders().SingleOrDefault(c => c.MimeType == @"image/gif");
                 default:
                     // Any type not listed falls back to the TIFF encoder. SingleOrDefault returns
@@ -307,10 +307,10 @@ namespace FileConvert.Common
             int gdiCompression = -1;
             switch (compression)
             {
-                case FileCompression.CCITTFour:
+                case FileCompression.CCITT4:
                     gdiCompression = (int)EncoderValue.CompressionCCITT4;
                     break;
-                case FileCompression.CCITTThree:
+                case FileCompression.CCITT3:
                     gdiCompression = (int)EncoderValue.CompressionCCITT3;
                     break;
                 case FileCompression.LZW:
@@ -359,13 +359,13 @@ namespace FileConvert.Common
             switch (outputFileType)
             {
                 case FileType.JPEG2000:
-                case FileType.JPEG:
+                case FileType.Jpeg:
                     return ImageFormat.Jpeg;
-                case FileType.Bitmap:
+                case FileType.Bmp:
                     return ImageFormat.Bmp;
-                case FileType.PNG:
+                case FileType.Png:
                     return ImageFormat.Png;
-                case FileType.GIF:
+                case FileType.Gif:
                     return ImageFormat.Gif;
                 default:
                     // Unlisted types are saved as TIFF, which matches the codec choice in

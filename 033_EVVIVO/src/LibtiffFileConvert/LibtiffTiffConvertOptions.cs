@@ -39,7 +39,7 @@ namespace LibtiffFileConvert
                 case FileCompression.None:
                     return (int)TiffCompression.NONE;
 
-                case FileCompression.RLL:
+                case FileCompression.Rle:
                     return (int)TiffCompression.CCITTRLE;
 
                 case FileCompression.CCITT3:

@@ -5,6 +5,8 @@ namespace EVVIVO.FileConvert.Contracts {
         Rle,
         LZW,
         None,
-        JPEG
+        JPEG,
+        Color,
+        Mono
     }
 }

@@ -23,6 +23,7 @@ namespace EVVIVO.FileConvert.Contracts {
         Rtf,
         Txt,
         NotSet,
-        Unsupported
+        Unsupported,
+        JPEG2000
     }
 }

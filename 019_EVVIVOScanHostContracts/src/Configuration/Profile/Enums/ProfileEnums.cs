@@ -121,4 +121,10 @@ namespace EVVIVO.ScanHost.Contracts.Configuration.Profile.Enums
         CurrentDocument,
         Lock
     }
+
+    public enum ReleaseTarget
+    {
+        Process,
+        Workflow
+    }
 }

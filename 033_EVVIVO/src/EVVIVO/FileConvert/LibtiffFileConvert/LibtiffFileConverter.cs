@@ -32,54 +32,54 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
         {
             {
-                FileType.BMP,
+                FileType.Bmp,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.GIF,
+                FileType.Gif,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.TIF,
+                FileType.Tif,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT,
-                    SupportedFeatures.MERGE_SUPPORT
+                    SupportedFeatures.Conversion,
+                    SupportedFeatures.Insert
                 }
             },
             {
-                FileType.TIFF,
+                FileType.Tiff,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT,
-                    SupportedFeatures.MERGE_SUPPORT
+                    SupportedFeatures.Conversion,
+                    SupportedFeatures.Insert
                 }
             },
             {
-                FileType.JPG,
+                FileType.Jpg,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.JPEG,
+                FileType.Jpeg,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.PNG,
+                FileType.Png,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             }
         };
@@ -99,24 +99,24 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
         {
             {
-                FileType.JPEG,
+                FileType.Jpeg,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.TIFF,
+                FileType.Tiff,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             },
             {
-                FileType.TIF,
+                FileType.Tif,
                 new List<SupportedFeatures>()
                 {
-                    SupportedFeatures.EXTRACT_SUPPORT
+                    SupportedFeatures.Conversion
                 }
             }
         };
@@ -175,7 +175,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
         public void ExtractPageAsImage(Stream output, int index, double? width, double? height, double? zoomFactor = null,
             FileType? outputFileType = null, IImageConvertOptions convertOptions = null)
         {
-            if (outputFileType != FileType.TIFF && outputFileType != FileType.TIF)
+            if (outputFileType != FileType.Tiff && outputFileType != FileType.Tif)
             {
                 using (var bmp = this.myTiffStream.GetPage(index))
                 {
@@ -366,7 +366,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
 
         public void MergeImage(Stream stream, FileType fileType, IImageConvertOptions convertOptions = null)
         {
-            if (!this.SupportedInputFileTypes[fileType].Contains(SupportedFeatures.MERGE_SUPPORT))
+            if (!this.SupportedInputFileTypes[fileType].Contains(SupportedFeatures.Insert))
             {
                 throw new NotSupportedException(String.Format("MergeImage is not supported for file format of {0}", fileType));
             }
@@ -381,7 +381,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
         {
             get
             {
-                return FileType.TIFF;
+                return FileType.Tiff;
             }
             set
             {
@@ -851,13 +851,13 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                 System.Drawing.Bitmap retBmp = (System.Drawing.Bitmap)image.Clone();
                 switch (angle)
                 {
-                    case global::Contracts.TIFConvert.TIFRotation.Degree90:
+                    case global::Contracts.TIFConvert.TIFRotation.Ninety:
                         retBmp.RotateFlip(RotateFlipType.Rotate90FlipNone);
                         break;
-                    case global::Contracts.TIFConvert.TIFRotation.Degree180:
+                    case global::Contracts.TIFConvert.TIFRotation.OneEighty:
                         retBmp.RotateFlip(RotateFlipType.Rotate180FlipNone);
                         break;
-                    case global::Contracts.TIFConvert.TIFRotation.Degree270:
+                    case global::Contracts.TIFConvert.TIFRotation.TwoSeventy:
                         retBmp.RotateFlip(RotateFlipType.Rotate270FlipNone);
                         break;
                 }

@@ -1,0 +1,4 @@
+namespace Contracts.ImageContracts {
+    public interface IImageConvertOptions {
+    }
+}

@@ -1,0 +1,4 @@
+namespace EVVIVO.FIleConvert.Contracts.ImageConvert.TIFConvert {
+    public interface ITIFConverter : IImageConverter {
+    }
+}

@@ -1,0 +1,6 @@
+namespace EVVIVO.ScanHost.Contracts.Configuration.Profile
+{
+    public class CompressionSettings
+    {
+    }
+}

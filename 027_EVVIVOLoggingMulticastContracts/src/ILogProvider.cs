@@ -1,0 +1,6 @@
+namespace EVVIVO.Logging.Multicast.Contracts
+{
+    public interface ILogProvider
+    {
+    }
+}

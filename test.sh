@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds every project of Capture.sln and runs all tests under Mono; the last line gives the totals.
+set -eo pipefail
+cd "$(dirname "$0")"
+dotnet build Capture.sln -nologo -v quiet -clp:ErrorsOnly
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+status=0
+mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/*/bin/Debug/*.Tests.dll -noshadow -xml TestResults.xml || status=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+assemblies = ET.parse("TestResults.xml").getroot().findall("assembly")
+passed = sum(int(a.get("passed")) for a in assemblies)
+failed = sum(int(a.get("failed")) + int(a.get("errors", 0)) for a in assemblies)
+print(f"{passed} passed, {failed} failed")
+PY
+exit $status
