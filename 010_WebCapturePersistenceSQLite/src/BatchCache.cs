@@ -86,7 +86,7 @@ namespace WebCapture.Persistence.SQLite
                 return new Batch()
                 {
                     BatchName = SQLiteUtility.ReadString(reader, 0),
-                    Status = (BatchStatus)(!string.IsNullOrWhiteSpace(SQLiteUtility.ReadString(reader, 1)) ? Enum.Parse(typeof(BatchStatus), SQLiteUtility.ReadString(reader, 1)) : BatchStatus.NotStarted),
+                    Status = (BatchStatus)(!string.IsNullOrWhiteSpace(SQLiteUtility.ReadString(reader, 1)) ? Enum.Parse(typeof(BatchStatus), SQLiteUtility.ReadString(reader, 1)) : BatchStatus.InProgress),
                     StatusInformation = SQLiteUtility.ReadString(reader, 2),
                     Documents = JsonConvert.DeserializeObject<List<Document>>(SQLiteUtility.ReadString(reader, 3)),
                     Profile = JsonConvert.DeserializeObject<ScanProfile>(SQLiteUtility.ReadString(reader, 4)),

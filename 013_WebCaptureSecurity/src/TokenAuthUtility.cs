@@ -77,7 +77,10 @@ namespace WebCapture.Security
 
                     logger.Critical($"Web socket connection attempted from an unauthorized origin. Origin was {origin}. Accepted origins are {currentAcceptedOrigins}");
 
-                    if (showOriginAddDialog(origin, currentAcceptedOrigins))
+                    bool addOrigin;
+                    try { addOrigin = showOriginAddDialog(origin, currentAcceptedOrigins); }
+                    catch (Exception e) { logger.Error("The prompt for an untrusted host could not be shown.", e); addOrigin = false; }
+                    if (addOrigin)
                     {
                         rejectedOrigin = "";
                         var updatedOrigins = origins.ToList();

@@ -1,3 +1,5 @@
+using Autofac;
+
 namespace WebCapture.Persistence.SQLite.IOC
 {
     public class PersistenceModule : Autofac.Module

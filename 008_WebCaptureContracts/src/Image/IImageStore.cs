@@ -1,0 +1,6 @@
+namespace WebCapture.Contracts.Image
+{
+    public interface IImageStore : IImageCache<IFileImage>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WebCapture.Contracts.Image
+{
+    public interface IThumbnailCache : IImageCache<IImage>
+    {
+    }
+}

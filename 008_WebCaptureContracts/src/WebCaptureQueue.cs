@@ -1,0 +1,4 @@
+namespace WebCapture.Contracts
+{
+    public enum WebCaptureQueue { ImageProcess, BATCHSTRUCTURE, BATCHINFORMATION }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DispatchLayer.Contracts.Domain
+{
+    public class BatchToken
+    {
+        public Guid BatchId { get; set; }
+    }
+}
