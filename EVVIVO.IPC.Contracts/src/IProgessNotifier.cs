@@ -1,0 +1,7 @@
+namespace EVVIVO.IPC.Contracts
+{
+    public interface IProgessNotifier<T> where T : IWorkerProgressResponse
+    {
+        void Notify(T progress);
+    }
+}

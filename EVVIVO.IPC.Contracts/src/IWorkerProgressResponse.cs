@@ -1,0 +1,6 @@
+namespace EVVIVO.IPC.Contracts
+{
+    public interface IWorkerProgressResponse
+    {
+    }
+}
