@@ -1,0 +1,8 @@
+namespace EVVIVO.FileProcessing.Common.Configuration.Values
+{
+    public class IntegerParameterValue
+    {
+        public string Name { get; set; }
+        public int Value { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace EVVIVO.ImageProcessing.Barcode.Contracts
+{
+    public enum ReadDirection
+    {
+        Forward,
+        Backward,
+        Left,
+        Right
+    }
+}
