@@ -7,6 +7,7 @@ namespace EVVIVO.FileConvert.Contracts {
         None,
         JPEG,
         Color,
-        Mono
+        Mono,
+        Flate
     }
 }

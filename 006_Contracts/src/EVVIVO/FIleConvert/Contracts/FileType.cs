@@ -24,6 +24,13 @@ namespace EVVIVO.FileConvert.Contracts {
         Txt,
         NotSet,
         Unsupported,
-        JPEG2000
+        JPEG2000,
+        BigTiff,
+        SVG,
+        Mhtml,
+        MsgNamed,
+        MsgUnnamed,
+        Odt,
+        AlphabetCount
     }
 }

@@ -3,6 +3,8 @@ namespace EVVIVO.FileConvert.Contracts {
         Conversion = 0,
         Search,
         StructureChanges,
-        Insert
+        Insert,
+        Password,
+        ReturnFiletype
     }
 }

@@ -1,0 +1,6 @@
+using EVVIVO.FileConvert.Contracts;
+
+namespace Contracts.PPTConvert {
+    public interface IPPTConverter : IFileConverter {
+    }
+}

@@ -1,0 +1,4 @@
+namespace EVVIVO.FileConvert.Contracts.DOCConvert {
+    public interface IDOCConverter : IFileConverter {
+    }
+}

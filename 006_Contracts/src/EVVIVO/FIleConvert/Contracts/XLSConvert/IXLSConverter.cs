@@ -1,0 +1,6 @@
+using EVVIVO.FileConvert.Contracts;
+
+namespace EVVIVO.FIleConvert.Contracts.XLSConvert {
+    public interface IXLSConverter : IFileConverter {
+    }
+}
