@@ -17,7 +17,7 @@ namespace AsposeFileConvert
                 case EVVIVO.FileConvert.Contracts.FileCompression.CCITT3:
                     type = PdfDevice.CompressionType.CCITT3;
                     break;
-                case EVVIVO.FileConvert.Contracts.FileCompression.RLE:
+                case EVVIVO.FileConvert.Contracts.FileCompression.Rle:
                     type = PdfDevice.CompressionType.RLE;
                     break;
                 case EVVIVO.FileConvert.Contracts.FileCompression.None:

@@ -16,7 +16,7 @@ namespace AsposeFileConvert.LegacyMessage
             }
             return new EVVIVO.FileConvert.AsposeFileConvert.MSG.MSGFileMetadata()
             {
-                FileType = FileType.MSG,
+                FileType = FileType.Msg,
                 Title = msgStream != null && !string.IsNullOrWhiteSpace(msgStream.Name) ? Path.GetFileNameWithoutExtension(msgStream.Name) : string.Empty,
                 Subject = message.Subject,
                 To = ConvertMailAddressesToString(message.To),
@@ -79,13 +79,13 @@ namespace AsposeFileConvert.LegacyMessage
 
         public static MessageSensitivity GetMessageSensitivity(MailMessage message)
         {
-            MessageSensitivity messageSensitivity = MessageSensitivity.None;
+            MessageSensitivity messageSensitivity = MessageSensitivity.Normal;
             if (message != null)
             {
                 switch (message.Sensitivity)
                 {
                     case MailSensitivity.Normal:
-                        messageSensitivity = MessageSensitivity.None;
+                        messageSensitivity = MessageSensitivity.Normal;
                         break;
                     case MailSensitivity.Personal:
                         messageSensitivity = MessageSensitivity.Personal;

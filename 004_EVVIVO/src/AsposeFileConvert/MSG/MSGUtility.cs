@@ -18,7 +18,7 @@ namespace AsposeFileConvert.MSG
             }
             return new EVVIVO.FileConvert.AsposeFileConvert.MSG.MSGFileMetadata()
             {
-                FileType = FileType.MSG,
+                FileType = FileType.Msg,
                 Title = msgStream != null && !string.IsNullOrWhiteSpace(msgStream.Name) ? Path.GetFileNameWithoutExtension(msgStream.Name) : string.Empty,
                 Subject = message.Subject,
                 To = ConvertToEmailList(message.Recipients, MapiRecipientType.MAPI_TO),
@@ -43,13 +43,13 @@ namespace AsposeFileConvert.MSG
 
         public static MessageSensitivity GetMessageSensitivity(MapiMessage message)
         {
-            MessageSensitivity messageSensitivity = MessageSensitivity.None;
+            MessageSensitivity messageSensitivity = MessageSensitivity.Normal;
             if (message != null)
             {
                 switch (message.Sensitivity)
                 {
                     case Aspose.Email.Storage.Pst.MapiSensitivity.None:
-                        messageSensitivity = MessageSensitivity.None;
+                        messageSensitivity = MessageSensitivity.Normal;
                         break;
                     case Aspose.Email.Storage.Pst.MapiSensitivity.Personal:
                         messageSensitivity = MessageSensitivity.Personal;

@@ -8,7 +8,6 @@ using EVVIVO.FileConvert.Contracts;
 using FileConvert.Common;
 using EVVIVO.FileConvert.Contracts.DOCConvert;
 using Aspose.Words;
-using Aspose.Words.Fonts;
 namespace EVVIVO.FileConvert.AsposeFileConvert.DOC
 {
     public class DOCConverter : IDOCConverter
@@ -19,16 +18,16 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.DOC
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes =
             new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
             {
-                { FileType.DOCX, new List<SupportedFeatures> { SupportedFeatures.Read } },
-                { FileType.DOC, new List<SupportedFeatures> { SupportedFeatures.Read } }
+                { FileType.Docx, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+                { FileType.Doc, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
             };
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes =
             new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
             {
-                { FileType.JPEG, new List<SupportedFeatures> { SupportedFeatures.Read } },
-                { FileType.JPG, new List<SupportedFeatures> { SupportedFeatures.Read } },
-                { FileType.PNG, new List<SupportedFeatures> { SupportedFeatures.Read } }
+                { FileType.Jpeg, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+                { FileType.Jpg, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+                { FileType.Png, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
             };
 
         public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedInputFileTypes

@@ -1,7 +1,6 @@
 using Contracts.CommonContracts;
 using EVVIVO.FileConvert.Contracts;
 using Aspose.Words;
-using Aspose.Words.Saving;
 
 namespace EVVIVO.FileConvert.AsposeFileConvert.DOC
 {

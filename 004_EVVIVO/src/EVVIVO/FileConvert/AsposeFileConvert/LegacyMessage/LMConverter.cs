@@ -25,14 +25,14 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.MSG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+            { FileType.Msg, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
         };
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.GIF, new List<SupportedFeatures> { SupportedFeatures.Page } },
-            { FileType.BMP, new List<SupportedFeatures> { SupportedFeatures.Page } },
-            { FileType.JPEG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+            { FileType.Gif, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+            { FileType.Bmp, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+            { FileType.Jpeg, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
         };
 
         private MailMessage _message;
@@ -90,7 +90,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
             _message = msgStream != null ? Aspose.Email.MailMessage.Load(msgStream) : new Aspose.Email.MailMessage();
             _messageBodyStream = new MemoryStream();
             _message.Save(_messageBodyStream, SaveOptions.DefaultMhtml);
-            _messageBody = new DOCConverter(_messageBodyStream, FileType.MHT);
+            _messageBody = new DOCConverter(_messageBodyStream, FileType.Mhtml);
          
 
             FileContainer = new LMFileContainer(
@@ -256,7 +256,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
 
         private bool IsSupportedExtractFileType(FileType outputFileType)
         {
-            return _supportedOutputFileTypes.ContainsKey(outputFileType) && _supportedOutputFileTypes[outputFileType].Contains(SupportedFeatures.Page);
+            return _supportedOutputFileTypes.ContainsKey(outputFileType) && _supportedOutputFileTypes[outputFileType].Contains(SupportedFeatures.Conversion);
         }
     }
 }

@@ -26,14 +26,14 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.MSG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+            { FileType.Msg, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
         };
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.GIF, new List<SupportedFeatures> { SupportedFeatures.Page } },
-            { FileType.BMP, new List<SupportedFeatures> { SupportedFeatures.Page } },
-            { FileType.JPEG, new List<SupportedFeatures> { SupportedFeatures.Page } }
+            { FileType.Gif, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+            { FileType.Bmp, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+            { FileType.Jpeg, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
         };
 
         private MapiMessage _message;
@@ -90,10 +90,10 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
             while (retryAttempt > 0);
 
             _emailType = emailType;
-            _message = emailType == FileType.MSG ? msgStream != null ? MapiMessage.Load(msgStream, new MsgLoadOptions()) : new MapiMessage() : msgStream != null ? MapiMessage.Load(msgStream, new EmlLoadOptions()) : new MapiMessage();
+            _message = emailType == FileType.Msg ? msgStream != null ? MapiMessage.Load(msgStream, new MsgLoadOptions()) : new MapiMessage() : msgStream != null ? MapiMessage.Load(msgStream, new EmlLoadOptions()) : new MapiMessage();
             _messageBodyStream = new MemoryStream();
             _message.Save(_messageBodyStream, SaveOptions.DefaultMhtml);
-            _messageBody = new DOCConverter(_messageBodyStream, FileType.MHT);
+            _messageBody = new DOCConverter(_messageBodyStream, FileType.Mhtml);
         
             FileContainer = new MSGFileContainer(
                 msgStream,
@@ -236,7 +236,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
 
         public FileStream GetMSGWithoutEmbeddedContent()
         {
-            var fileExt = _emailType == FileType.EML? ".eml" : ".msg";
+            var fileExt = _emailType == FileType.Eml? ".eml" : ".msg";
             var tempFilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + fileExt);
 
             using (FileStream fileStream = Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Create, FileAccess.Write))
@@ -261,7 +261,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
 
         private bool IsSupportedExtractFileType(FileType outputFileType)
         {
-            return _supportedOutputFileTypes.ContainsKey(outputFileType) && _supportedOutputFileTypes[outputFileType].Contains(SupportedFeatures.Page);
+            return _supportedOutputFileTypes.ContainsKey(outputFileType) && _supportedOutputFileTypes[outputFileType].Contains(SupportedFeatures.Conversion);
         }
     }
 }

@@ -31,20 +31,20 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
     private Document _document;
     public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedInputFileTypes { get; set; } = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
     {
-      {FileType.PDF, new List<SupportedFeatures>(){SupportedFeatures.Search, SupportedFeatures.ReturnFiletype} },
-      {FileType.TIF, new List<SupportedFeatures>(){SupportedFeatures.Import} },
-      {FileType.TIFF, new List<SupportedFeatures>(){SupportedFeatures.Import} }
+      {FileType.Pdf, new List<SupportedFeatures>(){SupportedFeatures.Search, SupportedFeatures.ReturnFiletype} },
+      {FileType.Tif, new List<SupportedFeatures>(){SupportedFeatures.Insert} },
+      {FileType.Tiff, new List<SupportedFeatures>(){SupportedFeatures.Insert} }
     };
 
     public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedOutputFileTypes { get; set; } = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
     {
-      {FileType.JPEG, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.JPG, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.BMP, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.PNG, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.GIF, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.TIF, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.TIFF, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}}
+      {FileType.Jpeg, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Jpg, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Bmp, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Png, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Gif, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Tif, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Tiff, new List<SupportedFeatures>(){SupportedFeatures.Conversion}}
     };
     public bool AutoDisposesStream { get { return false; } }
 
@@ -375,18 +375,18 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
       Aspose.Pdf.Devices.Resolution deviceResolution = new Aspose.Pdf.Devices.Resolution(resolution);
       switch (fileType)
       {
-        case FileType.PNG:
+        case FileType.Png:
           asposeDevice = new PngDevice(deviceResolution);
           break;
-        case FileType.JPG:
-        case FileType.JPEG:
+        case FileType.Jpg:
+        case FileType.Jpeg:
           asposeDevice = new JpegDevice(deviceResolution);
           break;
-        case FileType.BMP:
+        case FileType.Bmp:
           asposeDevice = new BmpDevice(deviceResolution);
           break;
-        case FileType.TIFF:
-        case FileType.TIF:
+        case FileType.Tiff:
+        case FileType.Tif:
           asposeDevice = asposeConvertOptions != null
                             ? new TiffDevice(deviceResolution,
                                                new TiffSettings(asposeConvertOptions.GetCompressionType(),
@@ -431,20 +431,20 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
 
     private global::Contracts.CommonContracts.ColorProperty GetColorProperty(ColorType asposeColorType)
     {
-      var colorProperty = global::Contracts.CommonContracts.ColorProperty.Other;
+      var colorProperty = global::Contracts.CommonContracts.ColorProperty.Undefined;
       switch (asposeColorType)
       {
         case ColorType.BlackAndWhite:
-          colorProperty = global::Contracts.CommonContracts.ColorProperty.Monochrome;
+          colorProperty = global::Contracts.CommonContracts.ColorProperty.BlackAndWhite;
           break;
         case ColorType.Grayscale:
-          colorProperty = global::Contracts.CommonContracts.ColorProperty.GrayScale;
+          colorProperty = global::Contracts.CommonContracts.ColorProperty.Grayscale;
           break;
         case ColorType.Rgb:
-          colorProperty = global::Contracts.CommonContracts.ColorProperty.RGB;
+          colorProperty = global::Contracts.CommonContracts.ColorProperty.Rgb;
           break;
         default:
-          colorProperty = global::Contracts.CommonContracts.ColorProperty.Other;
+          colorProperty = global::Contracts.CommonContracts.ColorProperty.Undefined;
           break;
       }
       return colorProperty;

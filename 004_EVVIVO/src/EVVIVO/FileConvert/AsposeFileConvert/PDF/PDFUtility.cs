@@ -14,7 +14,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
       }
       return new PDFFileMetadata()
       {
-        FileType = FileType.PDF,
+        FileType = FileType.Pdf,
         Author = document.Info.Author,
         Creator = document.Info.Creator,
         Keywords = document.Info.Keywords,

@@ -24,15 +24,15 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PPT
 
     public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedInputFileTypes { get; set; } = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
     {
-      {FileType.PPT, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.PPTX, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}}
+      {FileType.Ppt, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Pptx, new List<SupportedFeatures>(){SupportedFeatures.Conversion}}
     };
 
     public IDictionary<FileType, IEnumerable<SupportedFeatures>> SupportedOutputFileTypes { get; set; } = new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
     {
-     {FileType.PNG, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.TIF, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}},
-      {FileType.TIFF, new List<SupportedFeatures>(){SupportedFeatures.ExtractImage}}
+     {FileType.Png, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Tif, new List<SupportedFeatures>(){SupportedFeatures.Conversion}},
+      {FileType.Tiff, new List<SupportedFeatures>(){SupportedFeatures.Conversion}}
     };
 
     public bool AutoDisposesStream { get { return false; } }

@@ -71,14 +71,14 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.XLS
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedInputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.XLS, new List<SupportedFeatures> { SupportedFeatures.Password } },
-            { FileType.XLSX, new List<SupportedFeatures> { SupportedFeatures.Password } }
+            { FileType.Xls, new List<SupportedFeatures> { SupportedFeatures.Password } },
+            { FileType.Xlsx, new List<SupportedFeatures> { SupportedFeatures.Password } }
         };
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes = new Dictionary<FileType, IEnumerable<SupportedFeatures>>
         {
-            { FileType.PDF,new List<SupportedFeatures> { SupportedFeatures.Password } },
-            { FileType.TIFF, new List<SupportedFeatures> { SupportedFeatures.Password } },
+            { FileType.Pdf,new List<SupportedFeatures> { SupportedFeatures.Password } },
+            { FileType.Tiff, new List<SupportedFeatures> { SupportedFeatures.Password } },
             { FileType.SVG, new List<SupportedFeatures> { SupportedFeatures.Password } }
         };
 
