@@ -55,7 +55,7 @@ namespace EVVIVO.FileConvert.Factory
                 switch (File.ReadLines(path).Last().Trim().Trim('"'))
                 {
                     case "datalogics":
-                        fileConverter = FileConverterType.Datalogics;
+                        fileConverter = FileConverterType.DataLogics;
                         break;
                     case "aspose":
                         fileConverter = FileConverterType.Aspose;
@@ -68,7 +68,7 @@ namespace EVVIVO.FileConvert.Factory
                 }
                 else if(messageConverter == null)
                 {
-                    messageConverter = MessageConverterType.Attachmate;
+                    messageConverter = MessageConverterType.MAPI;
                 }
             }
 
@@ -77,22 +77,24 @@ namespace EVVIVO.FileConvert.Factory
                 switch (fileType)
                 {
                     case FileType.Tiff:
+                    case FileType.Tif:
                     case FileType.BigTiff:
                         converter = new LibtiffFileConverter(stream, FileType.BigTiff);
                         break;
-                    case FileType.Bitmap:
+                    case FileType.Bmp:
                     case FileType.Png:
                     case FileType.Gif:
                     case FileType.Jpeg:
+                    case FileType.Jpg:
                     case FileType.AlphabetCount:
                         converter = new GDIFileConverter(stream, fileType.Value, FileType.BigTiff);
                         break;
-                    case FileType.PDF:
+                    case FileType.Pdf:
                         converter = new PDFConverter(stream);
                         break;
                     case FileType.Doc:
                     case FileType.Rtf:
-                    case FileType.Text:
+                    case FileType.Txt:
                     case FileType.Odt:
                     case FileType.Html:
                     case FileType.Mhtml:
@@ -115,7 +117,7 @@ namespace EVVIVO.FileConvert.Factory
                         break;
                     case FileType.MsgNamed:
                     case FileType.MsgUnnamed:
-                        if (messageConverter == MessageConverterType.Attachmate)
+                        if (messageConverter == MessageConverterType.MAPI)
                         {
                             converter = new MSGConverter(stream, fileType.Value);
                         }

@@ -62,6 +62,14 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                 }
             },
             {
+                FileType.BigTiff,
+                new List<SupportedFeatures>()
+                {
+                    SupportedFeatures.Conversion,
+                    SupportedFeatures.Insert
+                }
+            },
+            {
                 FileType.Jpg,
                 new List<SupportedFeatures>()
                 {
