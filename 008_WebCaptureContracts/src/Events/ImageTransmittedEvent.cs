@@ -11,6 +11,6 @@ namespace WebCapture.Contracts.Events
       public Guid ImageId { get; set; }
       public ImageTransmittedQuality Quality { get; set; }
       public uint PageOrder { set; get; }
-      public WebCaptureEvent EventId { set; get; } = WebCaptureEvent.ImageScanned;
+      public WebCaptureEvent EventId { set; get; } = WebCaptureEvent.ImageTransmitted;
    }
 }
