@@ -492,13 +492,6 @@ namespace Drarivan.ImagXpressSdk
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal struct AutoSizeChangedEventInfo
-    {
-        [MarshalAs(UnmanagedType.Bool)]
-        internal bool autoSize;
-    }
-
-    [StructLayout(LayoutKind.Sequential)]
     internal struct ResizedEventInfo
     {
         internal SizeWin32 newSize;

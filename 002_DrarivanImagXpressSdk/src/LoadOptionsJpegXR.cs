@@ -44,10 +44,10 @@ namespace Drarivan.ImagXpressSdk
             get { return (JpegXRPostProcessFilter)_data.postProcessingFilter; }
             set 
             {
-                // The check depends on the enum order from None to Sharpen; a value outside that
+                // The check depends on the enum order from None to VeryStrong; a value outside that
                 // span, such as an integer cast to the enum, is reported to ErrorHandler as
                 // ErrorInvalidPropertyValue with an ArgumentOutOfRangeException.
-                if (value < JpegXRPostProcessFilter.None || value > JpegXRPostProcessFilter.Sharpen)
+                if (value < JpegXRPostProcessFilter.None || value > JpegXRPostProcessFilter.VeryStrong)
                 {
                     string sRetVal;
                     sRetVal = String.Format(System.Globalization.CultureInfo.CurrentUICulture,

@@ -37,14 +37,14 @@ namespace Drarivan.ImagXpressSdk
 
         private Result _error = Result.Ok;
 
-        private BinarizeMode _mode = BinarizeMode.Normal;
+        private BinarizeMode _mode = BinarizeMode.QuickText;
 		private int _lowThreshold;
 		private int _highThreshold = 1;
         private int _gridAngle = 0; 
 		private int _gridPitch = 1;
 		private int _eccentricity = 0;
 		private int _lceFactor = 0;
-        private BinarizeBlur _blur = BinarizeBlur.None; 
+        private BinarizeBlur _blur = BinarizeBlur.NoBlur; 
 		private RedeyeCollection _redeyes = null;
         private ContrastMethod _contrastMethod = ContrastMethod.DefaultContrast;
 		private System.Drawing.Color DefaultBkgroundColorValue = Color.Black;
@@ -610,7 +610,7 @@ namespace Drarivan.ImagXpressSdk
 			SafetyChecks();
 			int max = 0, min = 0;
 			
-			if (adjustType == AdjustType.Percent)
+			if (adjustType == AdjustType.AsPercent)
 			{
 				max = 100; 
 				min = -100;
@@ -659,7 +659,7 @@ namespace Drarivan.ImagXpressSdk
 			int max = 100;
 			int min = 0;
 			
-			if (adjustType == AdjustType.Percent)
+			if (adjustType == AdjustType.AsPercent)
 			{
 				max = 100; 
 				min = -100;

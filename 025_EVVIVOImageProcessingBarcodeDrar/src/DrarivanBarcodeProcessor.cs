@@ -68,7 +68,7 @@ namespace EVVIVO.ImageProcessing.Barcode.Drarivan
             {
                 using (var processor = new Processor(imagXpress, image))
                 {
-                    processor.ColorDepth(24, global::Drarivan.ImagXpressSdk.PaletteType.Optimized, global::Drarivan.ImagXpressSdk.DitherType.FloydSteinberg);
+                    processor.ColorDepth(24, global::Drarivan.ImagXpressSdk.PaletteType.Optimized, global::Drarivan.ImagXpressSdk.DitherType.Floyd);
                 }
             }
 

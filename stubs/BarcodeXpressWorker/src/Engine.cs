@@ -29,13 +29,13 @@ namespace BarcodeXpressWorker
         }
 
         // Takes a setting of an instance as it is; nothing is validated, so no licence ever comes of it.
-        public static int Accept(IntPtr handle)
+        public static int Accept()
         {
             return Ok;
         }
 
         // The licence check: no licence data is ever valid here.
-        public static int CheckLicense(IntPtr handle)
+        public static int CheckLicense()
         {
             return InvalidLicense;
         }
