@@ -1,0 +1,9 @@
+namespace EVVIVO.Portability.Contracts
+{
+    public enum DocumentFileType
+    {
+        Original,
+        OCR,
+        Annotation
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace EVVIVO.Portability.Contracts
+{
+    public interface IDocuments : IEnumerable<IDocument>
+    {
+        IDocument Add();
+    }
+}

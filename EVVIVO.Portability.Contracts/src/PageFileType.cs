@@ -1,0 +1,11 @@
+namespace EVVIVO.Portability.Contracts
+{
+    public enum PageFileType
+    {
+        Original,
+        Source,
+        AnnotatedImage,
+        OCR,
+        Word
+    }
+}
