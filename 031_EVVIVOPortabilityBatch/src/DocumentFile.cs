@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using EVVIVO.Portability.Contracts;
+
+namespace EVVIVO.Portability.Batch
+{
+    [DataContract]
+    public class DocumentFile : ContainerFile<DocumentFileType>, IDocumentFile
+    {
+    }
+}
