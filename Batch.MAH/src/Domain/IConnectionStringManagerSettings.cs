@@ -1,0 +1,6 @@
+namespace Batch.MAH.Domain
+{
+    public interface IConnectionStringManagerSettings
+    {
+    }
+}

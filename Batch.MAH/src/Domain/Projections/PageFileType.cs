@@ -1,0 +1,7 @@
+namespace Batch.MAH.Domain.Projections
+{
+    public enum PageFileType
+    {
+        Original
+    }
+}

@@ -1,0 +1,6 @@
+namespace MCF.Communication.Contracts.Exchange
+{
+    public interface IRequesterSettings
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MCF.Communication.Pipeline.NetCoreWebSocket
+{
+    public interface IWebSocketPipelineSettings
+    {
+    }
+}
