@@ -1,0 +1,9 @@
+using System;
+
+namespace DispatchLayer.Contracts.Domain
+{
+    public class StreamToken
+    {
+        public Guid StreamId { get; set; }
+    }
+}

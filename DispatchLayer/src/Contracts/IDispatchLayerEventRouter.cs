@@ -1,0 +1,6 @@
+namespace DispatchLayer.Contracts
+{
+    public interface IDispatchLayerEventRouter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DispatchLayer.Contracts.Services
+{
+    public interface IDispatchLayerAuditService
+    {
+    }
+}

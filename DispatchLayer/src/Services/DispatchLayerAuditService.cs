@@ -1,0 +1,8 @@
+using DispatchLayer.Contracts.Services;
+
+namespace DispatchLayer.Services
+{
+    public class DispatchLayerAuditService : IDispatchLayerAuditService
+    {
+    }
+}
