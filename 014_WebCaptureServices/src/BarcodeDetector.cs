@@ -90,7 +90,7 @@ namespace WebCapture.Services
                 {
                     if (config.PageNumber == 0 || config.PageNumber == pageToRunBarcodingOn)
                     {
-                        var filteredBarcodeResultsByType = config.Type == BarcodeType.Any ? barcodeResults :
+                        var filteredBarcodeResultsByType = config.Type == BarcodeType.All ? barcodeResults :
                           FilterBarcodeResultsByBarcodeType(barcodeResults, config);
                         var filteredBarcodeResultsByLocation = FilterBarcodeResultsByLocationType(filteredBarcodeResultsByType, config,
                             imageDimensions);
@@ -171,31 +171,31 @@ namespace WebCapture.Services
             var rectangle = Rectangle.Empty;
             switch (locationType)
             {
-                case LocationType.Page:
+                case LocationType.FullPage:
                     rectangle.X = 0;
                     rectangle.Y = 0;
                     rectangle.Width = imageDimensions.Width;
                     rectangle.Height = imageDimensions.Height;
                     break;
-                case LocationType.Top:
+                case LocationType.TopHalf:
                     rectangle.X = 0;
                     rectangle.Y = 0;
                     rectangle.Width = imageDimensions.Width;
                     rectangle.Height = imageDimensions.Height / 2;
                     break;
-                case LocationType.Bottom:
+                case LocationType.BottomHalf:
                     rectangle.X = 0;
                     rectangle.Y = imageDimensions.Height / 2;
                     rectangle.Width = imageDimensions.Width;
                     rectangle.Height = imageDimensions.Height / 2;
                     break;
-                case LocationType.Left:
+                case LocationType.LeftSide:
                     rectangle.X = 0;
                     rectangle.Y = 0;
                     rectangle.Width = imageDimensions.Width / 2;
                     rectangle.Height = imageDimensions.Height;
                     break;
-                case LocationType.Right:
+                case LocationType.RightSide:
                     rectangle.X = imageDimensions.Width / 2;
                     rectangle.Y = 0;
                     rectangle.Width = imageDimensions.Width / 2;
@@ -218,13 +218,13 @@ namespace WebCapture.Services
             {
                 switch (direction)
                 {
-                    case Direction.Top_To_Bottom:
+                    case Direction.TopBottom:
                         return barcodeResults.OrderBy(br => br.Location.Y).ToList();
-                    case Direction.Bottom_To_Top:
+                    case Direction.BottomTop:
                         return barcodeResults.OrderByDescending(br => br.Location.Y).ToList();
-                    case Direction.Left_To_Right:
+                    case Direction.LeftRight:
                         return barcodeResults.OrderBy(br => br.Location.X).ToList();
-                    case Direction.Right_To_Left:
+                    case Direction.RightLeft:
                         return barcodeResults.OrderByDescending(br => br.Location.X).ToList();
                     default:
                         return barcodeResults;

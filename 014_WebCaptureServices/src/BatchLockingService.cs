@@ -6,10 +6,11 @@ using EVVIVO.ScanHost.Contracts.Configuration.Profile;
 using WebCapture.Contracts.Config;
 using WebCapture.Contracts.Services;
 using WebCapture.Contracts.Structure;
-using WebCapture.Contracts.Utility;
 
 namespace WebCapture.Services
 {
+    using Batch = WebCapture.Contracts.Structure.Batch;
+
     public class BatchLockingService : IBatchLockingService
     {
         private readonly IWebCaptureConfiguration _configuration;

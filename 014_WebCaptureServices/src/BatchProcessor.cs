@@ -11,6 +11,8 @@ using WebCapture.Contracts.Structure;
 
 namespace WebCapture.Services
 {
+	using Batch = WebCapture.Contracts.Structure.Batch;
+
 	public class BatchProcessor : IBatchProcessor
 	{
 		private readonly ILogger _logger;

@@ -9,7 +9,6 @@ using EVVIVO.Portability.Batch;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.Enums;
 using MAH.Systems.Binary.Strategies.Hash;
 using Newtonsoft.Json;
-using Batch.MAH.Services;
 using WebCapture.Contracts;
 using WebCapture.Contracts.Config;
 using WebCapture.Contracts.Events;
@@ -137,6 +136,15 @@ namespace WebCapture.Services
         public bool BatchReleasing(string batchName)
         {
             return _batchesReleasing.Contains(batchName);
+        }
+
+        public List<IUploadProgress> GetUploadProgress()
+        {
+            return _batchesReleasing.ToList().Select(batchName => (IUploadProgress)new UploadProgress
+            {
+                BatchName = batchName,
+                PercentComplete = JsonConvert.DeserializeObject<BatchStatusUploadInformation>(_batchProcessor.GetBatch(batchName)?.StatusInformation ?? "{}")?.UploadProgress ?? 0
+            }).ToList();
         }
 
         private async Task<Stream> ConvertToBatch(WebCapture.Contracts.Structure.Batch batch, BatchToken batchToken, string batchFilePath, ReleaseTarget releaseTarget, string processName = "", string username = "", string userToken = "")
@@ -610,7 +618,7 @@ namespace WebCapture.Services
                 {
                     _batchProcessor.UpdateStatusInformation(
                         uploadProgress.BatchName,
-                        BatchStatus.Failed,
+                        BatchStatus.Error,
                         JsonConvert.SerializeObject(
                             new BatchStatusErrorInformation
                             {

@@ -87,7 +87,7 @@ namespace WebCapture.Services
             var request = new BatchUploadRequest(buffer, fileHash);
             request.AppendName = appendName;
             request.CompletesUpload = completesUpload;
-            return mtomService.UploadBatch(request).GetAwaiter().GetResult();
+            return mtomService.UploadBatch(request);
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace WebCapture.Services
 
         private readonly ImageFormat _outImageFormat;
 
-        private Events.ImageTransmittedQuality _imageType;
+        private Contracts.Events.ImageTransmittedQuality _imageType;
 
         private readonly ILogger _logger;
 
@@ -29,23 +29,23 @@ namespace WebCapture.Services
             _useShortEdge = useShortEdge;
             _constraintDimension = constraintDimension;
             _outImageFormat = outImageFormat;
-            _imageType = highQuality ? Events.ImageTransmittedQuality.LargeImage : Events.ImageTransmittedQuality.MediumImage;
+            _imageType = highQuality ? Contracts.Events.ImageTransmittedQuality.Preview : Contracts.Events.ImageTransmittedQuality.Thumbnail;
             _logger = logger;
 
             _highQuality = highQuality;
         }
 
-        public ResizeImageTransformation(int constraintDimension, ImageFormat outImageFormat, Events.ImageTransmittedQuality imageType, ILogger logger, bool useShortEdge = false)
+        public ResizeImageTransformation(int constraintDimension, ImageFormat outImageFormat, Contracts.Events.ImageTransmittedQuality imageType, ILogger logger, bool useShortEdge = false)
         {
             _useShortEdge = useShortEdge;
             _constraintDimension = constraintDimension;
             _outImageFormat = outImageFormat;
             _imageType = imageType;
             _logger = logger;
-            _highQuality = _imageType == Events.ImageTransmittedQuality.LargeImage;
+            _highQuality = _imageType == Contracts.Events.ImageTransmittedQuality.Preview;
         }
 
-        public Events.ImageTransmittedQuality ImageType
+        public Contracts.Events.ImageTransmittedQuality ImageType
         {
             get
             {

@@ -9,11 +9,13 @@ using EVVIVO.Logging.Contracts;
 
 namespace WebCapture.Services.Handlers
 {
+    using Batch = WebCapture.Contracts.Structure.Batch;
+
     public class AddBatchTypedCommandHandler : TypedCommandHandlerBase<AddBatchCommand>
     {
         private readonly IHostCommunication _host;
         private readonly IBatchProcessor _batchProcessor;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.AddBatch;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.AddBatchCommand;
         public AddBatchTypedCommandHandler(IHostCommunication host, IBatchProcessor batchProcessor)
         {
             _host = host;

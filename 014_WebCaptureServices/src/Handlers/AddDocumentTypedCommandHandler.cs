@@ -32,7 +32,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.AddDocument;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.AddDocumentCommand;
 
         #endregion Properties
 

@@ -20,7 +20,7 @@ namespace WebCapture.Services.Handlers
         private readonly IFileImporter[] fileImporters;
         private readonly IScreenShotService screenShot;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.CaptureScreenShot;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.CaptureScreenShotCommand;
 
         public CaptureScreenShotTypedCommandHandler(
             IWebCaptureConfiguration webCaptureConfiguration,

@@ -16,7 +16,7 @@ namespace WebCapture.Services.Handlers
         private readonly IDocumentFileCache _documentFileCache;
         private readonly IThumbnailCache _thumbnailCache;
         private readonly IPreviewCache _previewCache;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.CopyDocument;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.CopyDocumentCommand;
 
         public CopyDocumentTypedCommandHandler(IBatchProcessor batchProcessor, IHostCommunication host,
             IImageStore store, IDocumentFileCache documentFileCache, IThumbnailCache thumbnailCache, IPreviewCache previewCache)

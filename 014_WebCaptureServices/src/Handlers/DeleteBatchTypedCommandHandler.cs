@@ -39,7 +39,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.DeleteBatch;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.DeleteBatchCommand;
 
         #endregion Properties
 

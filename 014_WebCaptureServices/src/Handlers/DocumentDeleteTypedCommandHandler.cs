@@ -17,7 +17,7 @@ namespace WebCapture.Services.Handlers
         private readonly IPreviewCache _previewCache;
         private readonly IHostCommunication _host;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.DocumentDelete;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.DocumentDeleteCommand;
         public DocumentDeleteTypedCommandHandler(IBatchProcessor batchProcessor, IImageStore store,
             IDocumentFileCache documentFileCache, IThumbnailCache thumbnailCache, IPreviewCache previewCache, IHostCommunication host)
         {

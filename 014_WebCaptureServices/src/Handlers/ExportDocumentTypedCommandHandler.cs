@@ -9,14 +9,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using EVVIVO.Logging.Contracts;
 using WebCapture.Contracts.Config;
-using MCF.Communication.Pipeline;
-using WebCapture.Contracts.Containers;
 
 namespace WebCapture.Services.Handlers
 {
     public class ExportDocumentTypedCommandHandler : TypedCommandHandlerBase<ExportDocumentCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ExportDocument;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ExportDocumentCommand;
         private readonly IBatchProcessor _batchProcessor;
         private readonly IImageStore _store;
         private readonly IDocumentFileCache _documentFileCache;

@@ -11,7 +11,7 @@ namespace WebCapture.Services.Handlers
     {
         private readonly IHostCommunication _host;
         private readonly IBatchProcessor _batchProcessor;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetAllBatches;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetAllBatchesCommand;
         public GetAllBatchesTypedCommandHandler(IHostCommunication host, IBatchProcessor batchProcessor)
         {
             _host = host;

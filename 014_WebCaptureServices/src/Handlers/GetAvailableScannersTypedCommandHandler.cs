@@ -36,7 +36,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetAvailableScanners;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetAvailableScannersCommand;
 
         #endregion Properties
 

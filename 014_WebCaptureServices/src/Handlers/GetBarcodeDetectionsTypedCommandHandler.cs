@@ -16,7 +16,7 @@ namespace WebCapture.Services.Handlers
 {
     public class GetBarcodeDetectionsTypedCommandHandler : TypedCommandHandlerBase<GetBarcodeDetectionsCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetBarcodeDetections;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetBarcodeDetectionsCommand;
         private readonly ISettingsCache _settingsCache;
         private readonly IHostCommunication _host;
         private readonly ILogger _logger;

@@ -23,19 +23,19 @@ namespace WebCapture.Services.Handlers
             _logger = logger;
         }
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetBatchesUploadProgress;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetBatchesUploadProgressCommand;
 
         public override string GetExecutionQueueName(GetBatchesUploadProgressCommand command)
         {
             return "BATCHINFORMATION";
         }
 
-        public override Task<bool> HandleCommandAsync(GetBatchesUploadProgressCommand command, string webSockID)
+        public override Task<bool> HandleCommandAsync(GetBatchesUploadProgressCommand command)
         {
             var tcs = new TaskCompletionSource<bool>();
             tcs.SetResult(true);
 
-            this._host.SendEvent(new GetBatchesUploadProgressEvent { BatchesUploadProgress = this._batchReleaseService.GetUploadProgress() }, webSockID);
+            this._host.SendEvent(new GetBatchesUploadProgressEvent { BatchesUploadProgress = this._batchReleaseService.GetUploadProgress() }, command.InstanceId);
 
             return tcs.Task;
         }

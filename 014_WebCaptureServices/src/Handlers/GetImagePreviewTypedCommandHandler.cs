@@ -14,7 +14,7 @@ namespace WebCapture.Services.Handlers
         private readonly IImageStore _store;
         private readonly IPreviewCache _previewCache;
         private readonly IHostCommunication _host;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetImagePreview;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetImagePreviewCommand;
         private readonly IImageTransformationProcessor _processor;
         private readonly IBatchProcessor _batchProcessor;
         private readonly ILogger _logger;
@@ -59,12 +59,12 @@ namespace WebCapture.Services.Handlers
             if (imgPreviewFromCache.Exists())
             {
                 _host.SendImage(imgPreviewFromCache, 
-                                ImageTransmittedQuality.Moderate,
+                                ImageTransmittedQuality.Preview,
                                 command.RequestedBatch, 
                                 command.RequestedDocument, 
                                 thumbpageInfo.PageOrder,
                                 command.InstanceId, 
-                                isSynchronous: true);
+                                CloseStream: true);
 
                 tcs.SetResult(true);
             }
@@ -78,12 +78,12 @@ namespace WebCapture.Services.Handlers
                         if (img.Result != null)
                         {
                             _host.SendImage(img.Result, 
-                                            ImageTransmittedQuality.Moderate, 
+                                            ImageTransmittedQuality.Preview, 
                                             command.RequestedBatch, 
                                             command.RequestedDocument,
                                             thumbpageInfo.PageOrder, 
                                             command.InstanceId, 
-                                            isSynchronous: false);
+                                            CloseStream: false);
 
                             _previewCache.StoreAsync(img.Result, true);
                             tcs.SetResult(true);

@@ -68,7 +68,7 @@ namespace WebCapture.Services.Handlers
                                     command.DocumentId, 
                                     thumbpageInfo.PageOrder,
                                     command.InstanceId,
-                                    isSynchronous: true);                               
+                                    CloseStream: true);                               
 
                     tcs.SetResult(true);
                 }
@@ -93,7 +93,7 @@ namespace WebCapture.Services.Handlers
                                     command.DocumentId,
                                     thumbpageInfo.PageOrder,
                                     command.InstanceId,
-                                    isSynchronous: false);
+                                    CloseStream: false);
 
                                 _thumbnailCache.StoreAsync(img.Result, true);
                                 tcs.SetResult(true);

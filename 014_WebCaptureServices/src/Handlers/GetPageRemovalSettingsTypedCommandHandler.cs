@@ -16,7 +16,7 @@ namespace WebCapture.Services.Handlers
 {
     public class GetPageRemovalSettingsTypedCommandHandler : TypedCommandHandlerBase<GetPageRemovalSettingsCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetPageRemovalSettings;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetPageRemovalSettingsCommand;
         private readonly ISettingsCache _settingsCache;
         private readonly IHostCommunication _host;
         private readonly ILogger _logger;
@@ -45,7 +45,7 @@ namespace WebCapture.Services.Handlers
                 PageRemovalSettings = string.IsNullOrWhiteSpace(pageRemovalSettingsSetting)
                 ? new PageRemovalSettings()
                 {
-                    Type = PageRemovalType.NoPageDetection,
+                    Type = PageRemovalType.None,
                     Settings = ""
                 }
                 : JsonConvert.DeserializeObject<PageRemovalSettings>(pageRemovalSettingsSetting)

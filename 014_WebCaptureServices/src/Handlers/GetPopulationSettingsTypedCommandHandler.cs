@@ -16,7 +16,7 @@ namespace WebCapture.Services.Handlers
 {
     public class GetPopulationSettingsTypedCommandHandler : TypedCommandHandlerBase<GetPopulationSettingsCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetPopulationSettings;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetPopulationSettingsCommand;
         private readonly ISettingsCache _settingsCache;
         private readonly IHostCommunication _host;
         private readonly ILogger _logger;
@@ -45,7 +45,7 @@ namespace WebCapture.Services.Handlers
                 PopulationSettings = string.IsNullOrWhiteSpace(populationSettingsSetting)
                 ? new PopulationSettings()
                 {
-                    Type = PopulationType.NoPopulation,
+                    Type = PopulationType.None,
                     Settings = ""
                 }
                 : JsonConvert.DeserializeObject<PopulationSettings>(populationSettingsSetting)

@@ -17,7 +17,7 @@ namespace WebCapture.Services.Handlers
 {
     public class GetSeparationSettingsTypedCommandHandler : TypedCommandHandlerBase<GetSeparationSettingsCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetSeparationSettings;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetSeparationSettingsCommand;
         private readonly ISettingsCache _settingsCache;
         private readonly IHostCommunication _host;
         private readonly ILogger _logger;
@@ -48,7 +48,7 @@ namespace WebCapture.Services.Handlers
                 SeparationSettings = string.IsNullOrWhiteSpace(separationSettingsSetting)
                 ? new SeparationSettings()
                 {
-                    Type = SeparationType.NoPopulation,
+                    Type = SeparationType.None,
                     Settings = string.Empty
                 }
                 : JsonConvert.DeserializeObject<SeparationSettings>(separationSettingsSetting)

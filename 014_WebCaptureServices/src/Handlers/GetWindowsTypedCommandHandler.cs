@@ -1,4 +1,3 @@
-using MCF.Communication.Pipeline;
 using WebCapture.Contracts.Commands;
 using WebCapture.Contracts.Events;
 using WebCapture.Contracts.Services;
@@ -18,7 +17,7 @@ namespace WebCapture.Services.Handlers
 			this.screenShot = screenShot;
 		}
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetWindows;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.GetWindowsCommand;
 
         public override string GetExecutionQueueName(GetWindowsCommand command)
 		{

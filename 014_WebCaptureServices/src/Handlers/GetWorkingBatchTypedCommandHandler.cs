@@ -11,7 +11,7 @@ namespace WebCapture.Services.Handlers
         private readonly IHostCommunication _host;
         private readonly IBatchProcessor _batchProcessor;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetWorkingBatch;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.GetWorkingBatchCommand;
 
         public GetWorkingBatchTypedCommandHandler(
             IHostCommunication host,

@@ -15,7 +15,7 @@ namespace WebCapture.Services.Handlers
         private readonly IImageStore _store;
         private readonly IThumbnailCache _thumbnailCache;
         private readonly IPreviewCache _previewCache;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageCopy;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageCopyCommand;
 
         public ImageCopyTypedCommandHandler(IHostCommunication host, IBatchProcessor batchProcessor,
             IImageStore store, IThumbnailCache thumbnailCache, IPreviewCache previewCache)

@@ -14,7 +14,7 @@ namespace WebCapture.Services.Handlers
         private readonly IThumbnailCache _thumbnailCache;
         private readonly IPreviewCache _previewCache;
         private readonly IHostCommunication _host;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageDelete;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageDeleteCommand;
 
         public ImageDeleteTypedCommandHandler(
             IBatchProcessor batchProcessor,

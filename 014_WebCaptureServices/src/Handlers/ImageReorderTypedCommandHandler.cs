@@ -10,7 +10,7 @@ namespace WebCapture.Services.Handlers
     {
         private readonly IHostCommunication _host;
         private readonly IBatchProcessor _batchProcessor;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageReorder;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageReorderCommand;
 
         public ImageReorderTypedCommandHandler(
             IHostCommunication host,

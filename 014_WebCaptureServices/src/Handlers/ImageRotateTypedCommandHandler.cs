@@ -18,7 +18,7 @@ namespace WebCapture.Services.Handlers
         private readonly IImageTransformationProcessor _processor;
         private readonly IBatchProcessor _batchProcessor;
         private readonly ILogger _logger;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageRotate;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImageRotateCommand;
 
         public ImageRotateTypedCommandHandler(
             IImageStore store,
@@ -67,7 +67,7 @@ namespace WebCapture.Services.Handlers
             var imageToProcess = _store.Retrieve(command.ImageId);
 
             //Build our transformation
-            var rotateImageTransformation = new RotateImageTransformation(rotateType, ImageTransmittedQuality.Moderate, _logger);
+            var rotateImageTransformation = new RotateImageTransformation(rotateType, ImageTransmittedQuality.Preview, _logger);
             _processor.AddImageForProcessing(imageToProcess, rotateImageTransformation)
                 .ContinueWith(res =>
                 {
@@ -96,7 +96,7 @@ namespace WebCapture.Services.Handlers
 
                                     _host.SendImage(img.Result, ImageTransmittedQuality.Thumbnail,
                                         command.BatchName, command.DocumentId, pageInfoThumb.PageOrder,
-                                        command.InstanceId, isSynchronous: true);
+                                        command.InstanceId, CloseStream: true);
                                 });
                         }
 

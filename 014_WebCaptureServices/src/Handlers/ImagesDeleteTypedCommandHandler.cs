@@ -42,7 +42,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.DeleteImages;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.DeleteImagesCommand;
 
         #endregion Properties
 

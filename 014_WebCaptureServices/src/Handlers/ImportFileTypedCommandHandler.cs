@@ -22,7 +22,7 @@ namespace WebCapture.Services.Handlers
         private readonly IFileImporter[] _fileImporters;
         private readonly IPresentOpenFileDialog _presentOpenFileDialog;
         private bool _openPromptPending = false;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImportFile;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ImportFileCommand;
         public ImportFileTypedCommandHandler(IWebCaptureConfiguration webCaptureConfiguration, IImageStore imageStore, IDocumentFileCache documentFileCache,
             IThumbnailCache thumbnailCache, IHostCommunication host, IImageTransformationProcessor processor, IBatchProcessor batchProcessor,
             IBarcodeDetector barcodeDetector, IScanProfileProcessor scanProfileProcessor, ILogger logger, IPresentOpenFileDialog presentOpenFileDialog, IFileImporter[] fileImporters) :

@@ -9,7 +9,6 @@ using WebCapture.Contracts;
 using WebCapture.Contracts.Image;
 using WebCapture.Contracts.Structure;
 using WebCapture.Contracts.Services;
-using WebCapture.Contracts.Scanning;
 using EVVIVO.Logging.Contracts;
 using System.Collections.Generic;
 using EVVIVO.ScanHost.Contracts;
@@ -55,7 +54,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.ImportScan;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.ImportScanCommand;
 
         #endregion Properties
 

@@ -33,7 +33,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.MoveImages;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.MoveImagesCommand;
 
         #endregion Properties
 

@@ -43,7 +43,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.OcrRegion;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.OcrRegionCommand;
 
         #endregion Properties
 

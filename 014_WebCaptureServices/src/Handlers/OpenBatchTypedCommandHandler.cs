@@ -30,7 +30,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.OpenBatch;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.OpenBatchCommand;
 
         #endregion Properties
     

@@ -9,14 +9,13 @@ using WebCapture.Contracts.Structure;
 using WebCapture.Contracts;
 using WebCapture.Contracts.Config;
 using Document = WebCapture.Contracts.Structure.Document;
-using WebCapture.Contracts.Containers;
 using EVVIVO.Logging.Contracts;
 
 namespace WebCapture.Services.Handlers
 {
     public class OpenExportedDocumentTypedCommandHandler : TypedCommandHandlerBase<OpenExportedDocumentCommand>
     {
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.OpenExportedDocument;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.OpenExportedDocumentCommand;
         private readonly IBatchProcessor _batchProcessor;
         private readonly IImageStore _store;
         private readonly IDocumentFileCache _documentFileCache;

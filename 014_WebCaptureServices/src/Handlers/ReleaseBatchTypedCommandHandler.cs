@@ -16,7 +16,7 @@ namespace WebCapture.Services.Handlers
         internal readonly IHostCommunication _host;
         private readonly ILogger _logger;
         private SemaphoreSlim releaseLock = new SemaphoreSlim(1);
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ReleaseBatch;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.ReleaseBatchCommand;
 
 
         public ReleaseBatchTypedCommandHandler(IBatchProcessor batchProcessor, IBatchReleaseService batchReleaseService, IHostCommunication host, ILogger logger)

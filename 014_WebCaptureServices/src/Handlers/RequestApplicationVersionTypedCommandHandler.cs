@@ -12,7 +12,7 @@ namespace WebCapture.Services.Handlers
         private readonly IWebCaptureConfiguration _webCaptureConfiguration;
         private readonly IHostCommunication _host;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.RequestApplicationVersion;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.RequestApplicationVersionCommand;
         public RequestApplicationVersionTypedCommandHandler(IWebCaptureConfiguration webCaptureConfiguration, IHostCommunication host)
         {
             _webCaptureConfiguration = webCaptureConfiguration; 

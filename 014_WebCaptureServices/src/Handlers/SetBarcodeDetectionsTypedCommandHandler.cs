@@ -21,7 +21,7 @@ namespace WebCapture.Services.Handlers
             _logger = logger;
         }
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetBarcodeDetections;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetBarcodeDetectionsCommand;
 
         public override string GetExecutionQueueName(SetBarcodeDetectionsCommand command) => "BARCODEDETECTIONS";
 

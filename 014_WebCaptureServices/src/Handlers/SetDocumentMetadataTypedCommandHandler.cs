@@ -13,7 +13,7 @@ namespace WebCapture.Services.Handlers
         private readonly IBatchProcessor _batchProcessor;
         private readonly IHostCommunication _host;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SetDocumentMetadata;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SetDocumentMetadataCommand;
 
         public SetDocumentMetadataTypedCommandHandler(
             IBatchProcessor batchProcessor,
@@ -42,11 +42,11 @@ namespace WebCapture.Services.Handlers
                 command.DocumentId,
                 command.ContentTypeId,
                 MetadataUtility.AppendOverrideMetadata(
-                    inputMetadata: command.Metadata,
-                    reservedFields: GetIndexReservedMetadata(command.ContentTypeDisplayName, command.IndexUser), false
+                    currentMetadata: command.Metadata,
+                    overrideMetadata: GetIndexReservedMetadata(command.ContentTypeDisplayName, command.IndexUser), false
                     ),
-                markAsIndexed: true,
-                isUserInitiated: true);
+                preserveOnlyReservedWords: true,
+                updateMarkedAsIndex: true);
 
             // Send our event of set document metadata
             _host.SendEvent(new SetDocumentMetadataEvent

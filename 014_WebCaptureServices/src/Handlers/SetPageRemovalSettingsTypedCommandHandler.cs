@@ -21,7 +21,7 @@ namespace WebCapture.Services.Handlers
             _logger = logger;
         }
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetPageRemovalSettings;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetPageRemovalSettingsCommand;
 
         public override string GetExecutionQueueName(SetPageRemovalSettingsCommand command) => "PAGEREMOVALSETTINGS";
 

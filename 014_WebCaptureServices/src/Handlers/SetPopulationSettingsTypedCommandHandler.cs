@@ -21,7 +21,7 @@ namespace WebCapture.Services.Handlers
             _logger = logger;
         }
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetPopulationSettings;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetPopulationSettingsCommand;
 
         public override string GetExecutionQueueName(SetPopulationSettingsCommand command) => "POPULATIONSETTINGS";
 

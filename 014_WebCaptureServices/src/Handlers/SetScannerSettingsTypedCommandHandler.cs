@@ -14,7 +14,7 @@ namespace WebCapture.Services.Handlers
         private readonly ISettingsCache _settingsCache;
         private readonly IHostCommunication _host;
         private readonly ILogger _logger;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SetScannerSettings;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SetScannerSettingsCommand;
 
         public SetScannerSettingsTypedCommandHandler(ISettingsCache settingsCache, IHostCommunication host, ILogger logger)
         {

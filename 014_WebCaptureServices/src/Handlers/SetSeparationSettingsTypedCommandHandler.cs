@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using WebCapture.Contracts;
 using WebCapture.Contracts.Commands;
 using WebCapture.Contracts.Events;
-using WebCapture.Contracts.Scanning;
 using WebCapture.Contracts.Structure;
 using EVVIVO.Logging.Contracts;
 using Newtonsoft.Json;
@@ -22,7 +21,7 @@ namespace WebCapture.Services.Handlers
             _logger = logger;
         }
 
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetSeparationSettings;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.SetSeparationSettingsCommand;
 
         public override string GetExecutionQueueName(SetSeparationSettingsCommand command) => "SCANNERSETTINGS";
 

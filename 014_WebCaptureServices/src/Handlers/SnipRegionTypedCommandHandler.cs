@@ -21,7 +21,7 @@ namespace WebCapture.Services.Handlers
         private readonly IOcrManager _manager;
         private readonly ILogger _logger;
 
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SnipRegion;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SnipRegionCommand;
 
         public SnipRegionTypedCommandHandler(
             IHostCommunication host,

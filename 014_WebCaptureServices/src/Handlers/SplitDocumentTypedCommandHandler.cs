@@ -11,7 +11,7 @@ namespace WebCapture.Services.Handlers
     {
         private readonly IBatchProcessor _batchProcessor;
         private readonly IHostCommunication _host;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SplitDocument;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SplitDocumentCommand;
 
         public SplitDocumentTypedCommandHandler(IBatchProcessor batchProcessor, IHostCommunication host)
         {

@@ -35,7 +35,7 @@ namespace WebCapture.Services.Handlers
         /// <summary>
         /// This is the command type that the handler handles
         /// </summary>
-        public override WebCaptureCommand CommandHandled => WebCaptureCommand.StopBatch;
+        public override WebCaptureCommand CommandHandled => WebCaptureCommand.StopBatchCommand;
 
         #endregion Properties
 

@@ -14,7 +14,7 @@ namespace WebCapture.Services.Handlers
 
         private readonly IBatchProcessor _batchProcessor;
         private readonly IWebCaptureConfiguration _configuration;
-        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SyncBatch;
+        public override WebCaptureCommand CommandHandled { get; } = WebCaptureCommand.SyncBatchCommand;
 
         public SyncBatchTypedCommandHandler(IHostCommunication host,
             IBatchProcessor batchProcessor, 

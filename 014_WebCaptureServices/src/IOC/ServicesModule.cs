@@ -1,6 +1,5 @@
 using System.IO;
 using Autofac;
-using Batch.CYRIRIO.Domain.Services;
 using EVVIVO.Logging.Contracts;
 using EVVIVO.Logging.Multicast.MsSQLiteProvider;
 using Microsoft.Extensions.Logging;
@@ -65,6 +64,7 @@ namespace WebCapture.Services.IOC
             builder.RegisterType<SetDocumentMetadataTypedCommandHandler>().AsImplementedInterfaces();
             builder.RegisterType<AddBatchTypedCommandHandler>().AsImplementedInterfaces();
             builder.RegisterType<GetAllBatchesTypedCommandHandler>().AsImplementedInterfaces();
+            builder.RegisterType<GetBatchesUploadProgressTypedCommandHandler>().AsImplementedInterfaces();
             builder.RegisterType<RequestApplicationVersionTypedCommandHandler>().AsImplementedInterfaces();
 
             // DOCUMENT
