@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Drarivan.BarcodeXpressSdk;
 using Drarivan.ImagXpressSdk;
+using Result = Drarivan.BarcodeXpressSdk.Result;
 using ApiGenerator.Contracts.Objects;
 using EVVIVO.Drarivan;
 using EVVIVO.FileProcessing.Common.Configuration;
