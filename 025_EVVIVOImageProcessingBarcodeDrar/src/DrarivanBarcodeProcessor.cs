@@ -110,29 +110,30 @@ namespace EVVIVO.ImageProcessing.Barcode.Drarivan
             switch (barcodeType)
             {
                 case BarcodeType.AztecBarcode:
-                    return BarcodeSymbology.Plessey;
-                case BarcodeType.Code93ExtendedBarcode:
-                    return BarcodeSymbology.RSS;
+                    return BarcodeSymbology.AztecCode;
                 case BarcodeType.QRCodeBarcode:
                     return BarcodeSymbology.QR;
                 case BarcodeType.Code39Barcode:
+                case BarcodeType.Code39ExtendedBarcode:
+                    return BarcodeSymbology.Code39;
                 case BarcodeType.CodabarBarcode:
-                    return BarcodeSymbology.UPC;
+                    return BarcodeSymbology.Codabar;
                 case BarcodeType.EAN8Barcode:
                     return BarcodeSymbology.EAN8;
-                case BarcodeType.Code39ExtendedBarcode:
-                    return BarcodeSymbology.DM;
+                case BarcodeType.EAN13Barcode:
+                    return BarcodeSymbology.EAN13;
                 case BarcodeType.UPCABarcode:
                 case BarcodeType.UPCEBarcode:
-                    return BarcodeSymbology.Code39;
+                    return BarcodeSymbology.UPC;
                 case BarcodeType.PDF417Barcode:
-                    return BarcodeSymbology.GS1DataBar;
-                case BarcodeType.Add5Barcode:
-                    return BarcodeSymbology.IATA2of5;
-                case BarcodeType.Code93Barcode:
-                    return BarcodeSymbology.Code11;
-                case BarcodeType.Interleaved2of5Barcode:
+                    return BarcodeSymbology.PDF417;
+                case BarcodeType.DataMatrixBarcode:
+                    return BarcodeSymbology.DM;
+                case BarcodeType.Code128Barcode:
+                case BarcodeType.EAN128Barcode:
                     return BarcodeSymbology.Code128;
+                case BarcodeType.Interleaved2of5Barcode:
+                    return BarcodeSymbology.ITF;
                 default:
                     return BarcodeSymbology.NoValue;
             }

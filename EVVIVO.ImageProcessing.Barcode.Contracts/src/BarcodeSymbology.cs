@@ -20,6 +20,11 @@ namespace EVVIVO.ImageProcessing.Barcode.Contracts
         EAN8,
         DM,
         GS1DataBar,
-        IATA2of5
+        IATA2of5,
+        EAN13,
+        ITF,
+        Codabar,
+        PDF417,
+        AztecCode
     }
 }
