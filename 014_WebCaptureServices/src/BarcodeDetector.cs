@@ -40,6 +40,13 @@ namespace WebCapture.Services
 
         private static int GetUsableCoreCount() => Math.Max(1, Environment.ProcessorCount - 1);
 
+        // The profile's names of the symbologies that the barcode results name otherwise.
+        private static readonly Dictionary<BarcodeType, BarcodeSymbology> SymbologyNames = new Dictionary<BarcodeType, BarcodeSymbology>
+        {
+            { BarcodeType.Code3of9, BarcodeSymbology.Code39 }, { BarcodeType.UPCA, BarcodeSymbology.UPC },
+            { BarcodeType.QRcode, BarcodeSymbology.QR }, { BarcodeType.DataMatrix, BarcodeSymbology.DM }
+        };
+
         public void Enqueue(string filePath)
         {
             if(!barcodeResultsTasks.ContainsKey(filePath))
@@ -121,7 +128,7 @@ namespace WebCapture.Services
         {
             if (barcodeResults != null && barcodeResults.Count > 0)
             {
-                var barcodeType = configuration.Type.ToString();
+                var barcodeType = SymbologyNames.TryGetValue(configuration.Type, out var symbology) ? symbology.ToString() : configuration.Type.ToString();
                 return barcodeResults.Where(br => br.Type.ToString() == barcodeType).ToList();
             }
             return barcodeResults;
