@@ -10,7 +10,7 @@ namespace EVVIVO.Ocr.Tesseract
 	{
 		public OcrContainer Ocr(string imageUrl)
 		{
-			using (var engine = new TesseractEngine(System.IO.Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\tessdata", "eng", EngineMode.Default))
+			using (var engine = new TesseractEngine(System.IO.Path.Combine(System.IO.Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).FullName, "tessdata"), "eng", EngineMode.Default))
 			using (var img = Pix.LoadFromFile(imageUrl))
 			{
 				var deskewedImage = img.Deskew();
@@ -27,7 +27,7 @@ namespace EVVIVO.Ocr.Tesseract
 
 		public OcrContainer Ocr(Image image)
 		{
-			using (var engine = new TesseractEngine(System.IO.Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\tessdata", "eng", EngineMode.Default))
+			using (var engine = new TesseractEngine(System.IO.Path.Combine(System.IO.Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).FullName, "tessdata"), "eng", EngineMode.Default))
 			{
 				validatePixelFormat(ref image);
 

@@ -24,7 +24,7 @@ namespace EVVIVO.Ocr.TesseractV4
         public TesseractOcrV4()
         {
             engine = new TesseractEngine(
-                Directory.GetParent(Assembly.GetExecutingAssembly().Location) + @"\tessdata",
+                Path.Combine(Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName, "tessdata"),
                 "eng",
                 EngineMode.LstmOnly
             );
