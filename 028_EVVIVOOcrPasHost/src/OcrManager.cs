@@ -84,7 +84,7 @@ namespace EVVIVO.Ocr.Pas.Host
         Process[] getCurrentWorkers()
         {
             Process currentProcess = Process.GetCurrentProcess();
-            return Process.GetProcessesByName("EVVIVO.Ocr.Pas.Worker")
+            return ProcessExtensions.GetProcessesByExeName("EVVIVO.Ocr.Pas.Worker")
                 .Where(x => {
                     var parent = x.Parent();
                     if (parent == null) {
@@ -258,7 +258,7 @@ namespace EVVIVO.Ocr.Pas.Host
         }
         public void ForceKillWorkers() {
             _running = false;
-            foreach (var process in Process.GetProcessesByName("EVVIVO.Ocr.Pas.Worker")) {
+            foreach (var process in ProcessExtensions.GetProcessesByExeName("EVVIVO.Ocr.Pas.Worker")) {
                 process.Kill();
             }
             unlockListenerThreads();

@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 
 namespace EVVIVO.Ocr.Pas.Host
 {
@@ -34,12 +36,35 @@ namespace EVVIVO.Ocr.Pas.Host
         {
             try
             {
+                var stat = "/proc/" + process.Id + "/stat"; // Linux, where Mono has no such counters: "pid (name) state ppid ..."
+                if (File.Exists(stat))
+                    return Process.GetProcessById(int.Parse(File.ReadAllText(stat).Split(')').Last().Split(' ')[2]));
                 return FindPidFromIndexedProcessName(FindIndexedProcessName(process.Id));
             }
             catch
             {
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Processes of the exe with that name. Mono runs a managed exe as "mono-sgen name.exe", so on Linux they are found by their command line.
+        /// </summary>
+        public static Process[] GetProcessesByExeName(string name)
+        {
+            if (!Directory.Exists("/proc"))
+                return Process.GetProcessesByName(name);
+            return Process.GetProcesses().Where(p =>
+            {
+                try
+                {
+                    return File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0').Any(arg => Path.GetFileName(arg) == name + ".exe");
+                }
+                catch (IOException)
+                {
+                    return false; // ended meanwhile
+                }
+            }).ToArray();
         }
     }
 

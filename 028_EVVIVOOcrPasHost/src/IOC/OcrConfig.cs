@@ -10,11 +10,11 @@ namespace EVVIVO.Ocr.Pas.Host.IOC
         /// OCR engine config parameter
         /// </summary>
         /// <param name="numWorkers">Default: 1</param>
-        /// <param name="installPath"></param>
+        /// <param name="installPath">folder of the worker exe; Default: the folder of this assembly</param>
         /// <param name="name"></param>
         public OcrConfig(int numWorkers = 1, string installPath = "", string name = "") {
             this.NumWorkers = numWorkers;
-            this.InstallPath = installPath;
+            this.InstallPath = string.IsNullOrEmpty(installPath) ? GetDirectoryPath(typeof(OcrConfig).Assembly) : installPath;
             this.Name = name;
         }
         public int NumWorkers { get; set; }
