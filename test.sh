@@ -5,7 +5,11 @@ cd "$(dirname "$0")"
 dotnet build Capture.sln -nologo -v quiet -clp:ErrorsOnly
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 status=0
-mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/*/bin/Debug/*.Tests.dll -noappdomain -xml TestResults.xml || status=$?
+rm -f TestResults.xml
+runner=(mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe")
+# The client's windows, its file dialog and the screenshots need an X display: a virtual one where none is set.
+[ -n "$DISPLAY" ] || runner=(xvfb-run -a "${runner[@]}")
+"${runner[@]}" tests/*/bin/Debug/*.Tests.dll -noappdomain -xml TestResults.xml || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 assemblies = ET.parse("TestResults.xml").getroot().findall("assembly")

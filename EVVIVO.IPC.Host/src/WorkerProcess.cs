@@ -100,8 +100,9 @@ namespace EVVIVO.IPC.Host
                 if (!_process.HasExited)
                     _process.Kill();
             }
-            catch (InvalidOperationException)
+            catch (Exception e) when (e is InvalidOperationException || e is System.ComponentModel.Win32Exception)
             {
+                // The process ended meanwhile.
             }
         }
 

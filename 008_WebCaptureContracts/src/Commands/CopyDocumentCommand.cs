@@ -9,6 +9,6 @@ namespace WebCapture.Contracts.Commands
         public Guid DocumentId { get; set; }
         public int TargetDocumentNumber { get; set; }
 
-        public WebCaptureCommand Command { get; set; } = WebCaptureCommand.SplitDocumentCommand;
+        public WebCaptureCommand Command { get; set; } = WebCaptureCommand.CopyDocumentCommand;
     }
 }

@@ -12,6 +12,6 @@ namespace WebCapture.Contracts.Commands
 
       public bool OpenFile { set; get; }
 
-      public WebCaptureCommand Command { set; get; } = WebCaptureCommand.ExportDocumentCommand;
+      public WebCaptureCommand Command { set; get; } = WebCaptureCommand.OpenExportedDocumentCommand;
    }
 }
