@@ -140,15 +140,17 @@ namespace WebCapture.WPF.Tests
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.DocumentExportFailedEvent));
         }
 
-        [Fact]
-        public void AWindowIsListedAndCapturedIntoTheBatch()
+        /// <summary>
+        /// Shows a window (its own UI thread), finds it in the client's window list and captures it into a new batch.
+        /// </summary>
+        private (string BatchName, Guid Page) CaptureWindow(Form form)
         {
             var batchName = AddBatch();
             var painted = new ManualResetEventSlim();
             var ui = new Thread(() =>
             {
-                var form = new Form { Text = "Window to capture", BackColor = Color.Blue };
-                form.Paint += (s, e) => painted.Set();
+                // The window is ready when its last control has painted.
+                (form.Controls.Count > 0 ? form.Controls[form.Controls.Count - 1] : form).Paint += (s, e) => painted.Set();
                 Application.Run(form);
             });
             ui.SetApartmentState(ApartmentState.STA);
@@ -160,18 +162,40 @@ namespace WebCapture.WPF.Tests
             for (var i = 0; i < 20 && window == null; i++)
             {
                 _client.Send(new GetWindowsCommand());
-                window = _client.WaitFor(WebCaptureEvent.GetWindowsEvent)["Windows"].FirstOrDefault(w => (string)w["Title"] == "Window to capture");
+                window = _client.WaitFor(WebCaptureEvent.GetWindowsEvent)["Windows"].FirstOrDefault(w => (string)w["Title"] == form.Text);
             }
             Assert.NotNull(window);
 
             _client.Send(new CaptureScreenshotCommand { BatchName = batchName, HandleInt32 = (int)window["HandleInt32"] });
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageScanned));
-            var page = Pages(Documents(batchName)[0]).Single();
+            form.Invoke(new Action(form.Close));
+            return (batchName, Pages(Documents(batchName)[0]).Single());
+        }
+
+        [Fact]
+        public void AWindowIsListedAndCapturedIntoTheBatch()
+        {
+            var page = CaptureWindow(new Form { Text = "Window to capture", BackColor = Color.Blue }).Page;
             using (var capture = new Bitmap(Path.Combine(_client.ScanDirectory, page + ".tiff")))
             {
-
                 Assert.Equal(Color.Blue.ToArgb(), capture.GetPixel(capture.Width / 2, capture.Height / 2).ToArgb());
             }
+        }
+
+        [Fact]
+        public void ARegionIsReadByOcr()
+        {
+            var form = new Form { Text = "Printed text", BackColor = Color.White, Width = 600, Height = 300 };
+            form.Controls.Add(new Label { Text = "INVOICE 12345", Font = new Font(FontFamily.GenericSansSerif, 28), ForeColor = Color.Black, AutoSize = true, Location = new Point(20, 20) });
+            var page = CaptureWindow(form).Page;
+
+            _client.Send(new OcrRegionCommand { ImageGuid = page, Region = new Rect { x1 = 0, y1 = 0, x2 = 1, y2 = 0.5 } });
+            var printed = _client.WaitFor(WebCaptureEvent.OcrCompletedEvent, 120)["OcrResponse"];
+            Assert.Equal("INVOICE 12345", (string)printed["Text"]);
+            Assert.True((float)printed["Confidence"] > 0);
+
+            _client.Send(new OcrRegionCommand { ImageGuid = page, Region = new Rect { x1 = 0.1, y1 = 0.6, x2 = 0.9, y2 = 0.9 } });
+            Assert.Equal("", (string)_client.WaitFor(WebCaptureEvent.OcrCompletedEvent, 120)["OcrResponse"]["Text"]);
         }
 
         [Fact]
