@@ -60,7 +60,7 @@ namespace EVVIVO.IPC.Host
                 {
                     worker = worker ?? WorkerProcess.Start(_config);
                     answer = worker.Run(work, progress => Call("progress", () => work.OnProgress(progress.Body)));
-                    error = answer.Type == IpcMessageType.Error ? answer.Body.ToObject<Exception>() : null;
+                    error = answer.Type == IpcMessageType.Error ? ReadException(answer.Body) : null;
                 }
                 catch (Exception ex)
                 {
@@ -92,6 +92,19 @@ namespace EVVIVO.IPC.Host
                         _queue.Add(work);
                     }
                 }
+            }
+        }
+
+        // An exception type that is not serializable arrives as its properties: its message is kept.
+        private static Exception ReadException(JToken body)
+        {
+            try
+            {
+                return body.ToObject<Exception>();
+            }
+            catch (System.Runtime.Serialization.SerializationException)
+            {
+                return new Exception((string)body["Message"]);
             }
         }
 

@@ -48,7 +48,7 @@ namespace WebCapture.WPF.Tests
             start.EnvironmentVariables["HOME"] = Home;
             _process = Process.Start(start);
             var output = new BlockingCollection<string>();
-            _process.OutputDataReceived += (s, e) => { if (e.Data != null) { Console.WriteLine("client: " + e.Data); output.Add(e.Data); } };
+            _process.OutputDataReceived += (s, e) => { if (e.Data != null) { Console.WriteLine("client: " + e.Data); output.Add(e.Data); Log.Add(e.Data); } };
             _process.BeginOutputReadLine();
             while (output.TryTake(out var line, TimeSpan.FromSeconds(30)) && !line.StartsWith("Listening"))
             {
@@ -61,6 +61,11 @@ namespace WebCapture.WPF.Tests
                 else _events.Add(new JObject { ["ImageBytes"] = e.RawData.Length });
             };
         }
+
+        /// <summary>
+        /// What the client has logged.
+        /// </summary>
+        public BlockingCollection<string> Log { get; } = new BlockingCollection<string>();
 
         public string Home { get; }
         public string ScanDirectory { get; }

@@ -140,6 +140,22 @@ namespace WebCapture.WPF.Tests
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.DocumentExportFailedEvent));
         }
 
+        [Fact]
+        public void AnImportWithBarcodeSeparationCompletesWithoutBarcodesWhenTheReaderIsNotLicensed()
+        {
+            var batchName = AddBatch();
+            _client.Send(new ImportFileCommand { BatchName = batchName, BlockedFileExtensions = new List<string>(),
+                SeparationSettings = new SeparationSettings { Type = SeparationType.Barcode, Settings = "{\"Settings\":[{\"BarcodeName\":\"Separator\"}]}" },
+                BarcodeDetectionConfigurations = new BarcodeDetectionConfigurations { Configurations = new List<BarcodeDetectionConfiguration> { new BarcodeDetectionConfiguration { BarcodeName = "Separator" } } },
+                PopulationSettings = new PopulationSettings(), PageRemovalSettings = new PageRemovalSettings() });
+            PickInFileDialog(MakeTiff(2));
+
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImportCompleted, 120));
+            Assert.Equal(new[] { 2 }, Documents(batchName).Select(d => d["Pages"].Count()));
+            // Each page went to a barcode worker, whose read stopped at the imaging SDK's licence check.
+            Assert.True(_client.Log.Count(line => line.Contains("ErrorInvalidLicense")) >= 2);
+        }
+
         /// <summary>
         /// Shows a window (its own UI thread), finds it in the client's window list and captures it into a new batch.
         /// </summary>
