@@ -508,7 +508,7 @@ namespace EVVIVO.ScanWorker
                 Name = TwCapabilityConstant.CAP_DUPLEXENABLED.ToString(),
                 Value = scanSettings.Type == ScanType.Duplex
             });
-            if (scanSettings.Size == PaperSize.BestFit)
+            if (scanSettings.Size == PaperSize.Auto)
             {
                 capabilities.Add(new ScanCapability()
                 {
@@ -559,11 +559,11 @@ namespace EVVIVO.ScanWorker
             {
                 case PaperSize.Letter:
                     return TwSS.USLetter;
-                case PaperSize.Tabloid:
+                case PaperSize.DoubleLetter:
                     return TwSS.USLedger;
                 case PaperSize.Legal:
                     return TwSS.USLegal;
-                case PaperSize.USExecutive:
+                case PaperSize.Executive:
                     return TwSS.USExecutive;
                 case PaperSize.A3:
                     return TwSS.A3;
@@ -573,17 +573,17 @@ namespace EVVIVO.ScanWorker
                     return TwSS.A5;
                 case PaperSize.A6:
                     return TwSS.A6;
-                case PaperSize.B4:
+                case PaperSize.ISOB4:
                     return TwSS.ISOB4;
-                case PaperSize.JisB4:
+                case PaperSize.JISB4:
                     return TwSS.JISB4;
-                case PaperSize.B5:
+                case PaperSize.ISOB5:
                     return TwSS.ISOB5;
-                case PaperSize.JisB5:
+                case PaperSize.JISB5:
                     return TwSS.JISB5;
-                case PaperSize.B6:
+                case PaperSize.ISOB6:
                     return TwSS.ISOB6;
-                case PaperSize.JisB6:
+                case PaperSize.JISB6:
                     return TwSS.JISB6;
                 case PaperSize.C4:
                     return TwSS.C4;
@@ -591,7 +591,7 @@ namespace EVVIVO.ScanWorker
                     return TwSS.C5;
                 case PaperSize.C6:
                     return TwSS.C6;
-                case PaperSize.Business:
+                case PaperSize.BusinessCard:
                     return TwSS.BusinessCard;
                 default:
                     return TwSS.USLetter;
