@@ -38,6 +38,7 @@ namespace WebCapture.WPF
             builder.RegisterType<FileConvertImporter>().AsImplementedInterfaces();
             builder.RegisterType<PdfFileExporter>().AsImplementedInterfaces();
             builder.RegisterType<X11ScreenShot>().AsImplementedInterfaces();
+            builder.RegisterType<ScanWorkerImageCapturer>().AsImplementedInterfaces();
 
             using (var container = builder.Build())
             {

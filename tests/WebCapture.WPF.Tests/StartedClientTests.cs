@@ -156,6 +156,27 @@ namespace WebCapture.WPF.Tests
             Assert.True(_client.Log.Count(line => line.Contains("ErrorInvalidLicense")) >= 2);
         }
 
+        [Fact]
+        public void TheStandInSourceIsListedAndScannedIntoTheBatch()
+        {
+            _client.Send(new GetAvailableScannersCommand());
+            var scanner = _client.WaitFor(WebCaptureEvent.GetAvailableScanners, 60)["Scanners"].Single().ToObject<ScannerInformation>();
+            Assert.Equal("TWAIN", scanner.ScannerType);
+
+            var batchName = AddBatch();
+            _client.Send(new ImportScanCommand { BatchName = batchName, ScannerSettings = new ScannerSettings { ScannerInformation = scanner, ScanSettings = new ScanSettings() },
+                RescanSettings = new RescanSettings { PageIdsToOverwrite = new List<Guid>() },
+                SeparationSettings = new SeparationSettings(), PopulationSettings = new PopulationSettings(), PageRemovalSettings = new PageRemovalSettings() });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.ScanStarted, 60));
+            Assert.Equal(3, (int)_client.WaitFor(WebCaptureEvent.ScanCompleted, 60)["ScannedPageCount"]);
+            Assert.Equal(3, Pages(Documents(batchName)[0]).Count);
+
+            _client.Send(new ImportScanCommand { BatchName = batchName, ScannerSettings = new ScannerSettings { ScannerInformation = new ScannerInformation { ScannerType = "TWAIN", ScannerId = "9", ScannerName = "No such scanner" } },
+                RescanSettings = new RescanSettings { PageIdsToOverwrite = new List<Guid>() } });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.ScannerUnavailable, 60));
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.ScanFailed, 60));
+        }
+
         /// <summary>
         /// Shows a window (its own UI thread), finds it in the client's window list and captures it into a new batch.
         /// </summary>
