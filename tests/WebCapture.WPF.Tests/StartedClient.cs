@@ -12,6 +12,7 @@ using WebCapture.Contracts.Commands;
 using WebCapture.Contracts.Events;
 using WebCapture.Security;
 using WebSocketSharp;
+using Xunit;
 
 namespace WebCapture.WPF.Tests
 {
@@ -19,6 +20,11 @@ namespace WebCapture.WPF.Tests
     /// The desktop client started as its own process (under Mono, with its stores in a folder of their own), and a page
     /// connected to it over the web socket.
     /// </summary>
+    [CollectionDefinition("Started client")]
+    public class StartedClientCollection : ICollectionFixture<StartedClient>
+    {
+    }
+
     public class StartedClient : IDisposable
     {
         public const string Origin = "https://capture.example";

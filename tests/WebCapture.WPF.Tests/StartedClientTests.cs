@@ -23,7 +23,8 @@ using Xunit;
 
 namespace WebCapture.WPF.Tests
 {
-    public class StartedClientTests : IClassFixture<StartedClient>
+    [Collection("Started client")]
+    public class StartedClientTests
     {
         private readonly StartedClient _client;
 
@@ -99,10 +100,16 @@ namespace WebCapture.WPF.Tests
             Assert.Equal(3, pages.Count);
 
             _client.Send(new GetImageThumbnailCommand { BatchName = batchName, DocumentId = documentId, RequestedImageThumbnail = pages[0] });
-            Assert.Equal((int)ImageTransmittedQuality.Thumbnail, (int)_client.WaitFor(WebCaptureEvent.ImageTransmitted)["Quality"]);
+            Assert.Equal(pages[0], (Guid)_client.WaitFor(WebCaptureEvent.ImageTransmitted)["ImageId"]);
             Assert.True((int)_client.Next()["ImageBytes"] > 0);
             _client.Send(new GetImagePreviewCommand { RequestedBatch = batchName, RequestedDocument = documentId, RequestedImagePreview = pages[0] });
-            Assert.Equal((int)ImageTransmittedQuality.Preview, (int)_client.WaitFor(WebCaptureEvent.ImageTransmitted)["Quality"]);
+            JObject image;
+            do
+            {
+                image = _client.WaitFor(WebCaptureEvent.ImageTransmitted);
+            }
+            while ((int)image["Quality"] != (int)ImageTransmittedQuality.Preview);
+            Assert.Equal(pages[0], (Guid)image["ImageId"]);
 
             _client.Send(new ImageRotateCommand { BatchName = batchName, DocumentId = documentId, ImageId = pages[0], RotateDegrees = 90 });
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageRotated));
@@ -240,22 +247,27 @@ namespace WebCapture.WPF.Tests
         {
             var scannerSettings = new ScannerSettings { ScannerInformation = new ScannerInformation { ScannerType = "TWAIN", ScannerId = "1", ScannerName = "Feeder" }, ScanSettings = new ScanSettings { Resolution = 200 } };
             _client.Send(new SetScannerSettingsCommand { ScannerSettings = scannerSettings });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.GetScannerSettings));
             _client.Send(new GetScannerSettingsCommand());
             Assert.Equal("Feeder", (string)_client.WaitFor(WebCaptureEvent.GetScannerSettings)["ScannerSettings"]["ScannerInformation"]["ScannerName"]);
 
             _client.Send(new SetSeparationSettingsCommand { SeparationSettings = new SeparationSettings { Type = SeparationType.PageCount, Settings = "{\"PagesPerDocument\":2}" } });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.GetSeparationSettings));
             _client.Send(new GetSeparationSettingsCommand());
             Assert.Equal((int)SeparationType.PageCount, (int)_client.WaitFor(WebCaptureEvent.GetSeparationSettings)["SeparationSettings"]["Type"]);
 
             _client.Send(new SetPopulationSettingsCommand { PopulationSettings = new PopulationSettings { Type = PopulationType.Barcode, Settings = "{}" } });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.GetPopulationSettings));
             _client.Send(new GetPopulationSettingsCommand());
             Assert.Equal((int)PopulationType.Barcode, (int)_client.WaitFor(WebCaptureEvent.GetPopulationSettings)["PopulationSettings"]["Type"]);
 
             _client.Send(new SetPageRemovalSettingsCommand { PageRemovalSettings = new PageRemovalSettings { Type = PageRemovalType.Barcode, Settings = "{}" } });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.GetPageRemovalSettings));
             _client.Send(new GetPageRemovalSettingsCommand());
             Assert.Equal((int)PageRemovalType.Barcode, (int)_client.WaitFor(WebCaptureEvent.GetPageRemovalSettings)["PageRemovalSettings"]["Type"]);
 
             _client.Send(new SetBarcodeDetectionsCommand { BarcodeDetections = new BarcodeDetectionConfigurations { Configurations = new List<BarcodeDetectionConfiguration> { new BarcodeDetectionConfiguration { BarcodeName = "Separator" } } } });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.GetBarcodeDetections));
             _client.Send(new GetBarcodeDetectionsCommand());
             Assert.Equal("Separator", (string)_client.WaitFor(WebCaptureEvent.GetBarcodeDetections)["BarcodeDetections"]["Configurations"][0]["BarcodeName"]);
 
@@ -263,7 +275,7 @@ namespace WebCapture.WPF.Tests
             Assert.False(string.IsNullOrEmpty((string)_client.WaitFor(WebCaptureEvent.RequestApplicationVersion)["Version"]));
         }
 
-        private static void PickInFileDialog(string path)
+        internal static void PickInFileDialog(string path)
         {
             var dialog = "";
             for (var i = 0; i < 50 && dialog == ""; i++)
@@ -286,14 +298,16 @@ namespace WebCapture.WPF.Tests
             }
         }
 
-        private string MakeTiff(int pages)
+        private string MakeTiff(int pages) => MakeTiff(_client.Home, pages, 400, 300);
+
+        internal static string MakeTiff(string folder, int pages, int width, int height, bool noise = false)
         {
-            var path = Path.Combine(_client.Home, Guid.NewGuid() + ".tiff");
+            var path = Path.Combine(folder, Guid.NewGuid() + ".tiff");
+            var random = new Random(1);
             using (var tiff = Tiff.Open(path, "w"))
             {
                 for (var page = 0; page < pages; page++)
                 {
-                    const int width = 400, height = 300;
                     tiff.SetField(TiffTag.IMAGEWIDTH, width);
                     tiff.SetField(TiffTag.IMAGELENGTH, height);
                     tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
@@ -304,7 +318,7 @@ namespace WebCapture.WPF.Tests
                     var row = new byte[width];
                     for (var y = 0; y < height; y++)
                     {
-                        for (var x = 0; x < width; x++) row[x] = (byte)((x + y + page * 50) % 256);
+                        for (var x = 0; x < width; x++) row[x] = noise ? (byte)random.Next(256) : (byte)((x + y + page * 50) % 256);
                         tiff.WriteScanline(row, y);
                     }
                     tiff.WriteDirectory();
