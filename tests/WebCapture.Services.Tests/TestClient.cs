@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using BitMiracle.LibTiff.Classic;
 using CYRIRIO.SystemsLayer;
 using EVVIVO.Logging.Multicast.MsSQLiteProvider;
 using EVVIVO.Pas.Ocr.Contracts;
@@ -13,6 +12,7 @@ using WebCapture.Contracts.Config;
 using WebCapture.Contracts.Events;
 using WebCapture.Contracts.Image;
 using WebCapture.Persistence.SQLite;
+using Tests.Shared;
 
 namespace WebCapture.Services.Tests
 {
@@ -84,30 +84,9 @@ namespace WebCapture.Services.Tests
         /// </summary>
         public string MakeTiff(params bool[] blankPages)
         {
-            var path = Path.Combine(BaseStorageDirectory, Guid.NewGuid() + ".tiff");
             var random = new Random(1);
-            using (var tiff = Tiff.Open(path, "w"))
-            {
-                foreach (var blank in blankPages)
-                {
-                    const int width = 200, height = 100;
-                    tiff.SetField(TiffTag.IMAGEWIDTH, width);
-                    tiff.SetField(TiffTag.IMAGELENGTH, height);
-                    tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
-                    tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
-                    tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
-                    tiff.SetField(TiffTag.ROWSPERSTRIP, height);
-                    tiff.SetField(TiffTag.SUBFILETYPE, BitMiracle.LibTiff.Classic.FileType.PAGE);
-                    var row = new byte[width];
-                    for (var y = 0; y < height; y++)
-                    {
-                        for (var x = 0; x < width; x++) row[x] = blank ? (byte)255 : (byte)random.Next(256);
-                        tiff.WriteScanline(row, y);
-                    }
-                    tiff.WriteDirectory();
-                }
-            }
-            return path;
+            return TestTiff.Write(Path.Combine(BaseStorageDirectory, Guid.NewGuid() + ".tiff"), blankPages.Length, 200, 100,
+                (page, x, y) => blankPages[page] ? (byte)255 : (byte)random.Next(256));
         }
     }
 }

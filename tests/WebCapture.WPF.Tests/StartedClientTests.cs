@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using BitMiracle.LibTiff.Classic;
 using EVVIVO.ScanHost.Contracts;
 using EVVIVO.ScanHost.Contracts.Configuration;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile;
@@ -15,6 +14,7 @@ using EVVIVO.ScanHost.Contracts.Configuration.Profile.PageRemoval;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.Population;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.Separation;
 using Newtonsoft.Json.Linq;
+using Tests.Shared;
 using WebCapture.Contracts;
 using WebCapture.Contracts.Commands;
 using WebCapture.Contracts.Events;
@@ -302,29 +302,9 @@ namespace WebCapture.WPF.Tests
 
         internal static string MakeTiff(string folder, int pages, int width, int height, bool noise = false)
         {
-            var path = Path.Combine(folder, Guid.NewGuid() + ".tiff");
             var random = new Random(1);
-            using (var tiff = Tiff.Open(path, "w"))
-            {
-                for (var page = 0; page < pages; page++)
-                {
-                    tiff.SetField(TiffTag.IMAGEWIDTH, width);
-                    tiff.SetField(TiffTag.IMAGELENGTH, height);
-                    tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
-                    tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
-                    tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
-                    tiff.SetField(TiffTag.ROWSPERSTRIP, height);
-                    tiff.SetField(TiffTag.SUBFILETYPE, BitMiracle.LibTiff.Classic.FileType.PAGE);
-                    var row = new byte[width];
-                    for (var y = 0; y < height; y++)
-                    {
-                        for (var x = 0; x < width; x++) row[x] = noise ? (byte)random.Next(256) : (byte)((x + y + page * 50) % 256);
-                        tiff.WriteScanline(row, y);
-                    }
-                    tiff.WriteDirectory();
-                }
-            }
-            return path;
+            return TestTiff.Write(Path.Combine(folder, Guid.NewGuid() + ".tiff"), pages, width, height,
+                (page, x, y) => noise ? (byte)random.Next(256) : (byte)((x + y + page * 50) % 256));
         }
     }
 }
