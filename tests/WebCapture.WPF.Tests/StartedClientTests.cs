@@ -99,17 +99,12 @@ namespace WebCapture.WPF.Tests
             var pages = Pages(document);
             Assert.Equal(3, pages.Count);
 
-            _client.Send(new GetImageThumbnailCommand { BatchName = batchName, DocumentId = documentId, RequestedImageThumbnail = pages[0] });
-            Assert.Equal(pages[0], (Guid)_client.WaitFor(WebCaptureEvent.ImageTransmitted)["ImageId"]);
+            // The thumbnails that the import makes may still be arriving.
+            _client.Send(new GetImageThumbnailCommand { BatchName = batchName, DocumentId = documentId, RequestedImageThumbnail = pages[2] });
+            Assert.NotNull(WaitForImage(pages[2], ImageTransmittedQuality.Thumbnail));
             Assert.True((int)_client.Next()["ImageBytes"] > 0);
             _client.Send(new GetImagePreviewCommand { RequestedBatch = batchName, RequestedDocument = documentId, RequestedImagePreview = pages[0] });
-            JObject image;
-            do
-            {
-                image = _client.WaitFor(WebCaptureEvent.ImageTransmitted);
-            }
-            while ((int)image["Quality"] != (int)ImageTransmittedQuality.Preview);
-            Assert.Equal(pages[0], (Guid)image["ImageId"]);
+            Assert.NotNull(WaitForImage(pages[0], ImageTransmittedQuality.Preview));
 
             _client.Send(new ImageRotateCommand { BatchName = batchName, DocumentId = documentId, ImageId = pages[0], RotateDegrees = 90 });
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageRotated));
@@ -273,6 +268,17 @@ namespace WebCapture.WPF.Tests
 
             _client.Send(new RequestApplicationVersionCommand());
             Assert.False(string.IsNullOrEmpty((string)_client.WaitFor(WebCaptureEvent.RequestApplicationVersion)["Version"]));
+        }
+
+        private JObject WaitForImage(Guid imageId, ImageTransmittedQuality quality)
+        {
+            JObject image;
+            do
+            {
+                image = _client.WaitFor(WebCaptureEvent.ImageTransmitted);
+            }
+            while (image != null && ((Guid)image["ImageId"] != imageId || (int)image["Quality"] != (int)quality));
+            return image;
         }
 
         internal static void PickInFileDialog(string path)
