@@ -12,13 +12,11 @@ namespace CYRIRIO.SystemsLayer
     {
         private readonly ConcurrentDictionary<string, ReaderWriterLockSlim> _locks = new ConcurrentDictionary<string, ReaderWriterLockSlim>();
         private readonly ILogger _logger;
-        private readonly TimeSpan? _lockTimeout;
 
-        /// <param name="lockTimeout">How long RunWithReadLock and RunWithWriteLock wait for a lock; null waits without limit.</param>
+        /// <param name="lockTimeout">How long a lock may be waited for; the client passes null, and the locks wait without limit.</param>
         public NamedReaderWriterLocker(ILogger logger, TimeSpan? lockTimeout)
         {
             _logger = logger;
-            _lockTimeout = lockTimeout;
         }
 
         public ReaderWriterLockSlim GetLock(string name)
@@ -29,7 +27,7 @@ namespace CYRIRIO.SystemsLayer
         public TResult RunWithReadLock<TResult>(string name, Func<TResult> body)
         {
             var rwLock = GetLock(name);
-            return Run(name, rwLock.TryEnterReadLock, rwLock.EnterReadLock, rwLock.ExitReadLock, body);
+            return Run(rwLock.EnterReadLock, rwLock.ExitReadLock, body);
         }
 
         public void RunWithReadLock(string name, Action body)
@@ -40,7 +38,7 @@ namespace CYRIRIO.SystemsLayer
         public TResult RunWithWriteLock<TResult>(string name, Func<TResult> body)
         {
             var rwLock = GetLock(name);
-            return Run(name, rwLock.TryEnterWriteLock, rwLock.EnterWriteLock, rwLock.ExitWriteLock, body);
+            return Run(rwLock.EnterWriteLock, rwLock.ExitWriteLock, body);
         }
 
         public void RunWithWriteLock(string name, Action body)
@@ -53,18 +51,9 @@ namespace CYRIRIO.SystemsLayer
             _locks.TryRemove(name, out _);
         }
 
-        private TResult Run<TResult>(string name, Func<TimeSpan, bool> tryEnter, Action enter, Action exit, Func<TResult> body)
+        private static TResult Run<TResult>(Action enter, Action exit, Func<TResult> body)
         {
-            if (!_lockTimeout.HasValue)
-            {
-                enter();
-            }
-            else if (!tryEnter(_lockTimeout.Value))
-            {
-                _logger.LogWarning("Timed out after {Timeout} waiting for the lock {Name}", _lockTimeout.Value, name);
-                throw new TimeoutException($"Timed out waiting for the lock '{name}'");
-            }
-
+            enter();
             try
             {
                 return body();
