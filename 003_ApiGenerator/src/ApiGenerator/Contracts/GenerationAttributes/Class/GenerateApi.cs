@@ -31,6 +31,29 @@ namespace ApiGenerator.Contracts.GenerationAttributes
         CmdletDirect,
         CmdletRemote,
         REST,
-        SOAP
+        SOAP,
+
+        // The same targets under the names that the data layer's classes use
+        PowerShell = CmdletDirect,
+        Powershell = CmdletDirect,
+        Pwsh = CmdletDirect,
+        WebApi = REST,
+        HttpRest = REST,
+        Web = REST,
+        WCF = SOAP,
+
+        // Targets that none of the above names
+        CSharp,
+        DotNetAssembly = CSharp,
+        UI,
+        WebClient,
+        Node,
+        Local,
+        MultiCast,
+        PipeLine,
+        EndpointAdapter,
+        ApiSetup,
+        ApiProduction,
+        KL_Portability_Batch
     }
 }
