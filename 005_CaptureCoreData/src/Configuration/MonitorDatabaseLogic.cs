@@ -8,7 +8,7 @@ namespace Capture.Core.Data.Configuration
     using System;
     using System.Linq;
     using Capture.Core.Data.Contracts.Configuration;
-    using KnowledgeLake.Encryption;
+    using AlvaDor.Encryption;
     using System.Collections.Generic;
     using Microsoft.SqlServer.Dac;
     using Capture.Core.Utility;
