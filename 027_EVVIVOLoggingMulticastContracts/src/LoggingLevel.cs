@@ -2,6 +2,6 @@ namespace EVVIVO.Logging.Multicast.Contracts
 {
     public enum LoggingLevel
     {
-        Always, Critical, Error, Warning, Informational, Verbose
+        Always, Critical, Error, Warning, Informational, Verbose, Debug, Parameters
     }
 }
