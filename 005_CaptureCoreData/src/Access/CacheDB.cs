@@ -8,7 +8,7 @@ namespace Capture.Core.Data.Access
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
-    using System.Data.SqlClient;
+    using MySqlConnector;
     using System.IO;
     using System.Linq;
     using System.Runtime.Serialization;
@@ -62,16 +62,16 @@ namespace Capture.Core.Data.Access
         public IEnumerable<IBatch> GetBatches(ICluster cluster, Guid batchID, ICoreDB coreDb, ICacheDatabase cacheDatabase, ICachePath cachePath, bool allVersions = false, int? version = null)
         {
             List<IBatch> lstBatches = new List<IBatch>();
-            using (SqlConnection conn = new SqlConnection(ConnectionString))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
-                using (SqlCommand cmd = new SqlCommand("GetBatch", conn))
+                using (MySqlCommand cmd = new MySqlCommand("GetBatch", conn))
                 {
                     cmd.Connection.Open();
                     cmd.CommandType = System.Data.CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("BatchID", batchID);
                     cmd.Parameters.AddWithValue("AllVersions", allVersions);
                     cmd.Parameters.AddWithValue("Version", version);
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    using (MySqlDataReader dr = cmd.ExecuteReader())
                     {
                         while (dr.Read())
                         {
@@ -105,9 +105,9 @@ namespace Capture.Core.Data.Access
         /// <param name="workItem">The work item to save into database.</param>
         public void Save(IWorkItem workItem)
         {
-            using (SqlConnection conn = new SqlConnection(ConnectionString))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
-                using (SqlCommand cmd = new SqlCommand("SaveWorkItem", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SaveWorkItem", conn))
                 {
                     cmd.Connection.Open();
                     cmd.CommandType = System.Data.CommandType.StoredProcedure;
@@ -130,7 +130,7 @@ namespace Capture.Core.Data.Access
                     }
                     cmd.Parameters.AddWithValue("ItemType", (byte)workItem.WorkItemType);
 
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    using (MySqlDataReader dr = cmd.ExecuteReader())
                     {
                         dr.Close();
                     }
@@ -156,7 +156,7 @@ namespace Capture.Core.Data.Access
             using (IExecutor exec = GetExecutor("GetBatchDocumentPaths"))
             {
                 exec.AddParameter("BatchID", guid);
-                SqlDataReader dr = exec.ExecuteReader();
+                MySqlDataReader dr = exec.ExecuteReader();
                 while (dr.Read())
                 {
                     list.Add((string) dr["path"]);
@@ -179,7 +179,7 @@ namespace Capture.Core.Data.Access
 			using (IExecutor exec = GetExecutor("GetBatchFileLocations"))
 			{
 				exec.AddParameter("BatchName", batchName);
-				using (SqlDataReader dr = exec.ExecuteReader())
+				using (MySqlDataReader dr = exec.ExecuteReader())
 				{
 					while (dr.Read())
 					{

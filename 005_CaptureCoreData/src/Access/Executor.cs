@@ -5,7 +5,7 @@ namespace Capture.Core.Data.Access
    using System.Collections;
    using System.Configuration;
    using System.Data;
-   using System.Data.SqlClient;
+   using MySqlConnector;
    using System.Diagnostics;
    using System.Linq;
    using System.Threading;
@@ -35,6 +35,9 @@ namespace Capture.Core.Data.Access
             }
         }
 
+        // The MySQL error numbers of an outage that a retry may outlive: the server gone or unreachable, a deadlock, a lock-wait timeout.
+        static readonly int[] DefaultToleratedErrors = { (int)MySqlErrorCode.UnableToConnectToHost, (int)MySqlErrorCode.LockDeadlock, (int)MySqlErrorCode.LockWaitTimeout };
+
         static Hashtable _sQLToleranceServerityList = null;
         private Hashtable SQLToleranceServerityList
         {
@@ -47,12 +50,16 @@ namespace Capture.Core.Data.Access
                         _sQLToleranceServerityList = new Hashtable();
                         foreach (string n in ConfigurationManager.AppSettings["SQLToleranceServerityList"].Split(';').ToArray())
                         {
-                            _sQLToleranceServerityList.Add((byte)int.Parse(n), (byte)int.Parse(n));
+                            _sQLToleranceServerityList.Add(int.Parse(n), int.Parse(n));
                         }
                     }
                     else
                     {
                         _sQLToleranceServerityList = new Hashtable();
+                        foreach (int n in DefaultToleratedErrors)
+                        {
+                            _sQLToleranceServerityList.Add(n, n);
+                        }
                     }
                 }
                 return _sQLToleranceServerityList;
@@ -83,16 +90,13 @@ namespace Capture.Core.Data.Access
         {
             if (EnableSQLTolerance)
             {
-                SqlException sqlEx = e as SqlException;
+                MySqlException sqlEx = e as MySqlException;
                 if (sqlEx != null)
                 {
-                    foreach (SqlError error in sqlEx.Errors)
+                    if (SQLToleranceServerityList.ContainsKey((int)sqlEx.ErrorCode))
                     {
-                        if (SQLToleranceServerityList.ContainsKey(error.Class))
-                        {
-                            Thread.Sleep(SQLToleranceSleepMilliseconds);
-                            return true;
-                        }
+                        Thread.Sleep(SQLToleranceSleepMilliseconds);
+                        return true;
                     }
                     
                     return false;
@@ -114,16 +118,16 @@ namespace Capture.Core.Data.Access
             {                
                 throw new ArgumentException("The Connection String is not valid or you did not provide a valid Cluster.");
             }
-            this.conn = new SqlConnection(connectionString);
+            this.conn = new MySqlConnection(connectionString);
             OpenConn(conn);
-            this.cmd = new SqlCommand(command, this.conn);
+            this.cmd = new MySqlCommand(command, this.conn);
             if (!command.Contains(" "))
             {
                 this.cmd.CommandType = CommandType.StoredProcedure;
             }
         }
 
-        private void OpenConn(SqlConnection conn, bool hasLogged = false, Stopwatch sw = null, DateTime? outageStart = null)
+        private void OpenConn(MySqlConnection conn, bool hasLogged = false, Stopwatch sw = null, DateTime? outageStart = null)
         {
                 try
                 {
@@ -159,8 +163,8 @@ namespace Capture.Core.Data.Access
                 }
         }
 
-        public SqlConnection conn { get; set; }
-        public SqlCommand cmd { get; set; }
+        public MySqlConnection conn { get; set; }
+        public MySqlCommand cmd { get; set; }
         public int RetryCount { get; set; }
 
         public int ExecuteNonQuery(bool hasLogged = false, Stopwatch sw = null, DateTime? outageStart = null)
@@ -277,7 +281,7 @@ namespace Capture.Core.Data.Access
             }
         }
 
-        public SqlDataReader ExecuteReader(bool hasLogged = false, Stopwatch sw = null, DateTime? outageStart = null)
+        public MySqlDataReader ExecuteReader(bool hasLogged = false, Stopwatch sw = null, DateTime? outageStart = null)
         {
             try
             {
@@ -310,7 +314,7 @@ namespace Capture.Core.Data.Access
             }
         }
 
-        public SqlDataReader ExecuteReader(int retriesLeft)
+        public MySqlDataReader ExecuteReader(int retriesLeft)
         {
             try
             {
@@ -335,20 +339,22 @@ namespace Capture.Core.Data.Access
 
         public void AddParameter(string parameterName, object value)
         {
-            cmd.Parameters.Add(new SqlParameter(parameterName, value));
+            cmd.Parameters.Add(new MySqlParameter(parameterName, value));
         }
 
-        public void AddParameter(string parameterName, object value, SqlDbType type)
+        public void AddParameter(string parameterName, object value, MySqlDbType type)
         {
-            SqlParameter sp = new SqlParameter(parameterName, SqlDbType.Structured);
+            MySqlParameter sp = new MySqlParameter(parameterName, type);
             sp.Value = value;
             cmd.Parameters.Add(sp);
         }
 
-        public void AddParameter(string parameterName, object value, SqlDbType type, string typeName)
+        /// <summary>
+        /// A table of rows goes as one JSON text parameter; MySQL has no named table types, so typeName only documents the rows' shape.
+        /// </summary>
+        public void AddParameter(string parameterName, object value, MySqlDbType type, string typeName)
         {
-            SqlParameter sp = new SqlParameter(parameterName, SqlDbType.Structured);
-            sp.TypeName = typeName;
+            MySqlParameter sp = new MySqlParameter(parameterName, type);
             sp.Value = value;
             cmd.Parameters.Add(sp);
         }

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.Management;
 using Capture.Core.Data.Contracts.WorkItems;
-using Microsoft.SqlServer.Server;
+using Newtonsoft.Json;
 
 namespace Capture.Core.Data.WorkItems
 {
@@ -52,34 +52,23 @@ namespace Capture.Core.Data.WorkItems
             StepDefId = parentItem.ActivityDefinition.ID;
         }
 
-        public IEnumerable<SqlDataRecord> GetRecords()
+        /// <summary>
+        /// One row (ItemID, StepDefinitionID, NVarChar1..NVarChar9) as a JSON array, the value at each field's column.
+        /// </summary>
+        public string GetRecords()
         {
-            List<SqlDataRecord> records = new List<SqlDataRecord>();
-
-            SqlDataRecord dataRecord = new SqlDataRecord(new SqlMetaData("ItemID", SqlDbType.UniqueIdentifier),
-                                           new SqlMetaData("StepDefinitionID", SqlDbType.UniqueIdentifier),
-                                           new SqlMetaData("NVarChar1", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar2", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar3", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar4", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar5", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar6", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar7", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar8", SqlDbType.NVarChar, 255),
-                                           new SqlMetaData("NVarChar9", SqlDbType.NVarChar, 255)
-                                           );
-
-            dataRecord.SetGuid(0, WorkItemId);
-            dataRecord.SetGuid(1, StepDefId);
+            var record = new Dictionary<string, object>
+            {
+                { "ItemID", WorkItemId },
+                { "StepDefinitionID", StepDefId }
+            };
 
             foreach (ManualQueueField field in Fields)
             {
-                dataRecord.SetString(field.ColumnIndex+2, field.Value);
+                record["NVarChar" + (field.ColumnIndex + 1)] = field.Value;
             }
 
-            records.Add(dataRecord);
-
-            return records;
+            return JsonConvert.SerializeObject(new[] { record });
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Data.SqlClient;
 using Capture.Core.Data.Contracts.Configuration;
 
 

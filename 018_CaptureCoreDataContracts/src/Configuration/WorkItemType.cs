@@ -14,6 +14,8 @@ namespace Capture.Core.Data.Contracts.Configuration
         [EnumMember]
         DisplayFrame = 3,
         [EnumMember]
-        Job = 100
+        Job = 100,
+        [EnumMember]
+        Unknown = 255
     }
 }

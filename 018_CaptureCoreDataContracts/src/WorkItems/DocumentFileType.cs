@@ -3,6 +3,9 @@ namespace Capture.Core.Data.Contracts.WorkItems
     public enum DocumentFileType
     {
         Input,
-        Output
+        Output,
+        None,
+        OCR,
+        Annotation
     }
 }

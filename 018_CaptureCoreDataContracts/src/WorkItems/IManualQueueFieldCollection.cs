@@ -1,10 +1,10 @@
-using System.Collections.Generic;
-using Microsoft.SqlServer.Server;
-
 namespace Capture.Core.Data.Contracts.WorkItems
 {
     public interface IManualQueueFieldCollection
     {
-        IEnumerable<SqlDataRecord> GetRecords();
+        /// <summary>
+        /// The rows of the manual queue fields as one JSON array, which the database reads as a table.
+        /// </summary>
+        string GetRecords();
     }
 }

@@ -12,6 +12,16 @@ namespace Capture.Core.Data.Contracts.WorkItems
         [EnumMember]
         CompressedScaled = 2,
         [EnumMember]
-        Thumbnail = 3
+        Thumbnail = 3,
+        [EnumMember]
+        Image = 4,
+        [EnumMember]
+        Source = 5,
+        [EnumMember]
+        OCR = 6,
+        [EnumMember]
+        Word = 7,
+        [EnumMember]
+        AnnotatedImage = 8
     }
 }
