@@ -1,0 +1,2 @@
+-- A reporting database of the back end. The back end creates and registers it; no code here reads or writes a table of its own
+-- in it, so the package makes the database alone.
