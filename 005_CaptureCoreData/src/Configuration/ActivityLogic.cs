@@ -5,6 +5,7 @@ using ApiGenerator.Contracts.GenerationAttributes.Class;
 using ApiGenerator.Contracts.GenerationAttributes.Method;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.Objects;
+using ApiGenerator.Contracts.GenerationAttributes;
 
 namespace Capture.Core.Data.Configuration
 {
@@ -35,7 +36,7 @@ namespace Capture.Core.Data.Configuration
                 Guid? specifiedGuidPtr = specifiedGuid.GetApiParameterValue();
                 Guid? positiveNextActivityPtr = positiveNextActivity.GetApiParameterValue();
                 Guid? negativeNextActivityPtr = negativeNextActivity.GetApiParameterValue();
-                short retryCountPtr = retryCount.GetApiParameterValue(0);
+                short retryCountPtr = retryCount.GetApiParameterValue((short)0);
                 Guid activityDefinitionIdPtr = activityDefinitionId.GetApiParameterValue(Guid.Empty);
                 string activityParametersPtr = activityParameters.GetApiParameterValue("");
                 string routingExpressionPtr = routingExpression.GetApiParameterValue("");

@@ -36,7 +36,7 @@ namespace Capture.Core.Data.Configuration
                 Guid? specifiedGuidPtr = GenerateApiHelper.GetApiParameterValue(specifiedGuid, (Guid?)null);
                 Guid? activityProcessBaseIdPtr = GenerateApiHelper.GetApiParameterValue(activityProcessBaseId, (Guid?)null);
                 string namePtr = GenerateApiHelper.GetApiParameterValue(name, "");
-                Contracts.Configuration.WorkItemType workItemTypePtr = GenerateApiHelper.GetApiParameterValue(workItemType, Contracts.Configuration.WorkItemType.Capture);
+                Contracts.Configuration.WorkItemType workItemTypePtr = GenerateApiHelper.GetApiParameterValue(workItemType, Contracts.Configuration.WorkItemType.Batch);
 
                 if (clusterPtr == null)
                 {
@@ -487,7 +487,8 @@ namespace Capture.Core.Data.Configuration
                         , new ApiParameter<short>(activityToCopy.RetryCount)
                         , new ApiParameter<Guid>(activityToCopy.DefinitionID)
                         , new ApiParameter<string>(activityToCopy.ActivityParameters)
-                        , new ApiParameter<string>(activityToCopy.RoutingExpression));
+                        , new ApiParameter<string>(activityToCopy.RoutingExpression)
+                        , new ApiParameter<string>(activityToCopy.MetaData));
 
                     ret.AppendOutputRecords(activityNewReturn.OutputRecords);
 
@@ -876,7 +877,7 @@ namespace Capture.Core.Data.Configuration
                 }
 
                 //Remove activities
-                while (ActivityLogic.Get(cluster, null, new ApiParameter<Guid?>(activityProcessIdPtr)).Payload.Any())
+                while (ActivityLogic.Get(cluster, null, new ApiParameter<Guid?>(activityProcessIdPtr), null, null).Payload.Any())
                 {
                     ActivityLogic.Remove(cluster
                         , new ApiParameter<Api.Configuration.Activity>((Api.Configuration.Activity)(Configuration.Activity)domainActivityProcessCheckedOut.Activities.First())

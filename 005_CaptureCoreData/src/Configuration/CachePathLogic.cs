@@ -142,7 +142,7 @@ namespace Capture.Core.Data.Configuration
         }
 
         [ApiMethod(Verb = "Set", Noun = "CachePath")]
-        public static ApiReturn Set([SessionInject] ApiParameter<ICluster> cluster,
+        public static ApiReturn<Api.Configuration.CachePath> Set([SessionInject] ApiParameter<ICluster> cluster,
                                     [Pipeline] [ParamSet("ByObject")] [Exclude(ApiTarget.MultiCast)]
                                     ApiParameter<Api.Configuration.CachePath> cachePath,
                                     [Pipeline] [ParamSet("ById")] [Exclude(ApiTarget.MultiCast)]
@@ -248,7 +248,7 @@ namespace Capture.Core.Data.Configuration
                 if (retVal.HasErrors()) return retVal;
 
                 cachePathIdPtr = cachePathPtr == null ? cachePathIdPtr : cachePathPtr.Id;
-                var wqRet = WorkQueueLogic.Search((Cluster) clusterPtr, cachePathIdPtr: cachePathIdPtr);
+                var wqRet = WorkQueueLogic.Search((Cluster) clusterPtr, cachePathId: cachePathIdPtr);
                 retVal.AppendOutputRecords(wqRet.OutputRecords);
                 if (wqRet.HasErrors()) return retVal;
                 if (wqRet.Payload.Any(wq => wq.CachePathId.Equals(cachePathIdPtr)))

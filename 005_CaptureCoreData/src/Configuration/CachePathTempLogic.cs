@@ -7,6 +7,7 @@ using ApiGenerator.Contracts.Objects;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Utility;
+using ApiGenerator.Contracts.GenerationAttributes;
 namespace Capture.Core.Data.Configuration
 {
     [GenerateApi(ApiTarget.Powershell, ApiTarget.Web)]

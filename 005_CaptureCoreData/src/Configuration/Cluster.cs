@@ -391,12 +391,12 @@ namespace Capture.Core.Data.Configuration
 
     public IBatch CreateBatch(string batchName, Guid activityProcessID, Int32 slaMinutes, ICacheDatabase cacheDatabase = null, ICachePath cachePath = null)
     {
-      return new Batch(this, Guid.Empty, batchName, activityProcessID, slaMinutes, cacheDatabase: (CacheDatabase)cacheDatabase, cachePath: (CachePath)cachePath);
+      return new Batch(this, Guid.Empty, batchName, activityProcessID, slaMinutes, ItemStatus.New, cacheDatabase: (CacheDatabase)cacheDatabase, cachePath: (CachePath)cachePath);
     }
 
     public IBatch CreateBatch(Guid BatchId, string batchName, Guid activityProcessID, Int32 slaMinutes, ICacheDatabase cacheDatabase = null, ICachePath cachePath = null)
     {
-      return new Batch(this, BatchId, batchName, activityProcessID, slaMinutes, cacheDatabase: (CacheDatabase)cacheDatabase, cachePath: (CachePath)cachePath);
+      return new Batch(this, BatchId, batchName, activityProcessID, slaMinutes, ItemStatus.New, cacheDatabase: (CacheDatabase)cacheDatabase, cachePath: (CachePath)cachePath);
     }
 
     public IManualQueueDelta GetManualQueueDelta(int highestID)
@@ -537,7 +537,7 @@ namespace Capture.Core.Data.Configuration
           {
             var batch = (Batch)workItem;
             
-            foreach (var document in batch.Documents)
+            foreach (IDocument document in batch.Documents)
             {
               document.ReadOnly = batch.ReadOnly;
               foreach (IPage page in document.Pages)

@@ -2,7 +2,6 @@ using System;
 using Capture.Core.Data.Access;
 using Capture.Core.Data.Api;
 using Capture.Core.Data.Api.Configuration;
-using Capture.Core.Data.Api.Imaging;
 using Capture.Core.Data.Contracts.Access;
 using Capture.Core.Data.Contracts.Configuration;
 using ApiGenerator.Contracts.Objects;

@@ -8,6 +8,7 @@ using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Utility;
 using ApiCommonScript = Capture.Core.Data.Api.Configuration.CommonScript;
+using ApiGenerator.Contracts.GenerationAttributes;
 
 namespace Capture.Core.Data.Configuration
 {
@@ -16,7 +17,7 @@ namespace Capture.Core.Data.Configuration
     {
         [ApiMethod(Verb = "Add", Noun = "CommonScript")]
         [DefaultParamSet(ParamSet = "none")]
-        public static ApiReturn<ApiCommonScript> Add([SessionInject] ApiParameter<ICluster> cluster, ApiParameter<Guid?> id, [Required] ApiParameter<string> scriptBlock, [Required, ParamSet("ByObject")] ApiParameter<Worker> worker, [Required, ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active, [Required] ApiParameter<string> name)
+        public static ApiReturn<ApiCommonScript> Add([SessionInject] ApiParameter<ICluster> cluster, ApiParameter<Guid?> id, [Required] ApiParameter<string> scriptBlock, [Required, ParamSet("ByObject")] ApiParameter<Api.Configuration.Worker> worker, [Required, ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active, [Required] ApiParameter<string> name)
         {
             var retVal = new ApiReturn<ApiCommonScript>();
             try
@@ -24,7 +25,7 @@ namespace Capture.Core.Data.Configuration
                 var clusterPtr = cluster.GetApiParameterValue<ICluster>();
                 var idPtr = id.GetApiParameterValue<Guid?>();
                 var scriptBlockPtr = scriptBlock.GetApiParameterValue<string>("");
-                var workerPtr = worker.GetApiParameterValue<Worker>();
+                var workerPtr = worker.GetApiParameterValue<Api.Configuration.Worker>();
                 var workerIdPtr = workerId.GetApiParameterValue<short?>();
                 var activePtr = active.GetApiParameterValue<bool?>();
                 var namePtr = name.GetApiParameterValue<string>("");
@@ -53,7 +54,7 @@ namespace Capture.Core.Data.Configuration
 
         [ApiMethod(Verb = "Get", Noun = "CommonScript")]
         [DefaultParamSet(ParamSet = "none")]
-        public static ApiReturn<ApiCommonScript[]> Get([SessionInject] ApiParameter<ICluster> cluster, ApiParameter<Guid?> id, [ParamSet("ByObject")] ApiParameter<Worker> worker, [ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active, ApiParameter<string> name)
+        public static ApiReturn<ApiCommonScript[]> Get([SessionInject] ApiParameter<ICluster> cluster, ApiParameter<Guid?> id, [ParamSet("ByObject")] ApiParameter<Api.Configuration.Worker> worker, [ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active, ApiParameter<string> name)
         {
             var retVal = new ApiReturn<ApiCommonScript[]>();
             try
@@ -61,7 +62,7 @@ namespace Capture.Core.Data.Configuration
                 var clusterPtr = cluster.GetApiParameterValue<ICluster>();
 
                 var idPtr = id.GetApiParameterValue<Guid?>();
-                var workerPtr = worker.GetApiParameterValue<Worker>();
+                var workerPtr = worker.GetApiParameterValue<Api.Configuration.Worker>();
                 var workerIdPtr = workerId.GetApiParameterValue<short?>();
                 var activePtr = active.GetApiParameterValue<bool?>();
                 var namePtr = name.GetApiParameterValue<string>("");
@@ -86,7 +87,7 @@ namespace Capture.Core.Data.Configuration
         }
 
         [ApiMethod(Verb = "Set", Noun = "CommonScript")]
-        public static ApiReturn<ApiCommonScript> Set([SessionInject] ApiParameter<ICluster> cluster, [ParamSet("ByObject")] ApiParameter<ApiCommonScript> commonScript, [ParamSet("ById")] ApiParameter<Guid?> commonScriptId, ApiParameter<string> scriptBlock, [ParamSet("ByObject")] ApiParameter<Worker> worker, [ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active)
+        public static ApiReturn<ApiCommonScript> Set([SessionInject] ApiParameter<ICluster> cluster, [ParamSet("ByObject")] ApiParameter<ApiCommonScript> commonScript, [ParamSet("ById")] ApiParameter<Guid?> commonScriptId, ApiParameter<string> scriptBlock, [ParamSet("ByObject")] ApiParameter<Api.Configuration.Worker> worker, [ParamSet("ById")] ApiParameter<short?> workerId, ApiParameter<bool?> active)
         {
             var retVal = new ApiReturn<ApiCommonScript>();
 
@@ -96,7 +97,7 @@ namespace Capture.Core.Data.Configuration
                 var commonScriptPtr = commonScript.GetApiParameterValue<ApiCommonScript>();
                 var commonScriptIdPtr = commonScriptId.GetApiParameterValue<Guid?>();
                 var scriptBlockPtr = scriptBlock.GetApiParameterValue<string>();
-                var workerPtr = worker.GetApiParameterValue<Worker>();
+                var workerPtr = worker.GetApiParameterValue<Api.Configuration.Worker>();
                 var workerIdPtr = workerId.GetApiParameterValue<short?>();
                 var activePtr = active.GetApiParameterValue<bool?>();
                 if (clusterPtr == null)

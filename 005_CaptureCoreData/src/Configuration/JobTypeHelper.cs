@@ -11,7 +11,7 @@ namespace Capture.Core.Data.Configuration
             {
                 case "c":
                 case "custom":
-                    return JobType.RemoteCall;
+                    return JobType.Custom;
                 case "m":
                 case "maintenance":
                     return JobType.Maintenance;
@@ -36,7 +36,7 @@ namespace Capture.Core.Data.Configuration
             {
                 case JobType.Import: return 'I';
                 case JobType.Maintenance: return 'M';
-                case JobType.RemoteCall: return 'C';
+                case JobType.Custom: return 'C';
                 case JobType.Health: return 'H';
                 case null: return null;
             }

@@ -1,15 +1,10 @@
 using System;
 using System.Runtime.Serialization;
 using Capture.Core.Data.Contracts.Configuration;
-using Capture.Core.Data.Contracts.Services;
-using Capture.Core.Data.Dal.Configuration;
 using ApiGenerator.Contracts.GenerationAttributes.Class;
 using ApiGenerator.Contracts.GenerationAttributes.Method;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.Objects;
-using Op = Capture.Core.Data.Ado.Op;
-using ParmData = Capture.Core.Data.Ado.ParmData;
-using SortOrderData = Capture.Core.Data.Ado.SortOrderData;
 
 namespace Capture.Core.Data.Configuration
 {

@@ -12,7 +12,6 @@ namespace Capture.Core.Data.Configuration
     using System.Collections.Generic;
     using Microsoft.SqlServer.Dac;
     using Capture.Core.Utility;
-    using ApiGenerator.Contracts.GenerationAttributes.Assembly;
     using Capture.Core.Data.Api.Configuration;
     [GenerateApi(ApiTarget.PowerShell, ApiTarget.HttpRest)]
     public class MonitorDatabaseLogic

@@ -10,8 +10,6 @@ using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.GenerationAttributes.Class;
 using ApiGenerator.Contracts.GenerationAttributes.Method;
 using ApiGenerator.Contracts.Objects;
-using ApiGenerator.Contracts.Structs;
-using ApiGenerator.Contracts.Enums;
 using AlvaDor.Encryption;
 
 namespace Capture.Core.Data.Configuration

@@ -19,6 +19,7 @@ using Capture.Core.Data;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Utility;
+using Required = ApiGenerator.Contracts.GenerationAttributes.Parameter.Required;
 
 namespace Capture.Core.Data.Configuration
 {
@@ -223,7 +224,7 @@ namespace Capture.Core.Data.Configuration
 			if (endpoint == null)
 				throw new Exception ("Endpoint not found");
 
-			SystemDirectiveLogic.Add (cluster.Payload, string.Format("{0}:{1}",endpoint.Payload.MachineName, endpoint.Payload.ServiceName), "refreshserviceendpointconfig", "", "", false, "");
+			SystemDirectiveLogic.Add ((Cluster)cluster.Payload, string.Format("{0}:{1}",endpoint.Payload.MachineName, endpoint.Payload.ServiceName), "refreshserviceendpointconfig", "", "", false, "");
 
 			return rtn;
 		}

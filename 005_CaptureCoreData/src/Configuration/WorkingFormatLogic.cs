@@ -9,6 +9,8 @@ using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.WorkItems;
 using Newtonsoft.Json;
 using System;
+using Required = ApiGenerator.Contracts.GenerationAttributes.Parameter.Required;
+using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 
 namespace Capture.Core.Data.Configuration
 {

@@ -5,12 +5,15 @@ using Capture.Core.Data.Contracts.WorkItems;
 using Capture.Core.Data.Import.Collate;
 using Capture.Core.Data.WorkItems;
 using EVVIVO.Portability.Batch;
-using EVVIVO.Portability.Batch.ImageRecords;
 using EVVIVO.Portability.Contracts;
 using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using IDocument = EVVIVO.Portability.Contracts.IDocument;
+using IDocumentFile = EVVIVO.Portability.Contracts.IDocumentFile;
+using IPage = EVVIVO.Portability.Contracts.IPage;
+using IPageFile = EVVIVO.Portability.Contracts.IPageFile;
 
 namespace Capture.Core.Data.Import
 {

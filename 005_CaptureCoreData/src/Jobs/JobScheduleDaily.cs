@@ -9,7 +9,7 @@ namespace Capture.Core.Data.Jobs
   using Capture.Core.Data.Contracts.Management;
 
 
-  [ManagementClass("Jobs_JobSchedulesDaily", isApiClass: true)]
+  [ManagementClass("Jobs_JobSchedulesDaily", false)]
   public class JobScheduleDaily : ManagementObject<Guid>, IJobScheduleDaily
   {
     public JobScheduleDaily()

@@ -7,7 +7,6 @@ using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.Management;
 using Capture.Core.Data.Contracts.WorkItems;
-using Capture.Core.Data.Dac.Database;
 using Capture.Core.Utility;
 using EVVIVO.Logging.Multicast.Contracts;
 using Newtonsoft.Json;
@@ -80,7 +79,7 @@ namespace Capture.Core.Data.WorkItems
                 if (cachePaths.Count == 0 && cluster.CachePaths.Count > 0)
                 {
                     var result = Capture.Core.Data.Configuration.CachePathLogic.Set(new ApiParameter<ICluster>(cluster), new ApiParameter<Capture.Core.Data.Api.Configuration.CachePath>(new Capture.Core.Data.Api.Configuration.CachePath(cluster.CachePaths.First()))
-                       , Weight: 1);
+                       , null, 1, null, null, null, null, null);
                     CachePath = new CachePath(cluster, result.Payload);
                 }
                 else
@@ -110,7 +109,7 @@ namespace Capture.Core.Data.WorkItems
             CoreDb = cluster.CoreDB;
             BatchID = GUID;
             Documents = new Capture.Core.Data.WorkItems.DocumentCollection(this);
-            Status = Contracts.WorkItems.ItemStatus.NotStarted;
+            Status = Contracts.WorkItems.ItemStatus.New;
             Version = 1;
             _readOnly = false;
             ActivityActive = activityActive;

@@ -330,7 +330,7 @@ namespace Capture.Core.Data.WorkItems
 
 			foreach (var doc in batch.Documents)
 			{
-				if (DocumentMetadataLogic.Get(cluster, doc, "System", "Flush_Version_If_Increment").Payload.Count > 0)
+				if (DocumentMetadataLogic.Get((Configuration.Cluster)cluster, doc, "System", "Flush_Version_If_Increment").Payload.Count > 0)
 				{
 					flushBeforeIncrement = true;
 					break;
@@ -338,7 +338,7 @@ namespace Capture.Core.Data.WorkItems
 
 				foreach (var page in doc.Pages)
 				{
-					if (PageMetadataLogic.Get(cluster, page, "System", "Flush_Version_If_Increment").Payload.Count > 0)
+					if (PageMetadataLogic.Get((Configuration.Cluster)cluster, page, "System", "Flush_Version_If_Increment").Payload.Count > 0)
 					{
 						flushBeforeIncrement = true;
 						break;
@@ -831,7 +831,7 @@ namespace Capture.Core.Data.WorkItems
 				var holdStatusTemp = GenerateApiHelper.GetApiParameterValue(holdStatus, value: (HoldStatus?)null);
 				var scheduledHoldVerificationTemp = GenerateApiHelper.GetApiParameterValue(scheduledHoldVerification, value: (DateTime?)null);
 
-				if (holdStatusTemp.HasValue && holdStatusTemp.Value == HoldStatus.Verifying && scheduledHoldVerificationTemp == null)
+				if (holdStatusTemp.HasValue && holdStatusTemp.Value == HoldStatus.VerifyHold && scheduledHoldVerificationTemp == null)
 				{
 					ret.AddError(new ArgumentNullException("Verify hold without provided ScheduledHoldVerification"));
 				}
@@ -1179,7 +1179,7 @@ namespace Capture.Core.Data.WorkItems
 				CleanUpRemovedFiles(batchTemp, ref ret);
 
 				// Clear out work queue items and cache databases
-				var workQueueItems = WorkQueueLogic.Search(cluster, batchId: batchTemp.Id).Payload;
+				var workQueueItems = WorkQueueLogic.Search(cluster, itemId: batchTemp.Id).Payload;
 				foreach (var workQueueItem in workQueueItems)
 				{
 					WorkQueueLogic.DeleteWorkQueueItem(cluster, workQueueItem);
@@ -1260,7 +1260,10 @@ namespace Capture.Core.Data.WorkItems
 
 						foreach (var documentFile in doc.Files)
 						{
-							var documentType = (EVVIVO.Portability.Contracts.DocumentFileType) Enum.Parse(typeof(EVVIVO.Portability.Contracts.DocumentFileType), documentFile.Type.ToString());
+							// A type that the portable batch has no name for goes as its original file.
+							EVVIVO.Portability.Contracts.DocumentFileType documentType;
+							if (!Enum.TryParse(documentFile.Type.ToString(), out documentType))
+								documentType = EVVIVO.Portability.Contracts.DocumentFileType.Original;
 							portableDoc.Files.Add(Path.Combine(documentFile.Location, documentFile.FileName + documentFile.Extension), documentType);
 						}
 
@@ -1281,7 +1284,9 @@ namespace Capture.Core.Data.WorkItems
 
 							foreach (var pageFile in page.PageFiles)
 							{
-								var pageType = (EVVIVO.Portability.Contracts.PageFileType) Enum.Parse(typeof(EVVIVO.Portability.Contracts.PageFileType), pageFile.Type.ToString());
+								EVVIVO.Portability.Contracts.PageFileType pageType;
+								if (!Enum.TryParse(pageFile.Type.ToString(), out pageType))
+									pageType = EVVIVO.Portability.Contracts.PageFileType.Original;
 								portablePage.Files.Add(pageFile.FullPath, pageType);
 							}
 						}
@@ -1385,7 +1390,7 @@ namespace Capture.Core.Data.WorkItems
 			else if (doc != null) files = DocumentMetadataLogic.Read((Configuration.Cluster)cluster, doc, "System", currentKey).Payload;
 			else if (page != null)
 			{
-				var pageMeta = PageMetadataLogic.Get(cluster, page, "System", currentKey).Payload;
+				var pageMeta = PageMetadataLogic.Get((Configuration.Cluster)cluster, page, "System", currentKey).Payload;
 				files = (pageMeta.Count > 0 ? pageMeta["System"][currentKey] : null);
 			}
 			return (files ?? "");

@@ -46,7 +46,7 @@ namespace Capture.Core.Data.WorkItems
 
                 if (batchIdPtr != null)
                 {
-                    var result = BatchLogic.Get(clusterPtr, batchIdPtr);
+                    var result = BatchLogic.Get((Configuration.Cluster)clusterPtr, batchIdPtr);
 
                     toReturn.AppendOutputRecords(result.OutputRecords);
 

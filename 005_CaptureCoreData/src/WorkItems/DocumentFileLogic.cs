@@ -30,7 +30,7 @@ namespace Capture.Core.Data.WorkItems
         /// <param name="doc"></param>
         /// <param name="innerKey"></param>
         /// <param name="stringToAdd"></param>
-        private static void AddFileToList(ICluster cluster, Document doc, string innerKey, string stringToAdd)
+        private static void AddFileToList(ICluster cluster, Api.WorkItems.Document doc, string innerKey, string stringToAdd)
         {
             var dic = DocumentMetadataLogic.Get((Cluster)cluster, doc, "System", innerKey).Payload;
 
@@ -60,7 +60,7 @@ namespace Capture.Core.Data.WorkItems
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Required, Pipeline]
-            ApiParameter<Document> document,
+            ApiParameter<Api.WorkItems.Document> document,
             [Required]
             ApiParameter<DocumentFileType> documentFileType,
             [Required, ParamSet("ByPath")]
@@ -186,7 +186,7 @@ namespace Capture.Core.Data.WorkItems
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Required, Pipeline]
-            ApiParameter<Document> document, 
+            ApiParameter<Api.WorkItems.Document> document, 
             ApiParameter<DocumentFileType?> documentFileType = null)
         {
             return new ApiReturn<Api.WorkItems.DocumentFile[]>(
@@ -211,11 +211,11 @@ namespace Capture.Core.Data.WorkItems
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Required, Pipeline]
-            ApiParameter<Document> documentFrom, 
+            ApiParameter<Api.WorkItems.Document> documentFrom, 
             [Required]
             ApiParameter<Api.WorkItems.DocumentFile> documentFile,
             [Required]
-            ApiParameter<Document> documentTo)
+            ApiParameter<Api.WorkItems.Document> documentTo)
         {
             var apiReturn = new ApiReturn<Api.WorkItems.DocumentFile>();
             //unscope input
@@ -233,17 +233,17 @@ namespace Capture.Core.Data.WorkItems
             return apiReturn;
         }
         [ApiMethod(Verb = "Copy", Noun = "DocumentFile")]
-        public static ApiReturn<Document> Copy(
+        public static ApiReturn<Api.WorkItems.Document> Copy(
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Required, Pipeline]
-            ApiParameter<Document> documentTo,
+            ApiParameter<Api.WorkItems.Document> documentTo,
             ApiParameter<Api.WorkItems.DocumentFile> documentFile,
             ApiParameter<Guid?> specifiedId = null,
             ApiParameter<int?> index = null
             )
         {
-            var apiReturn = new ApiReturn<Document>();
+            var apiReturn = new ApiReturn<Api.WorkItems.Document>();
 
             //unscope input
             var cluster_Reference = GenerateApiHelper.GetApiParameterValue(cluster);
@@ -309,7 +309,7 @@ namespace Capture.Core.Data.WorkItems
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Required, Pipeline]
-            ApiParameter<Document> document, 
+            ApiParameter<Api.WorkItems.Document> document, 
             [Required]
             ApiParameter<Api.WorkItems.DocumentFile> documentFile)
         {

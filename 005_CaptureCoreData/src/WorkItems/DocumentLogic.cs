@@ -21,10 +21,10 @@ namespace Capture.Core.Data.WorkItems
     {
         [ApiMethod(Verb = "Add", Noun = "Document")]
         [DefaultParamSet(ParamSet = "None")]
-        public static ApiReturn<Document> Add([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
+        public static ApiReturn<Api.WorkItems.Document> Add([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
                                                  [Required]
                                                  [Pipeline]
-                                                 ApiParameter<Batch> batch,
+                                                 ApiParameter<Api.WorkItems.Batch> batch,
                                                  ApiParameter<Guid?> specifiedGuid,
                                                  ApiParameter<int?> index,
                                                  [ParamSet("ByPath")]
@@ -36,7 +36,7 @@ namespace Capture.Core.Data.WorkItems
                                                  [ParamSet("ByStream")]
                                                  ApiParameter<string[]> fileExtensions)
         {
-            var ret = new ApiReturn<Document>();
+            var ret = new ApiReturn<Api.WorkItems.Document>();
             try
             {
                 var cfg = cluster.GetApiParameterValue();
@@ -64,15 +64,15 @@ namespace Capture.Core.Data.WorkItems
 
                 Logic.ThrowIfReadonly(btch._ReadOnly);
 
-                Document document = null;
-                var newDoc = new Document
+                Api.WorkItems.Document document = null;
+                var newDoc = new Api.WorkItems.Document
                 {
                     Id = spcfiedGuid == null ? System.Guid.NewGuid() : (Guid)spcfiedGuid,
                     CacheDatabase = btch.CacheDatabase,
                     CachePath = btch.CachePath,
-                    _files = new List<DocumentFile>(),
+                    _files = new List<Api.WorkItems.DocumentFile>(),
                     _ReadOnly = false,
-                    Status = ItemStatus.Unmodified,
+                    Status = ItemStatus.New,
                     Version = 1,
                     _parentBatchId = btch.Id,
                 };
@@ -108,14 +108,14 @@ namespace Capture.Core.Data.WorkItems
                             return ret;
                         }
 
-                        var docFile = new DocumentFile
+                        var docFile = new Api.WorkItems.DocumentFile
                         {
                             Id = docFileId,
                             DocumentId = document.Id,
                             Extension = file.Extension,
                             Location = docFilename,
                             FileName = file.Name,
-                            Type = DocumentFileType.Other,
+                            Type = DocumentFileType.Input,
                         };
                         document._files.Add(docFile);
                     }
@@ -144,13 +144,13 @@ namespace Capture.Core.Data.WorkItems
         }
 
         [ApiMethod(Verb = "Move", Noun = "Document")]
-        public static ApiReturn<Batch> Move([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
-                                            [Pipeline][Required]ApiParameter<Batch> fromBatch,
-                                            [Pipeline][Required]ApiParameter<Document> document,
-                                            ApiParameter<Batch> toBatch,
+        public static ApiReturn<Api.WorkItems.Batch> Move([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
+                                            [Pipeline][Required]ApiParameter<Api.WorkItems.Batch> fromBatch,
+                                            [Pipeline][Required]ApiParameter<Api.WorkItems.Document> document,
+                                            ApiParameter<Api.WorkItems.Batch> toBatch,
                                             ApiParameter<int?> newLocation)
         {
-            var ret = new ApiReturn<Batch>();
+            var ret = new ApiReturn<Api.WorkItems.Batch>();
             try
             {
                 var cfg = cluster.GetApiParameterValue();
@@ -187,7 +187,7 @@ namespace Capture.Core.Data.WorkItems
                 }
                 else
                 {
-                    var copyRet = Copy(cluster, fromBtch, new Document(doc), new ApiParameter<Guid?>(), newLoc.Value, new ApiParameter<List<Guid>>(), toBtch);
+                    var copyRet = Copy(cluster, fromBtch, new Api.WorkItems.Document(doc), new ApiParameter<Guid?>(), newLoc.Value, new ApiParameter<List<Guid>>(), toBtch);
                     ret.AppendOutputRecords(copyRet.OutputRecords);
                     if (copyRet.HasErrors())
                     {
@@ -207,12 +207,12 @@ namespace Capture.Core.Data.WorkItems
         }
 
         [ApiMethod(Verb = "Get", Noun = "Document")]
-        public static ApiReturn<Document[]> Get([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
-                                                [Pipeline][Required]ApiParameter<Batch> batch,
+        public static ApiReturn<Api.WorkItems.Document[]> Get([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
+                                                [Pipeline][Required]ApiParameter<Api.WorkItems.Batch> batch,
                                                 ApiParameter<Guid?> documentId = null,
                                                 ApiParameter<bool> includeRemoved = null)
         {
-            var ret = new ApiReturn<Document[]>();
+            var ret = new ApiReturn<Api.WorkItems.Document[]>();
             try
             {
                 var cfg = cluster.GetApiParameterValue();
@@ -253,11 +253,11 @@ namespace Capture.Core.Data.WorkItems
         }
         
         [ApiMethod(Verb = "Set", Noun = "Document")]
-        public static ApiReturn<Document> Set([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster, 
-                                              [Pipeline][Required]ApiParameter<Document> document, 
+        public static ApiReturn<Api.WorkItems.Document> Set([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster, 
+                                              [Pipeline][Required]ApiParameter<Api.WorkItems.Document> document, 
                                               [Required]ApiParameter<ItemStatus?> status)
         {
-            var ret = new ApiReturn<Document>();
+            var ret = new ApiReturn<Api.WorkItems.Document>();
             try
             {
                 var cfg = cluster.GetApiParameterValue();
@@ -290,7 +290,7 @@ namespace Capture.Core.Data.WorkItems
             return ret;
         }
 
-        private static void MergeRemovedMetadataDocument(Capture.Core.Data.Contracts.Configuration.ICluster cluster, Batch batch, Document doc, string innerKey)
+        private static void MergeRemovedMetadataDocument(Capture.Core.Data.Contracts.Configuration.ICluster cluster, Api.WorkItems.Batch batch, Api.WorkItems.Document doc, string innerKey)
         {
             var addedToThisVersion = BatchMetadataLogic.Read((Cluster)cluster, batch, "System", innerKey).Payload;
             if (addedToThisVersion == null)
@@ -313,16 +313,16 @@ namespace Capture.Core.Data.WorkItems
 
             var combined = partsBatch.Concat(partsSession);
             var str = string.Join(";", combined.Where(v => !string.IsNullOrWhiteSpace(v)));
-            BatchMetadataLogic.Set(cluster, batch, null, "System", innerKey, str);
+            BatchMetadataLogic.Set((Cluster)cluster, batch, null, "System", innerKey, str);
 
             // flush the session metadata version every time to prevent loss
-            BatchMetadataLogic.Set(cluster, batch, null, "System", "Flush_Version_If_Increment", "true");
+            BatchMetadataLogic.Set((Cluster)cluster, batch, null, "System", "Flush_Version_If_Increment", "true");
         }
 
         [ApiMethod(Verb = "Remove", Noun = "Document")]
         public static ApiReturn Remove([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
-                                       [Pipeline][Required]ApiParameter<Batch> batch, 
-                                       [Required]ApiParameter<Document> document)
+                                       [Pipeline][Required]ApiParameter<Api.WorkItems.Batch> batch, 
+                                       [Required]ApiParameter<Api.WorkItems.Document> document)
         {
             var ret = new ApiReturn();
             try
@@ -366,15 +366,15 @@ namespace Capture.Core.Data.WorkItems
         }
 
         [ApiMethod(Verb = "Copy", Noun = "Document")]
-        public static ApiReturn<Document> Copy([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
-                                                [Pipeline][Required]ApiParameter<Batch> fromBatch, 
-                                                [Required]ApiParameter<Document> document,
+        public static ApiReturn<Api.WorkItems.Document> Copy([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster,
+                                                [Pipeline][Required]ApiParameter<Api.WorkItems.Batch> fromBatch, 
+                                                [Required]ApiParameter<Api.WorkItems.Document> document,
                                                 ApiParameter<Guid?> specificiedNewDocumentId,
                                                 ApiParameter<int> index,
                                                 ApiParameter<List<Guid>> specifiedNewPageIds,
-                                                ApiParameter<Batch> toBatch)
+                                                ApiParameter<Api.WorkItems.Batch> toBatch)
         {
-            var ret = new ApiReturn<Document>();
+            var ret = new ApiReturn<Api.WorkItems.Document>();
             try
             {
                 var cfg = (Cluster)cluster.GetApiParameterValue();
@@ -409,12 +409,12 @@ namespace Capture.Core.Data.WorkItems
                 {
                     toBtch = fromBtch;
                 }
-                var newDoc = new Document
+                var newDoc = new Api.WorkItems.Document
                 {
                     Id = spcfiedDocId == null ? Guid.NewGuid() : (Guid)spcfiedDocId,
                     CacheDatabase = fromBtch.CacheDatabase,
                     CachePath = fromBtch.CachePath,
-                    _files = new List<DocumentFile>(),
+                    _files = new List<Api.WorkItems.DocumentFile>(),
                     _ReadOnly = false,
                     Status = doc.Status,
                     Version = doc.Version,
@@ -434,7 +434,7 @@ namespace Capture.Core.Data.WorkItems
                 {
                     foreach (var fl in doc.Files)
                     {
-                        var copyFile = DocumentFileLogic.Copy(cluster, copyDoc, new DocumentFile(fl), null, null);
+                        var copyFile = DocumentFileLogic.Copy(cluster, copyDoc, new Api.WorkItems.DocumentFile(fl), null, null);
                         ret.AppendOutputRecords(copyFile.OutputRecords);
                         if (copyFile.HasErrors())
                         {
@@ -478,7 +478,7 @@ namespace Capture.Core.Data.WorkItems
         }
 
 
-        private static void ResetIndex(List<Document> docs)
+        private static void ResetIndex(List<Api.WorkItems.Document> docs)
         {
             for (int i = 0; i < docs.Count; i++)
             {
@@ -486,17 +486,17 @@ namespace Capture.Core.Data.WorkItems
             }
         }
 
-        public static void IncrementVersion(Document doc)
+        public static void IncrementVersion(Api.WorkItems.Document doc)
         {
             // When document or pages are changed
             // 1. the version of the document should be incremented by 1
             var docChanged = false;
             var versionReset = false;
             const string key = "DocumentChanged";
-            if( doc.Status == ItemStatus.Unmodified )
+            if( doc.Status == ItemStatus.New )
             {
                 doc.Version = 1;
-                doc.Status = ItemStatus.Modified;
+                doc.Status = ItemStatus.Active;
 
                 versionReset = true;
                 var sysDoc = doc._Metadata["System"];
@@ -525,10 +525,10 @@ namespace Capture.Core.Data.WorkItems
             // 2. the version of the page should be incremented by 1
             foreach (var page in doc.Pages)
             {
-                if (page.Status == ItemStatus.Unmodified)
+                if (page.Status == ItemStatus.New)
                 {
                     page.Version = 1;
-                    page.Status = ItemStatus.Modified;
+                    page.Status = ItemStatus.Active;
                 }
 
                 // set session level DocumentChanged flag

@@ -11,6 +11,7 @@ using ApiGenerator.Contracts.GenerationAttributes.Class;
 using ApiGenerator.Contracts.Objects;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.GenerationAttributes.Method;
+using ApiGenerator.Contracts.GenerationAttributes;
 
 namespace Capture.Core.Data.WorkItems
 {

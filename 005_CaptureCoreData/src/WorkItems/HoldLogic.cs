@@ -243,7 +243,7 @@ namespace Capture.Core.Data.WorkItems
                 }
                 else
                 {
-                    _batch.HoldStatus = HoldStatus.NotHeld;
+                    _batch.HoldStatus = HoldStatus.None;
                     _batch.ScheduledHoldVerification = DateTime.MinValue;
                 }
 

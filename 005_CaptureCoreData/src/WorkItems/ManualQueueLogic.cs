@@ -5,8 +5,7 @@ using ApiGenerator.Contracts.GenerationAttributes.Method;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.Objects;
 using Capture.Core.Data.Contracts.Configuration;
-using Capture.Core.Utility.Exceptions;
-using Capture.Core.Data.WorkItems.Code;
+using ApiGenerator.Contracts.GenerationAttributes;
 
 namespace Capture.Core.Data.WorkItems
 {

@@ -25,9 +25,9 @@ namespace Capture.Core.Data.WorkItems
 	 public class PageFileLogic
 	{
 
-		private static void AddFileToList(ICluster cluster, Page page, string innerKey, string stringToAdd)
+		private static void AddFileToList(ICluster cluster, Api.WorkItems.Page page, string innerKey, string stringToAdd)
 		{
-			var temp = PageMetadataLogic.Get(cluster, page, "System", innerKey).Payload;
+			var temp = PageMetadataLogic.Get((Cluster)cluster, page, "System", innerKey).Payload;
 
 			string files = temp.Count <= 0 ? "" : temp["System"][innerKey];
 			var fileList = files.Split(';').ToList();
@@ -35,14 +35,14 @@ namespace Capture.Core.Data.WorkItems
 			var separator = ";";
 			var joinedFiles = string.Join(separator, fileList.Where(v => !string.IsNullOrWhiteSpace(v)));
 
-			PageMetadataLogic.Set(cluster, page, "System", innerKey, joinedFiles);
-			PageMetadataLogic.Set(cluster, page, "System", "Flush_Version_If_Increment", "true");
+			PageMetadataLogic.Set((Cluster)cluster, page, "System", innerKey, joinedFiles);
+			PageMetadataLogic.Set((Cluster)cluster, page, "System", "Flush_Version_If_Increment", "true");
 		}
 
 
 		[ApiMethod(Verb = "Add", Noun = "PageFile")]
 		public static ApiReturnTypedParameter Add([SessionInject] ApiParameter<ICluster> cluster,
-			[Required][Pipeline] ApiParameter<Page> page,
+			[Required][Pipeline] ApiParameter<Api.WorkItems.Page> page,
 			ApiParameter<PageFileType> pageFileType,
 			[ParamSet("ByStream")] ApiParameter<string> @extension,
 			[ParamSet("ByPath")] ApiParameter<string> fileLocation = null,
@@ -63,7 +63,7 @@ namespace Capture.Core.Data.WorkItems
 		    var docId = $"{pagePtr.Id}_{pageFileTypePtr}-{"1"}";
 
 
-            var value = new PageFile {PageId = pagePtr.Id, Id = specifiedGuidPtr.Value, Version = 1};
+            var value = new Api.WorkItems.PageFile {PageId = pagePtr.Id, Id = specifiedGuidPtr.Value, Version = 1};
             String fullPageFilePath = null;
 
 			if ((pageStream == null || pageStream.HasValue == false) && string.IsNullOrEmpty(fileLocationPtr) == false)
@@ -103,9 +103,9 @@ namespace Capture.Core.Data.WorkItems
 			    throw new Exception(pageStream != null ? "PageStream does not contain data." : "File data missing. Specify either a FileLocation or a PageStream");
 			}
 
-		    if (value.Type == PageFileType.Full)
+		    if (value.Type == PageFileType.Raw)
 		    {
-		        PageFileMetadataLogic.Set(cluster, new ApiParameter<PageFile>(value), new ApiParameter<string>("System"), new ApiParameter<string>("DocumentChanged"), new ApiParameter<string>(true.ToString()));
+		        PageFileMetadataLogic.Set(cluster, new ApiParameter<Api.WorkItems.PageFile>(value), new ApiParameter<string>("System"), new ApiParameter<string>("DocumentChanged"), new ApiParameter<string>(true.ToString()));
 		    }
 
             string temp = "PageFilesAddedThisVersion";
@@ -119,7 +119,7 @@ namespace Capture.Core.Data.WorkItems
 
 		[ApiMethod(Verb = "Get", Noun = "PageFile")]
 		public static ApiReturnTypedArrayParameter Get([SessionInject] ApiParameter<ICluster> cluster,
-			[Required][Pipeline] ApiParameter<Page> page,
+			[Required][Pipeline] ApiParameter<Api.WorkItems.Page> page,
 			ApiParameter<Guid> pageFileId = null,
 			ApiParameter<PageFileType?> pageFileType = null)
 		{
@@ -144,8 +144,8 @@ namespace Capture.Core.Data.WorkItems
 		
 		[ApiMethod(Verb = "Remove", Noun = "PageFile")]
 		public static ApiReturn Remove([SessionInject] ApiParameter<ICluster> cluster,
-			[Required][Pipeline] ApiParameter<Page> page,
-			ApiParameter<PageFile> pageFile)
+			[Required][Pipeline] ApiParameter<Api.WorkItems.Page> page,
+			ApiParameter<Api.WorkItems.PageFile> pageFile)
 		{
 			var result = new ApiReturn();
 			var clusterPtr = cluster.GetApiParameterValue(null);
@@ -164,13 +164,13 @@ namespace Capture.Core.Data.WorkItems
 
 
 		[ApiMethod(Verb = "Copy", Noun = "PageFile")]
-	    public static ApiGenerator.Contracts.Objects.ApiReturn<Page> Copy([SessionInject] ApiParameter<ICluster> cluster,
-	        [Required] [Pipeline] ApiParameter<Page> pageTo,
-	        ApiParameter<PageFile> pageFile,
+	    public static ApiGenerator.Contracts.Objects.ApiReturn<Api.WorkItems.Page> Copy([SessionInject] ApiParameter<ICluster> cluster,
+	        [Required] [Pipeline] ApiParameter<Api.WorkItems.Page> pageTo,
+	        ApiParameter<Api.WorkItems.PageFile> pageFile,
 	        ApiParameter<Guid?> specifiedId = null,
 	        ApiParameter<int?> index = null)
 	    {
-            var result = new ApiGenerator.Contracts.Objects.ApiReturn<Page>();
+            var result = new ApiGenerator.Contracts.Objects.ApiReturn<Api.WorkItems.Page>();
             var clusterPtr = cluster.GetApiParameterValue();
 	        var pageToPtr = pageTo.GetApiParameterValue();
 	        var pageFilePtr = pageFile.GetApiParameterValue();
@@ -179,11 +179,11 @@ namespace Capture.Core.Data.WorkItems
 
 	        Logic.ThrowIfReadonly(pageToPtr._readOnly);
 
-	        PageFile page;
+	        Api.WorkItems.PageFile page;
 	        if(specifiedIdPtr != null)            
-                page = new PageFile(pageFilePtr){ Id = (Guid)specifiedIdPtr }; 
+                page = new Api.WorkItems.PageFile(pageFilePtr){ Id = (Guid)specifiedIdPtr }; 
 	        else
-	            page = new PageFile(pageFilePtr){ Id = Guid.NewGuid() }; 
+	            page = new Api.WorkItems.PageFile(pageFilePtr){ Id = Guid.NewGuid() }; 
 
 	        page.PageId = pageToPtr.Id;
 	        page.Version = 1;
@@ -222,7 +222,7 @@ namespace Capture.Core.Data.WorkItems
 
         [ApiMethod(Verb = "Read", Noun = "PageFile")]
         public static ApiReturnStream Read([SessionInject] ApiParameter<ICluster> cluster,
-            [Required][Pipeline] ApiParameter<PageFile> pageFile,
+            [Required][Pipeline] ApiParameter<Api.WorkItems.PageFile> pageFile,
             ApiParameter<StreamType> streamType
             )
         {
@@ -253,8 +253,8 @@ namespace Capture.Core.Data.WorkItems
 
         [ApiMethod(Verb = "Edit", Noun = "PageFile")]
         public static ApiReturnStream Edit([SessionInject] ApiParameter<ICluster> cluster,
-            [Required][Pipeline] ApiParameter<Page> page,
-            [Required][Pipeline] ApiParameter<PageFile> pageFile,
+            [Required][Pipeline] ApiParameter<Api.WorkItems.Page> page,
+            [Required][Pipeline] ApiParameter<Api.WorkItems.PageFile> pageFile,
             ApiParameter<StreamType?> streamType,
             ApiParameter<bool> noVersioning = null,
             ApiParameter<Stream> pageStream = null
@@ -284,9 +284,9 @@ namespace Capture.Core.Data.WorkItems
                 AddFileToList(clusterPtr, pagePtr, temp, pageFilePtr.FullPath());
             }
 
-            if (pageFilePtr.Type == PageFileType.Full)
+            if (pageFilePtr.Type == PageFileType.Raw)
             {
-                PageFileMetadataLogic.Set(cluster, new ApiParameter<PageFile>(pageFilePtr), new ApiParameter<string>("System"), new ApiParameter<string>("DocumentChanged"), new ApiParameter<string>(true.ToString()));
+                PageFileMetadataLogic.Set(cluster, new ApiParameter<Api.WorkItems.PageFile>(pageFilePtr), new ApiParameter<string>("System"), new ApiParameter<string>("DocumentChanged"), new ApiParameter<string>(true.ToString()));
             }
 
             if (pageStreamPtr != null)

@@ -7,8 +7,7 @@ using ApiGenerator.Contracts.Objects;
 using Capture.Core.Data.Api.WorkItems;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.WorkItems;
-using Capture.Core.Utility.Exceptions;
-using Capture.Core.Data.WorkItems.Code;
+using ApiGenerator.Contracts.GenerationAttributes;
 
 namespace Capture.Core.Data.WorkItems
 {
@@ -16,14 +15,14 @@ namespace Capture.Core.Data.WorkItems
 	public class PageFileMetadataLogic
 	{
 		[ApiMethod(Verb = "Add", Noun = "PageFileMetadata")]
-		public static ApiReturn<PageFile> Add(
+		public static ApiReturn<Api.WorkItems.PageFile> Add(
 			[SessionInject]ApiParameter<ICluster> cluster,
-			[Pipeline, Required]ApiParameter<PageFile> pageFile,
+			[Pipeline, Required]ApiParameter<Api.WorkItems.PageFile> pageFile,
 			ApiParameter<string> classKey,
 			ApiParameter<string> key,
 			ApiParameter<string> value)
 		{
-			var apiReturn = new ApiReturn<PageFile>();
+			var apiReturn = new ApiReturn<Api.WorkItems.PageFile>();
 
 			var clusterValue = cluster.GetValue();
 			var pageFileValue = pageFile.GetValue();
@@ -40,7 +39,7 @@ namespace Capture.Core.Data.WorkItems
 		[ApiMethod(Verb = "Get", Noun = "PageFileMetadata")]
 		public static ApiReturn<IDictionary<string, IDictionary<string, string>>> Get(
 			[SessionInject]ApiParameter<ICluster> cluster,
-			[Pipeline, Required]ApiParameter<PageFile> pageFile,
+			[Pipeline, Required]ApiParameter<Api.WorkItems.PageFile> pageFile,
 			ApiParameter<string> classKey = null,
 			ApiParameter<string> key = null)
 		{
@@ -59,14 +58,14 @@ namespace Capture.Core.Data.WorkItems
 		}
 
 		[ApiMethod(Verb = "Set", Noun = "PageFileMetadata")]
-		public static ApiReturn<PageFile> Set(
+		public static ApiReturn<Api.WorkItems.PageFile> Set(
 			[SessionInject]ApiParameter<ICluster> cluster,
-			[Required, Pipeline]ApiParameter<PageFile> pageFile,
+			[Required, Pipeline]ApiParameter<Api.WorkItems.PageFile> pageFile,
 			[Required]ApiParameter<string> classKey = null,
 			[Required]ApiParameter<string> key = null,
 			[Required]ApiParameter<string> value = null)
 		{
-			var apiReturn = new ApiReturn<PageFile>();
+			var apiReturn = new ApiReturn<Api.WorkItems.PageFile>();
 
 			var pageFileValue = pageFile.GetValue();
 			var classKeyValue = classKey.GetValue();
@@ -80,13 +79,13 @@ namespace Capture.Core.Data.WorkItems
 		}
 
 		[ApiMethod(Verb = "Remove", Noun = "PageFileMetadata")]
-		public static ApiReturn<PageFile> Remove(
+		public static ApiReturn<Api.WorkItems.PageFile> Remove(
 			[SessionInject]ApiParameter<ICluster> cluster,
-			[Required, Pipeline]ApiParameter<PageFile> pageFile,
+			[Required, Pipeline]ApiParameter<Api.WorkItems.PageFile> pageFile,
 			[Required]ApiParameter<string> classKey = null,
 			[Required]ApiParameter<string> key = null)
 		{
-			var apiReturn = new ApiReturn<PageFile>();
+			var apiReturn = new ApiReturn<Api.WorkItems.PageFile>();
 
 			var pageFileValue = pageFile.GetValue();
 			var classKeyValue = classKey.GetValue();

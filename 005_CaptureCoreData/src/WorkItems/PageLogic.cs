@@ -4,14 +4,12 @@ using System.Linq;
 using ApiGenerator.Contracts.GenerationAttributes;
 using ApiGenerator.Contracts.GenerationAttributes.Class;
 using ApiGenerator.Contracts.GenerationAttributes.Method;
-using ApiGenerator.Contracts.GenerationAttributes.Property;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.Objects;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Contracts;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.WorkItems;
-using Capture.Core.Data.Api.Logic.Operational.WorkItemLogic;
 using Capture.Core.Utility;
 using Capture.Core.Data.Api.WorkItems;
 
@@ -22,14 +20,14 @@ namespace Capture.Core.Data.WorkItems
     {
         [ApiMethod(Verb = "Add", Noun = "Page")]
         [DefaultParamSet( ParamSet = "None")]
-        public static ApiReturn<Page> Add(
+        public static ApiReturn<Api.WorkItems.Page> Add(
             [SessionInject]ApiParameter<ICluster> cluster,
             [Required]
-            [Pipeline]ApiParameter<Document> document,
+            [Pipeline]ApiParameter<Api.WorkItems.Document> document,
             ApiParameter<Nullable<Guid>> specifiedGuid = null,
             ApiParameter<Nullable<int>> index = null)
         {
-            var output = new ApiReturn<Page>();
+            var output = new ApiReturn<Api.WorkItems.Page>();
 
             // get value from api parameters
             var documentPtr = document.GetApiParameterValue(null);
@@ -38,17 +36,17 @@ namespace Capture.Core.Data.WorkItems
 
             Logic.ThrowIfReadonly(documentPtr._ReadOnly);
 
-            Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
+            Api.WorkItems.Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
 
-            newItem = new Page
+            newItem = new Api.WorkItems.Page
             {
                 ParentDocumentId = documentPtr.Id,
                 CacheDatabase = documentPtr.CacheDatabase,
                 CachePath = documentPtr.CachePath,
                 Id = SpecifiedGuidPtr ?? Guid.NewGuid(),
-                PageFiles = new List<PageFile>(),
+                PageFiles = new List<Api.WorkItems.PageFile>(),
                 ParentBatchId = documentPtr.ParentBatchId,
-                Status = ItemStatus.Unknown,
+                Status = ItemStatus.New,
                 Version = 1,
                 _readOnly = false,
             };
@@ -68,23 +66,23 @@ namespace Capture.Core.Data.WorkItems
 
             DocumentMetadataLogic.Set(
                 cluster: cluster,
-                documentA: new ApiParameter<Document>(documentPtr),
-                nameSpaceA: new ApiParameter<string>("System"),
-                keyA: new ApiParameter<string>("DocumentChanged"),
-                valueA: new ApiParameter<string>(true.ToString()));
+                document: new ApiParameter<Api.WorkItems.Document>(documentPtr),
+                classKey: new ApiParameter<string>("System"),
+                key: new ApiParameter<string>("DocumentChanged"),
+                value: new ApiParameter<string>(true.ToString()));
 
             return output;
         }
 
         [ApiMethod(Verb = "Move", Noun = "Page")]
-        public static ApiReturn<Page> Move(
+        public static ApiReturn<Api.WorkItems.Page> Move(
             [SessionInject]ApiParameter<ICluster> cluster,
-            [Required]ApiParameter<Document> documentFrom,
-            [Required]ApiParameter<Page> page,
+            [Required]ApiParameter<Api.WorkItems.Document> documentFrom,
+            [Required]ApiParameter<Api.WorkItems.Page> page,
             ApiParameter<int> newLocation,
-            ApiParameter<Document> documentTo = null)
+            ApiParameter<Api.WorkItems.Document> documentTo = null)
         {
-            var output = new ApiReturn<Page>();
+            var output = new ApiReturn<Api.WorkItems.Page>();
 
             // get value from api parameters
             var DocumentFrom = documentFrom.GetApiParameterValue(null);
@@ -114,31 +112,31 @@ namespace Capture.Core.Data.WorkItems
 
             DocumentMetadataLogic.Set(
                cluster:cluster,
-               documentA: new ApiParameter<Document>(DocumentFrom),
-               nameSpaceA: new ApiParameter<string>("System"),
-               keyA: new ApiParameter<string>("DocumentChanged"),
-               valueA: new ApiParameter<string>(true.ToString()));
+               document: new ApiParameter<Api.WorkItems.Document>(DocumentFrom),
+               classKey: new ApiParameter<string>("System"),
+               key: new ApiParameter<string>("DocumentChanged"),
+               value: new ApiParameter<string>(true.ToString()));
 
             if (documentTo != null && documentTo.HasValue)
             {
                 DocumentMetadataLogic.Set(
                cluster:cluster,
-               documentA: new ApiParameter<Document>(DocumentTo),
-               nameSpaceA: new ApiParameter<string>("System"),
-               keyA: new ApiParameter<string>("DocumentChanged"),
-               valueA: new ApiParameter<string>(true.ToString()));
+               document: new ApiParameter<Api.WorkItems.Document>(DocumentTo),
+               classKey: new ApiParameter<string>("System"),
+               key: new ApiParameter<string>("DocumentChanged"),
+               value: new ApiParameter<string>(true.ToString()));
             }
 
             return output;
         }
 
         [ApiMethod(Verb = "Get", Noun = "Page")]
-        public static ApiReturn<Page[]> Get(
+        public static ApiReturn<Api.WorkItems.Page[]> Get(
             [SessionInject]ApiParameter<ICluster> cluster,
-            [Pipeline]ApiParameter<Document> document,
+            [Pipeline]ApiParameter<Api.WorkItems.Document> document,
             ApiParameter<Guid> pageId)
         {
-            var output = new ApiReturn<Page[]>();
+            var output = new ApiReturn<Api.WorkItems.Page[]>();
 
             // get value from api parameters
             var DocumentPtr = document.GetApiParameterValue(null);
@@ -151,7 +149,7 @@ namespace Capture.Core.Data.WorkItems
             return output;
         }
 
-        private static void MergeRemovedMetadata(ICluster cluster, Document doc, Page page, string innerKey)
+        private static void MergeRemovedMetadata(ICluster cluster, Api.WorkItems.Document doc, Api.WorkItems.Page page, string innerKey)
         {
             var docAdd = DocumentMetadataLogic
                 .Get((Cluster)cluster, doc, "System", innerKey).Payload.Count > 0
@@ -166,21 +164,21 @@ namespace Capture.Core.Data.WorkItems
             var mergedString = string.Join(";", (docAdd.Split(';').ToList().Concat(pageAdd)).Where(v => !string.IsNullOrWhiteSpace(v)));
 
             DocumentMetadataLogic.Set((Cluster)cluster,
-                documentA: doc,
-                nameSpaceA: "System",
-                keyA: innerKey,
-                valueA: mergedString);
+                document: doc,
+                classKey: "System",
+                key: innerKey,
+                value: mergedString);
 
-            DocumentMetadataLogic.Set((Cluster)cluster, documentA: doc, nameSpaceA: "System",
-                keyA: "Flush_Version_If_Increment",
-                valueA: "true");
+            DocumentMetadataLogic.Set((Cluster)cluster, document: doc, classKey: "System",
+                key: "Flush_Version_If_Increment",
+                value: "true");
         }
 
         [ApiMethod(Verb = "Remove", Noun = "Page")]
         public static ApiReturn Remove(
             [SessionInject]ApiParameter<ICluster> cluster,
-            [Required]ApiParameter<Document> document,
-            [Required]ApiParameter<Page> page)
+            [Required]ApiParameter<Api.WorkItems.Document> document,
+            [Required]ApiParameter<Api.WorkItems.Page> page)
         {
             var output = new ApiReturn();
 
@@ -195,7 +193,7 @@ namespace Capture.Core.Data.WorkItems
 
             ResetIndex(documentPtr._Pages);
 
-            DocumentMetadataLogic.Set(cluster:cluster, documentA: new ApiParameter<Document>(documentPtr), nameSpaceA: new ApiParameter<string>("System"), keyA: new ApiParameter<string>("DocumentChanged"), valueA: new ApiParameter<string>(true.ToString()));
+            DocumentMetadataLogic.Set(cluster:cluster, document: new ApiParameter<Api.WorkItems.Document>(documentPtr), classKey: new ApiParameter<string>("System"), key: new ApiParameter<string>("DocumentChanged"), value: new ApiParameter<string>(true.ToString()));
 
             MergeRemovedMetadata(clusterPtr, documentPtr, pagePtr, "PageFilesAddedThisVersion");
             MergeRemovedMetadata(clusterPtr, documentPtr, pagePtr, "PageFilesRemovedThisVersion");
@@ -204,14 +202,14 @@ namespace Capture.Core.Data.WorkItems
         }
 
         [ApiMethod(Verb = "Copy", Noun = "Page")]
-        public static ApiReturn<Page> Copy(
+        public static ApiReturn<Api.WorkItems.Page> Copy(
             [SessionInject]ApiParameter<ICluster> cluster,
-            [Pipeline]ApiParameter<Document> documentTo,
-            [Pipeline]ApiParameter<Page> page,
+            [Pipeline]ApiParameter<Api.WorkItems.Document> documentTo,
+            [Pipeline]ApiParameter<Api.WorkItems.Page> page,
             ApiParameter<Nullable<Guid>> specifiedId = null,
             ApiParameter<Nullable<int>> index = null)
         {
-            var output = new ApiReturn<Page>();
+            var output = new ApiReturn<Api.WorkItems.Page>();
 
             // get value from api parameters
             var Cluster = cluster.GetApiParameterValue(null);
@@ -222,17 +220,17 @@ namespace Capture.Core.Data.WorkItems
 
             Logic.ThrowIfReadonly(DocumentTo._ReadOnly);
 
-            Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
+            Api.WorkItems.Page newItem = null; // must use variable because of documentPtr.Pages.Add assignement, rule 4 triggering for unchanging variable in a foreach
 
-            newItem = new Page
+            newItem = new Api.WorkItems.Page
             {
                 ParentDocumentId = DocumentTo.Id,
                 CacheDatabase = DocumentTo.CacheDatabase,
                 CachePath = DocumentTo.CachePath,
                 Id = SpecifiedId ?? Guid.NewGuid(),
-                PageFiles = new List<PageFile>(),
+                PageFiles = new List<Api.WorkItems.PageFile>(),
                 ParentBatchId = DocumentTo.ParentBatchId,
-                Status = ItemStatus.Unknown,
+                Status = ItemStatus.New,
                 Version = 1,
                 _readOnly = PagePtr._readOnly,
                 _Metadata = PagePtr._Metadata,
@@ -244,8 +242,8 @@ namespace Capture.Core.Data.WorkItems
                 {
                     var pageFileCopyResult = PageFileLogic.Copy(
                         cluster: cluster,
-                        page: new ApiParameter<Page>(newItem),
-                        pageFile: new ApiParameter<PageFile>(pageFile),
+                        pageTo: new ApiParameter<Api.WorkItems.Page>(newItem),
+                        pageFile: new ApiParameter<Api.WorkItems.PageFile>(pageFile),
                         specifiedId: new ApiParameter<Guid?>(),
                         index: new ApiParameter<int?>());
 
@@ -271,15 +269,15 @@ namespace Capture.Core.Data.WorkItems
 
             DocumentMetadataLogic.Set(
                 cluster: cluster,
-                documentA: new ApiParameter<Document>(DocumentTo),
-                nameSpaceA: new ApiParameter<string>("System"),
-                keyA: new ApiParameter<string>("DocumentChanged"),
-                valueA: new ApiParameter<string>(true.ToString()));
+                document: new ApiParameter<Api.WorkItems.Document>(DocumentTo),
+                classKey: new ApiParameter<string>("System"),
+                key: new ApiParameter<string>("DocumentChanged"),
+                value: new ApiParameter<string>(true.ToString()));
 
             return output;
         }
 
-        private static void ResetIndex(List<Page> pages)
+        private static void ResetIndex(List<Api.WorkItems.Page> pages)
         {
             for (var i = 0; i < pages.Count; i++)
             {

@@ -308,11 +308,11 @@ namespace Capture.Core.Data.WorkItems
                 return;
             }
 
-            if (Status == ItemStatus.Pending)
+            if (Status == ItemStatus.New)
             {
                 CoreDb.CreateWorkItem((IBatch)this);
                 Version = 1;
-                Status = ItemStatus.IsSaved;
+                Status = ItemStatus.Active;
             }
 
             if (this is IBatch)
@@ -322,10 +322,10 @@ namespace Capture.Core.Data.WorkItems
                     bool advanceDocumentVersion = false;
                     bool justCreated = false;
 
-                    if (document.Status == ItemStatus.Pending)
+                    if (document.Status == ItemStatus.New)
                     {
                         document.Version = 1;
-                        document.Status = ItemStatus.IsSaved;
+                        document.Status = ItemStatus.Active;
                         justCreated = true;
 
                         var metadata = document.Metadata["System"];
@@ -346,10 +346,10 @@ namespace Capture.Core.Data.WorkItems
 
                     foreach (Page page in document.Pages)
                     {
-                        if (page.Status == ItemStatus.Pending)
+                        if (page.Status == ItemStatus.New)
                         {
                             page.Version = 1;
-                            page.Status = ItemStatus.IsSaved;
+                            page.Status = ItemStatus.Active;
                         }
 
                         var metadata = page.Metadata["System"];
@@ -416,7 +416,7 @@ namespace Capture.Core.Data.WorkItems
                 {
                     switch (Status)
                     {
-                        case ItemStatus.IsCompleted:
+                        case ItemStatus.Complete:
                             {
                                 if (this is Batch)
                                 {

@@ -16,7 +16,7 @@ namespace Capture.Core.Data.WorkItems
     public static Capture.Core.Data.Api.WorkItems.Batch EnsureBatch(ICluster cluster, Guid batchId, string userToken)
     {
       // try to load the batch. note: we do want to see the batch if there is a lock on it. we might want to set it to available.
-      return BatchLogic.Get(cluster: (Cluster)cluster, id: batchId, userToken: userToken).Payload.FirstOrDefault();
+      return BatchLogic.Get(cluster: (Cluster)cluster, batchId: batchId, userToken: userToken).Payload.FirstOrDefault();
     }
     
     public static Capture.Core.Data.Api.WorkItems.Document EnsureDocument(ICluster cluster, Guid batchId, Guid documentId)
@@ -24,7 +24,7 @@ namespace Capture.Core.Data.WorkItems
       var batch = WorkItemUtility.EnsureBatch((Cluster)cluster, batchId, null);
 
       // try to load the document. note: we don't want to see the document if there is a lock on it. we are setting the status to done, not closed.
-      return DocumentLogic.Get(cluster: (Cluster)cluster, batch: batch, id: documentId).Payload.FirstOrDefault();
+      return DocumentLogic.Get(cluster: (Cluster)cluster, batch: batch, documentId: documentId).Payload.FirstOrDefault();
     }
 
     public static Capture.Core.Data.Api.Jobs.ScheduledJob EnsureScheduledJob(ICluster cluster, Guid? jobScriptId, Guid? jobScheduleId, Guid? scheduledJobId)

@@ -11,7 +11,7 @@ namespace Capture.Core.Data.WorkItems
   {
     public static Capture.Core.Data.Api.WorkItems.Batch SetBatch(ICluster cluster, Capture.Core.Data.Api.WorkItems.Batch batch, ItemStatus? status = default(ItemStatus?), IActivity step = null, DateTime? dueDate = null)
     {
-      var statusLocal = status ?? (step == null ? ItemStatus.Complete : ItemStatus.Available);
+      var statusLocal = status ?? (step == null ? ItemStatus.Complete : ItemStatus.New);
       Guid? activityId = step == null ? Guid.Empty : (Guid?)step.ID;
 
       var result = BatchLogic.Set((Cluster)cluster, batch, statusLocal, activityId, dueDate);

@@ -251,7 +251,7 @@ namespace Capture.Core.Data.Api.WorkItems
             Id = ((Data.Contracts.WorkItems.IWorkItem)document).GUID;
             Index = ((Data.Contracts.WorkItems.IWorkItem)document).Index;
             Status = ((Data.Contracts.WorkItems.IWorkItem)document).Status;
-            foreach (var page in document.Pages)
+            foreach (Data.Contracts.WorkItems.IPage page in document.Pages)
             {
                 _Pages.Add(new Page(page));
             }

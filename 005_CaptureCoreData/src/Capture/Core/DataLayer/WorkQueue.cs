@@ -1,7 +1,5 @@
 using System;
-using Capture.Core.DataLayer.Entities;
 using Capture.Core.Data.Contracts.Configuration;
-using Capture.Core.Data.Contracts.Users;
 using Capture.Core.Data.Contracts.WorkItems;
 
 namespace Capture.Core.DataLayer
