@@ -1,0 +1,33 @@
+using System.Linq;
+using Capture.Core.Data.Contracts.Configuration;
+using Capture.Core.Data.Contracts.WorkItems;
+using Xunit;
+
+namespace Capture.Core.Data.Tests
+{
+    public class WorkItemTests
+    {
+        [Fact]
+        public void ABatchIsCreatedLockedToOneUserUnlockedAndCommittedToItsNextStep()
+        {
+            using (var workflow = new Workflow())
+            {
+                var batch = workflow.Cluster.CreateBatch("Batch 1", workflow.Process.Id, 60);
+                batch.Save();
+
+                Assert.True(batch.Lock(false, "user-a"));
+                Assert.False(workflow.NewCluster().GetWorkItems(WorkItemType.Batch, batch.GUID, "", null, null).Single().Lock(false, "user-b"));
+                Assert.True(batch.Unlock(false, true));
+
+                batch.Lock(false, "user-a");
+                batch.Activity = workflow.Cluster.GetActivities(workflow.Verify.Id);
+                batch.Commit();
+
+                var queued = workflow.Cluster.CoreDB.GetWorkQueueItems(WorkItemType.Batch, batch.GUID).Single();
+                Assert.Equal(workflow.Verify.Id, queued.ActivityId);
+                Assert.Null(queued.UserToken);
+                Assert.Equal(batch.GUID, workflow.Cluster.CoreDB.SearchManualQueue(workflow.Cluster, null, null, null, null, null, null).Single().ItemID);
+            }
+        }
+    }
+}
