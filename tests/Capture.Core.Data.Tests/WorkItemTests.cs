@@ -1,6 +1,7 @@
 using System.Linq;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.WorkItems;
+using Capture.Core.Data.WorkItems;
 using Xunit;
 
 namespace Capture.Core.Data.Tests
@@ -27,6 +28,26 @@ namespace Capture.Core.Data.Tests
                 Assert.Equal(workflow.Verify.Id, queued.ActivityId);
                 Assert.Null(queued.UserToken);
                 Assert.Equal(batch.GUID, workflow.Cluster.CoreDB.SearchManualQueue(workflow.Cluster, null, null, null, null, null, null).Single().ItemID);
+            }
+        }
+    
+        [Fact]
+        public void ABatchLockedByOneUserIsRefusedToAnotherAndAnUnlockedBatchRefusesChanges()
+        {
+            using (var workflow = new Workflow())
+            {
+                var cluster = workflow.Cluster;
+                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
+                BatchLogic.Save(cluster, batch);
+                Assert.False(BatchLogic.Lock(cluster, batch, false, "user-a").HasErrors());
+
+                var other = BatchLogic.Get(cluster, batch.Id, "user-b").Payload.Single();
+                Assert.Equal("user-a", other.LockedUserToken);
+                Assert.True(BatchLogic.Lock(cluster, other, false, "user-b").HasErrors());
+
+                Assert.True(BatchLogic.Unlock(cluster, batch, false, true).Payload);
+                Assert.True(DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).HasErrors());
+                Assert.False(BatchLogic.Lock(cluster, other, false, "user-b").HasErrors());
             }
         }
     }

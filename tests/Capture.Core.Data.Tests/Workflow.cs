@@ -26,7 +26,7 @@ namespace Capture.Core.Data.Tests
             AddDefinition(coreDb, ManualDefinitionId, "Verify", ActivityType.Manual);
 
             Cluster = NewCluster();
-            Process = ActivityProcessLogic.Add(Cluster, null, null, "Intake", WorkItemType.Batch).Payload;
+            Process = ActivityProcessLogic.Add(Cluster, null, null, "Entry Process", WorkItemType.Batch).Payload;
             Verify = ActivityLogic.Add(Cluster, Process, null, null, null, null, (short)0, ManualDefinitionId, "", "", "").Payload;
             Classify = ActivityLogic.Add(Cluster, Process, null, null, Verify.Id, null, (short)0, ActionDefinitionId, "", "", "").Payload;
             Process = ActivityProcessLogic.Set(Cluster, Process, null, Classify.Id, null).Payload;

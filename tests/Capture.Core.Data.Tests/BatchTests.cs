@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using Capture.Core.Data.Contracts.WorkItems;
+using Capture.Core.Data.Import;
+using Capture.Core.Data.WorkItems;
+using Xunit;
+
+namespace Capture.Core.Data.Tests
+{
+    public class BatchTests
+    {
+        [Fact]
+        public void DocumentsPagesFilesAndMetadataAreEditedAndEachSavedVersionIsReadBack()
+        {
+            using (var workflow = new Workflow())
+            {
+                var cluster = workflow.Cluster;
+                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
+                var first = DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).Payload;
+                var page = PageLogic.Add(cluster, first, null, null).Payload;
+                PageLogic.Add(cluster, first, null, null);
+                PageFileLogic.Add(cluster, page, PageFileType.Raw, "tif", null, null, new MemoryStream(new byte[] { 1, 2, 3 }));
+                BatchMetadataLogic.Set(cluster, batch, null, "Index", "Customer", "42");
+                Assert.False(BatchLogic.Save(cluster, batch).HasErrors());
+                Assert.False(BatchLogic.Save(cluster, batch, true).HasErrors());
+
+                first = batch.Documents[0];
+                var second = DocumentLogic.Copy(cluster, batch, first, null, 1, null, batch).Payload;
+                PageLogic.Move(cluster, first, first.Pages[0], 1);
+                PageLogic.Remove(cluster, second, second.Pages.First());
+                Assert.False(BatchLogic.Save(cluster, batch).HasErrors());
+
+                var versions = BatchLogic.Get(cluster, batch.Id, allVersions: new System.Management.Automation.SwitchParameter(true)).Payload;
+                Assert.Equal(new[] { 1, 2 }, versions.Select(b => b.Version));
+                Assert.Single(versions[0].Documents);
+                var latest = BatchLogic.Get(cluster, batch.Id).Payload.Single();
+                Assert.Equal("42", latest.Metadata["Index"]["Customer"]);
+                Assert.Equal(new[] { 2, 1 }, latest.Documents.Select(d => d.Pages.Count));
+                Assert.Equal(page.Id, latest.Documents[0].Pages[1].Id);
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(latest.Documents[0].Pages[1].PageFiles.Single().FullPath()));
+            }
+        }
+    
+        [Fact]
+        public void ABatchExportedToAPortableBatchIsImportedAsANewBatchWithItsDocumentsPagesFilesAndMetadata()
+        {
+            using (var workflow = new Workflow())
+            {
+                var cluster = workflow.Cluster;
+                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
+                var page = PageLogic.Add(cluster, DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).Payload, null, null).Payload;
+                PageFileLogic.Add(cluster, page, PageFileType.Raw, "tif", null, null, new MemoryStream(new byte[] { 1, 2, 3 }));
+                BatchMetadataLogic.Set(cluster, batch, null, "Index", "Customer", "42");
+                BatchLogic.Save(cluster, batch);
+
+                var file = Path.Combine(workflow.Folder, "batch.klpb");
+                Assert.True(BatchLogic.Export(cluster, batch, file, null).Payload);
+                Guid importedId;
+                CS5Batch.Import(out importedId, cluster, file, Guid.NewGuid());
+
+                var imported = BatchLogic.Get(cluster, importedId).Payload.Single();
+                Assert.Equal("Batch 1", imported.Name);
+                Assert.Equal("42", imported.Metadata["Index"]["Customer"]);
+                var pageFile = imported.Documents.Single().Pages.Single().PageFiles.Single();
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(pageFile.FullPath()));
+            }
+        }
+    }
+}
