@@ -31,11 +31,28 @@ BEGIN
     DELETE FROM WorkItems WHERE WorkItemId = BatchID AND (Version IS NULL OR ItemVersion = Version);
 END $$
 
--- The folders of the documents of the batch's latest version.
+-- The folders that a structure's pages and files name (their Location elements), as a JSON array.
+CREATE OR REPLACE FUNCTION StructureLocations(pXml LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
+BEGIN
+    DECLARE vOpen VARCHAR(64) DEFAULT '<_x003C_Location_x003E_k__BackingField>';
+    DECLARE vPaths LONGTEXT DEFAULT '[]';
+    DECLARE vStart INT DEFAULT LOCATE(vOpen, pXml);
+    DECLARE vEnd INT;
+    WHILE vStart > 0 DO
+        SET vStart = vStart + CHAR_LENGTH(vOpen);
+        SET vEnd = LOCATE('<', pXml, vStart);
+        SET vPaths = JSON_ARRAY_APPEND(vPaths, '$',
+            REPLACE(REPLACE(REPLACE(SUBSTRING(pXml, vStart, vEnd - vStart), '&lt;', '<'), '&gt;', '>'), '&amp;', '&'));
+        SET vStart = LOCATE(vOpen, pXml, vEnd);
+    END WHILE;
+    RETURN vPaths;
+END $$
+
+-- The folders of the files of the batch's latest version.
 CREATE OR REPLACE PROCEDURE GetBatchDocumentPaths(IN BatchID CHAR(36))
 BEGIN
-    SELECT l.path FROM WorkItems w
-        JOIN JSON_TABLE(CONCAT('["', REPLACE(ExtractValue(w.StructureXml, '//_Location'), ' ', '","'), '"]'), '$[*]' COLUMNS (path VARCHAR(1024) PATH '$')) l
+    SELECT DISTINCT l.path FROM WorkItems w
+        JOIN JSON_TABLE(StructureLocations(w.StructureXml), '$[*]' COLUMNS (path VARCHAR(1024) PATH '$')) l
     WHERE w.WorkItemId = BatchID AND w.ItemVersion = (SELECT MAX(v.ItemVersion) FROM WorkItems v WHERE v.WorkItemId = BatchID) AND l.path <> '';
 END $$
 
@@ -44,11 +61,11 @@ BEGIN
     DELETE FROM WorkItems;
 END $$
 
--- The folders of the documents of every version of the batches of that name.
+-- The folders of the files of every version of the batches of that name.
 CREATE OR REPLACE PROCEDURE GetBatchFileLocations(IN BatchName VARCHAR(255))
 BEGIN
     SELECT DISTINCT l.Path FROM WorkItems w
-        JOIN JSON_TABLE(CONCAT('["', REPLACE(ExtractValue(w.StructureXml, '//_Location'), ' ', '","'), '"]'), '$[*]' COLUMNS (Path VARCHAR(1024) PATH '$')) l
+        JOIN JSON_TABLE(StructureLocations(w.StructureXml), '$[*]' COLUMNS (Path VARCHAR(1024) PATH '$')) l
     WHERE w.ItemName = BatchName AND l.Path <> '';
 END $$
 

@@ -66,5 +66,55 @@ namespace Capture.Core.Data.Tests
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(pageFile.FullPath()));
             }
         }
+    
+        [Fact]
+        public void DocumentAndPageFilesAndMetadataAreAddedReadAndRemoved()
+        {
+            using (var workflow = new Workflow())
+            {
+                var cluster = workflow.Cluster;
+                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
+                var document = DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).Payload;
+                var file = DocumentFileLogic.Add(cluster, document, DocumentFileType.OCR, null, new MemoryStream(new byte[] { 7 }), "text", ".txt").Payload;
+                var page = PageLogic.Add(cluster, document, null, null).Payload;
+                var pageFile = PageFileLogic.Add(cluster, page, PageFileType.Raw, "tif", null, null, new MemoryStream(new byte[] { 1, 2 })).Payload;
+                DocumentMetadataLogic.Set(cluster, document, "Index", "Type", "Invoice");
+                PageMetadataLogic.Set(cluster, page, "Index", "Side", "Front");
+
+                using (var read = new MemoryStream())
+                {
+                    PageFileLogic.Read(cluster, pageFile, Api.WorkItems.StreamType.MemoryStream).Payload.CopyTo(read);
+                    Assert.Equal(new byte[] { 1, 2 }, read.ToArray());
+                }
+                Assert.Equal(file.Id, DocumentFileLogic.Get(cluster, document, DocumentFileType.OCR).Payload.Single().Id);
+                Assert.Equal("Invoice", DocumentMetadataLogic.Get(cluster, document, "Index", "Type").Payload["Index"]["Type"]);
+                Assert.Equal("Front", PageMetadataLogic.Get(cluster, page, "Index", "Side").Payload["Index"]["Side"]);
+
+                DocumentFileLogic.Remove(cluster, document, file);
+                PageFileLogic.Remove(cluster, page, pageFile);
+                DocumentMetadataLogic.Remove(cluster, document, "Index", "Type");
+                Assert.Empty(DocumentFileLogic.Get(cluster, document, null).Payload);
+                Assert.Empty(PageFileLogic.Get(cluster, page).Payload);
+                Assert.Empty(DocumentMetadataLogic.Get(cluster, document, "Index", "Type").Payload);
+            }
+        }
+    
+        [Fact]
+        public void APurgedBatchLeavesNeitherItsFilesNorItsQueueEntryNorItsStructure()
+        {
+            using (var workflow = new Workflow())
+            {
+                var cluster = workflow.Cluster;
+                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
+                var page = PageLogic.Add(cluster, DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).Payload, null, null).Payload;
+                var pageFile = PageFileLogic.Add(cluster, page, PageFileType.Raw, "tif", null, null, new MemoryStream(new byte[] { 1 })).Payload;
+                BatchLogic.Save(cluster, batch);
+
+                Assert.True(BatchLogic.PurgeBatch(cluster, batch).Payload);
+                Assert.False(Directory.Exists(pageFile.Location));
+                Assert.Empty(Capture.Core.DataLayer.WorkQueueLogic.Search(cluster, itemId: batch.Id).Payload);
+                Assert.Empty(BatchLogic.Get(cluster, batch.Id).Payload);
+            }
+        }
     }
 }

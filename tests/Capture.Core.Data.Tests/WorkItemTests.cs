@@ -27,7 +27,7 @@ namespace Capture.Core.Data.Tests
                 var queued = workflow.Cluster.CoreDB.GetWorkQueueItems(WorkItemType.Batch, batch.GUID).Single();
                 Assert.Equal(workflow.Verify.Id, queued.ActivityId);
                 Assert.Null(queued.UserToken);
-                Assert.Equal(batch.GUID, workflow.Cluster.CoreDB.SearchManualQueue(workflow.Cluster, null, null, null, null, null, null).Single().ItemID);
+                Assert.Equal(batch.GUID, ManualQueueLogic.Search(workflow.Cluster, stepDefinitionId: workflow.ManualDefinitionId).Payload.Single().ItemID);
             }
         }
     
@@ -48,6 +48,8 @@ namespace Capture.Core.Data.Tests
                 Assert.True(BatchLogic.Unlock(cluster, batch, false, true).Payload);
                 Assert.True(DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).HasErrors());
                 Assert.False(BatchLogic.Lock(cluster, other, false, "user-b").HasErrors());
+                BatchLogic.Release(cluster, other);
+                Assert.Null(cluster.CoreDB.GetWorkQueueItems(WorkItemType.Batch, batch.Id).Single().UserToken);
             }
         }
     }

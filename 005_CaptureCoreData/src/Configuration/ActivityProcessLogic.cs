@@ -472,6 +472,7 @@ namespace Capture.Core.Data.Configuration
 
                 processNew = new Configuration.ActivityProcess(clusterPtr.CoreDB, Guid.NewGuid(), processFrom.ID, 1, copiedNamePtr, processFrom.ItemType);
                 processNew.AddToDB();
+                clusterPtr.ActivityProcesses.Add(processNew);
 
 
                 //Copy Activities from current to new
@@ -545,8 +546,6 @@ namespace Capture.Core.Data.Configuration
                     Set(cluster, new ApiParameter<Api.Configuration.ActivityProcess>((Api.Configuration.ActivityProcess)processNew), new ApiParameter<Guid?>(), new ApiParameter<Guid?>(activitiesIdMapping[(Guid)processFrom.FirstActivityID].Id), new ApiParameter<Contracts.Configuration.WorkItemType?>());
                 }
 
-                //add process to cluster object
-                clusterPtr.ActivityProcesses.Add(processNew);
 
                 ret.Payload = (Api.Configuration.ActivityProcess)processNew;
             }
@@ -807,8 +806,9 @@ namespace Capture.Core.Data.Configuration
                     if (domainActivityProcessCheckedOut.Activities.SingleOrDefault(x => x.ID == inFlightActivityPtr.Id) == null)
                     {
                         ret.AddError(new Exception(@"InflightActivity entered does not exist on the current ActivityProcess."));
+                        return ret;
                     }
-                    return ret;
+                    clusterPtr.CoreDB.UpdateInflightBatches(domainActivityProcess.ID, inFlightActivityPtr.Id);
                 }
 
                 ret.Payload = (Api.Configuration.ActivityProcess)domainActivityProcessCheckedOut;

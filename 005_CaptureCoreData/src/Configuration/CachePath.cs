@@ -103,7 +103,7 @@ namespace Capture.Core.Data.Configuration
             DateTime now = DateTime.Now;
             if (!String.IsNullOrEmpty(DateFoldering))
             {
-                String[] folders = DateFoldering.Split('\\');
+                String[] folders = DateFoldering.Split('\\', '/');
                 foreach (string folder in folders)
                 {
                     if (!String.IsNullOrEmpty(folder))

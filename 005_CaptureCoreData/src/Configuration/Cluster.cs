@@ -247,6 +247,8 @@ namespace Capture.Core.Data.Configuration
       _ = ActivityDefinitions;
       _ = ServiceEndpoints;
       _ = MonitorDatabases;
+      _ = ReportingDatabases;
+      _ = CommonScripts;
 
       RenewCacheTimeout();
     }
