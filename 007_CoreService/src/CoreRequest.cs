@@ -4,18 +4,13 @@ namespace CoreService
     using System.Runtime.Serialization;
 
     using Capture.Core.Data.Api;
-    using Capture.Core.Data.Api.CommandControl;
     using Capture.Core.Data.Api.Configuration;
-    using Capture.Core.Data.Api.Utility;
-    using Capture.Core.Data.Api.ConnectionStrings;
     using Capture.Core.Data.Contracts;
-    using Capture.Core.Data.Contracts.Internal;
-    using Capture.Core.Data.SqlLibrary;
-    using Capture.Core.Utility.Data;
 
     using EVVIVO.Logging.Multicast;
     using EVVIVO.Logging.Multicast.Contracts;
-    using EVVIVO.Logging.Multicast.Contracts.ExceptionCommands;
+
+    using CoreServiceTypes;
 
     #region CommandName
 

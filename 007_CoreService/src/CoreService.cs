@@ -4,29 +4,12 @@ using System.Data.Common;
 using System.Linq;
 using System.ServiceModel;
 using System.Web;
-using CoreService.CommandResults;
 using Capture.Core.Data.Api.WorkItems;
 using Capture.Core.Data.Logging;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Contracts;
 using Capture.Core.Data.WorkItems;
-using CoreService.CommandResults.WorkItems.Document;
-using CoreService.CommandResults.WorkItems.Page;
-using CoreService.CommandResults.WorkItems.Batch;
-using CoreServiceTypes.CommandRequests;
 using CoreServiceTypes;
-using CoreService.CommandResults.Activities;
-using CoreService.CommandResults.ServiceEndpoints;
-using CoreService.CommandResults.ActivityDefinition;
-using CoreService.CommandResults.Workflows;
-using CoreService.CommandResults.Worker;
-using CoreService.CommandResults.JobScheduling.JobSchedules;
-using CoreService.CommandResults.JobScheduling.JobScripts;
-using CoreService.CommandResults.JobScheduling.ScheduledJobs;
-using CoreService.CommandResults.Hold;
-using CoreService.CommandResults.WorkQueue;
-using CoreService.CommandResults.Roles;
-using CoreService.CommandResults.StepDefinitions;
 
 namespace CoreService
 {

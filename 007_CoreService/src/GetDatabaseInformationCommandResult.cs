@@ -1,3 +1,4 @@
+using CoreServiceTypes;
 using CoreServiceTypes.Common;
 using Capture.Core.Data.Configuration.Databases;
 using System.Runtime.Serialization;

@@ -1,3 +1,4 @@
+using CoreServiceTypes;
 using CoreServiceTypes.Common;
 using Capture.Core.Data.Api.Configuration;
 using System.Runtime.Serialization;

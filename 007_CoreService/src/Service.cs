@@ -6,14 +6,10 @@ namespace CoreService
     using System.Linq;
     using System.Runtime.Serialization;
     using System.Web;
-    using Capture.Core.Data.Api.Client;
     using Capture.Core.Data.Api.Configuration;
     using Capture.Core.Data.Api.Jobs;
     using Capture.Core.Data.Contracts.Jobs;
-    using Capture.Core.Data.Contracts.KwikCapture.Workflow;
     using Capture.Core.Data.Contracts.WorkItems;
-    using Capture.Core.Data.Contracts.WorkItems.Work;
-    using Capture.Core.Utility.Extensions;
     using CoreServiceTypes;
     using EVVIVO.Logging.Contracts;
     using EVVIVO.Logging.Multicast;

@@ -1,11 +1,7 @@
 using System;
 using Capture.Core.Data.Api.Configuration;
-using Capture.Core.Data.Api.ManagedServices;
-using Capture.Core.Data.Api.Mapping;
 using Capture.Core.Data.Contracts;
-using CoreService.Providers;
 using CoreServiceTypes;
-using CoreService.Extensions;
 using Capture.Core.Utility;
 using EVVIVO.Logging.Multicast;
 using EVVIVO.Logging.Multicast.Contracts;

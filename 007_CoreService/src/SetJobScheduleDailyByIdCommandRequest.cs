@@ -3,6 +3,7 @@ namespace CoreService
     using System;
     using System.Runtime.Serialization;
     using Capture.Core.Data.Api.Jobs;
+    using CoreServiceTypes;
 
     [Serializable]
     [KnownType(typeof(SetJobScheduleDailyByIdCommandRequest))]

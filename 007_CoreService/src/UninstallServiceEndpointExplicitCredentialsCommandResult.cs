@@ -1,3 +1,4 @@
+using CoreServiceTypes;
 using CoreServiceTypes.Common;
 using System.Runtime.Serialization;
 
