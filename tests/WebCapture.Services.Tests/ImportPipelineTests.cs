@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.Enums;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.PageRemoval;
 using EVVIVO.ScanHost.Contracts.Configuration.Profile.Population;
@@ -15,7 +16,7 @@ namespace WebCapture.Services.Tests
 {
     public class ImportPipelineTests
     {
-        private static List<int> ImportWithSeparation(TestClient client, string file, SeparationType type, string settings)
+        private static List<int> ImportWithSeparation(TestClient client, string file, SeparationType type, string settings, bool imports = true)
         {
             var batch = client.BatchProcessor.AddBatch(null);
             client.FilesToPick.Add(file);
@@ -32,8 +33,10 @@ namespace WebCapture.Services.Tests
                 InstanceId = Guid.NewGuid()
             });
 
-            Assert.True(imported.Wait(TimeSpan.FromSeconds(60)) && imported.Result);
-            Assert.Contains(client.Events, e => e is ImportCompletedEvent);
+            Assert.True(imported.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Equal(imports, imported.Result);
+            Assert.Contains(client.Events, e => imports ? e is ImportCompletedEvent : e is ImportFailedEvent);
+            Assert.True(SpinWait.SpinUntil(() => { lock (client.Events) return client.Events.Any(e => e is CurrentWorkingBatchEvent); }, TimeSpan.FromSeconds(60)));
             return client.BatchProcessor.GetBatch(batch.BatchName).Documents.Select(d => d.Pages.Count).ToList();
         }
 
@@ -55,6 +58,16 @@ namespace WebCapture.Services.Tests
 
             Assert.Equal(new[] { 2, 2 }, pagesPerDocument);
             Assert.Equal(4, System.IO.Directory.GetFiles(client.ScanDirectory, "*.tiff").Length);
+        }
+
+        [Fact]
+        public void AFailedImportAddsNoDocument()
+        {
+            var client = new TestClient();
+            var file = System.IO.Path.Combine(client.BaseStorageDirectory, "letter.docx");
+            System.IO.File.WriteAllText(file, "");
+
+            Assert.Empty(ImportWithSeparation(client, file, SeparationType.None, null, imports: false));
         }
     }
 }

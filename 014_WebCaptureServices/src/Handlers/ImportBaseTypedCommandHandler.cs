@@ -68,11 +68,7 @@ namespace WebCapture.Services.Handlers
 
             var document = command.DocumentId.HasValue ? batch.Documents.FirstOrDefault(d => d.DocumentId == command.DocumentId.Value) : null;
             int? targetIndex = null;
-            if (document == null)
-            {
-                document = NewDocument(command, null);
-            }
-            else if (command.ImageId.HasValue)
+            if (document != null && command.ImageId.HasValue)
             {
                 var index = document.Pages.FindIndex(p => p.PageImageId == command.ImageId.Value);
                 targetIndex = index < 0 ? (int?)null : index + 1;
@@ -91,6 +87,9 @@ namespace WebCapture.Services.Handlers
                     _thumbnailCache.Purge(image.ImageUUID);
                     continue;
                 }
+
+                // The new document is made when its first page arrives: an import that brings no page adds none.
+                document = document ?? NewDocument(command, null);
 
                 var barcodeResults = _barcodeDetector.GetBarcodeResultsTask(image.FilePath).Result;
                 var detectedBarcodes = _barcodeDetector.FilterBarcodeResults(barcodeResults, image.FilePath, command.BarcodeDetectionConfigurations, pageNumber);
