@@ -65,6 +65,7 @@ namespace WebCapture.Services.Handlers
                     }
                     else
                     {
+                        location = ExportUtility.BuildDocumentPath(_cfg, string.Empty);
                         Directory.CreateDirectory(location);
                         Process.Start("explorer.exe", location);
                     }
