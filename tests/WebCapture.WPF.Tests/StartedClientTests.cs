@@ -267,7 +267,7 @@ namespace WebCapture.WPF.Tests
             Assert.Equal("Separator", (string)_client.WaitFor(WebCaptureEvent.GetBarcodeDetections)["BarcodeDetections"]["Configurations"][0]["BarcodeName"]);
 
             _client.Send(new RequestApplicationVersionCommand());
-            Assert.False(string.IsNullOrEmpty((string)_client.WaitFor(WebCaptureEvent.RequestApplicationVersion)["Version"]));
+            Assert.Matches(@"^[1-9]\d*(\.\d+){3}$", (string)_client.WaitFor(WebCaptureEvent.RequestApplicationVersion)["Version"]);
         }
 
         private JObject WaitForImage(Guid imageId, ImageTransmittedQuality quality)
