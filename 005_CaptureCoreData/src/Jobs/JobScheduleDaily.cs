@@ -10,7 +10,7 @@ namespace Capture.Core.Data.Jobs
 
 
   [ManagementClass("Jobs_JobSchedulesDaily", false)]
-  public class JobScheduleDaily : ManagementObject<Guid>, IJobScheduleDaily
+  public class JobScheduleDaily : ManagementObject<Guid>, IJobScheduleDaily, IJobSchedulePart
   {
     public JobScheduleDaily()
     {

@@ -8,7 +8,7 @@ namespace Capture.Core.Data.Jobs
   using Capture.Core.Data.Contracts.Management;
 
   [ManagementClass("Jobs_JobSchedulesInterval", false)]
-  public class JobScheduleInterval : ManagementObject<Guid>, IJobScheduleInterval
+  public class JobScheduleInterval : ManagementObject<Guid>, IJobScheduleInterval, IJobSchedulePart
   {
     public JobScheduleInterval()
     {

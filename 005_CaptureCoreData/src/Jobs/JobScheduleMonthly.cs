@@ -8,7 +8,7 @@ namespace Capture.Core.Data.Jobs
   using Capture.Core.Data.Contracts.Management;
 
   [ManagementClass("Jobs_JobSchedulesMonthly", false)]
-  public class JobScheduleMonthly : ManagementObject<Guid>, IJobScheduleMonthly
+  public class JobScheduleMonthly : ManagementObject<Guid>, IJobScheduleMonthly, IJobSchedulePart
   {
     public JobScheduleMonthly()
     {

@@ -9,7 +9,7 @@ namespace Capture.Core.Data.Jobs
   using Capture.Core.Data.Contracts.Management;
 
   [ManagementClass("Jobs_JobSchedulesWeekly", false)]
-  public class JobScheduleWeekly : ManagementObject<Guid>, IJobScheduleWeekly
+  public class JobScheduleWeekly : ManagementObject<Guid>, IJobScheduleWeekly, IJobSchedulePart
   {
     public JobScheduleWeekly()
     {
