@@ -6,24 +6,14 @@ using System.Net.Mail;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web.Services;
-using BinR.Utilities.BinReflection;
 using Capture.Core.Data;
 using Capture.Core.Data.Access;
-using Capture.Core.Data.Api.Utility;
 using Capture.Core.Data.Api.WorkItems;
-using Capture.Core.Data.Contracts.Administration;
-using Capture.Core.Data.Contracts.Utility;
-using Capture.Core.Data.Services;
-using Capture.Core.Data.Utility;
 using Capture.Core.DataLayer;
-using Capture.Core.Services;
 using Capture.Core.Utility;
 using CoreService;
 using CoreServiceTypes.Common;
-using CoreServiceTypes.Contracts;
 using Batch = Capture.Core.Data.Api.WorkItems.Batch;
-using Capture.Core.Data.Tasks;
-using Capture.Core.Data.Utility.Sql;
 using Capture.Core.Data.WorkItems;
 using CoreServiceTypes;
 using ItemStatus = Capture.Core.Data.Contracts.WorkItems.ItemStatus;
@@ -32,16 +22,14 @@ using WorkItemType = Capture.Core.Data.Contracts.Configuration.WorkItemType;
 using DatabaseInformation = Capture.Core.Data.Configuration.Databases.DatabaseInformation;
 using System.Linq;
 using System.Runtime.Caching;
-using Capture.Core.Data.Api.Administration;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Api.Jobs;
-using Capture.Core.Data.Api.Sequence;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Jobs;
-using Capture.Core.Data.Management;
-using Capture.Core.Data.Users;
-using Capture.Core.Models;
-using ItemHold = Capture.Core.Data.Api.WorkItems.ItemHold;
+using ActivityProcess = Capture.Core.Data.Api.Configuration.ActivityProcess;
+using CachePath = Capture.Core.Data.Api.Configuration.CachePath;
+using MonitorDatabase = Capture.Core.Data.Api.Configuration.MonitorDatabase;
+using ScheduledJob = Capture.Core.Data.Api.Jobs.ScheduledJob;
 
 namespace CoreService
 {
@@ -142,7 +130,7 @@ namespace CoreService
         DataOperationResult<ActivityProcess[]> result = new DataOperationResult<ActivityProcess[]>();
         try
         {
-          List<ActivityProcess> activityProcess = ActivityProcessLogic.Get(Cluster, id: id, name: name, version: version, includePending:  includePending).Payload.ToList();
+          List<ActivityProcess> activityProcess = ActivityProcessLogic.Get(Cluster, activityProcessId: id, name: name, version: version, includePending:  includePending).Payload.ToList();
           for (int index = 0; index < activityProcess.Count; index++)
           {
             activityProcess[index].Activities = null;
@@ -394,7 +382,7 @@ namespace CoreService
     {
         OperationResult result = new OperationResult();
 
-        Cluster = new Cluster(new CoreDB(Capture.Core.Data.Access.Sql.GetCoreConnectionString()), notifyConfigChange: false);
+        Cluster = new Cluster(new CoreDB(Capture.Core.Data.Access.Sql.GetCoreConnectionString()));
 
         return result;
     }
@@ -425,7 +413,7 @@ namespace CoreService
         FileSystem.DeleteFileRetry(tempPath);
       }
 
-      return null;
+      return result;
     }
 
     #region Helpers

@@ -6,6 +6,12 @@ namespace CoreService
     using CoreServiceTypes.Common;
     using System;
     using System.ServiceModel;
+    using CacheDatabase = Capture.Core.Data.Api.Configuration.CacheDatabase;
+    using CachePath = Capture.Core.Data.Api.Configuration.CachePath;
+    using MonitorDatabase = Capture.Core.Data.Api.Configuration.MonitorDatabase;
+    using ReportingDatabase = Capture.Core.Data.Api.Configuration.ReportingDatabase;
+    using Role = Capture.Core.Data.Api.Configuration.Role;
+    using ServiceEndpoint = Capture.Core.Data.Api.Configuration.ServiceEndpoint;
 
     public partial class CoreService : ICoreService
     {
@@ -89,6 +95,7 @@ namespace CoreService
         {
             var result = CacheDatabaseLogic.New(
                 Cluster,
+                connectionString: null,
                 database: database,
                 server: server,
                 instance: instance,
@@ -122,6 +129,7 @@ namespace CoreService
                 port: port,
                 username: username,
                 password: password,
+                dacPath: null,
                 postPendString: postPendString);
 
             return new DataOperationResult<CacheDatabase>(result.Payload);
@@ -142,7 +150,7 @@ namespace CoreService
                 database: database,
                 server: server,
                 instance: instance,
-                id: id);
+                cacheDatabaseId: id);
 
             return new DataOperationResult<CacheDatabase[]>(result.Payload);
         }
@@ -246,7 +254,7 @@ namespace CoreService
                 name: name,
                 location: location,
                 dateFoldering: dateFoldering,
-                id: id);
+                cachePathId: id);
 
             return new DataOperationResult<CachePath[]>(result.Payload);
         }
@@ -368,7 +376,7 @@ namespace CoreService
                 server: server,
                 instance: instance,
                 port: port,
-                username: username,
+                userName: username,
                 password: password,
                 postPendString: postPendString);
 
@@ -540,7 +548,7 @@ namespace CoreService
         {
             var result = ServiceEndpointLogic.Set(
                 Cluster,
-                endpoint: endpoint);
+                serviceEndpoint: endpoint);
 
             return new DataOperationResult<ServiceEndpoint>(result.Payload);
         }
@@ -553,7 +561,7 @@ namespace CoreService
         {
             var result = ServiceEndpointLogic.Remove(
                 Cluster,
-                endpoint: endpoint);
+                serviceEndpoint: endpoint);
 
             OperationResult operationResult = new OperationResult();
             return operationResult;

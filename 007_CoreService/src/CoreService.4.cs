@@ -17,10 +17,12 @@ using CoreServiceTypes.Common;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using ApiGenerator.Contracts.Objects;
-using CoreServiceTypes.Utility;
 using Capture.Core.Data.Api.Configuration;
-using Capture.Core.Decision;
-using Capture.Core.Monitoring;
+using Activity = Capture.Core.Data.Api.Configuration.Activity;
+using ActivityDefinition = Capture.Core.Data.Api.Configuration.ActivityDefinition;
+using ActivityProcess = Capture.Core.Data.Api.Configuration.ActivityProcess;
+using Role = Capture.Core.Data.Api.Configuration.Role;
+using Worker = Capture.Core.Data.Api.Configuration.Worker;
 
 
 namespace CoreService
@@ -299,7 +301,7 @@ namespace CoreService
         {
             // call the data logic
             var result = ActivityProcessLogic.Set(
-                this.Cluster, workflowId: workflowId, firstStepId: firstStepId, workItemType: workItemType);
+                this.Cluster, activityProcessId: workflowId, firstActivityId: firstStepId, workItemType: workItemType);
 
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<ActivityProcess>(result.Payload);
@@ -313,7 +315,7 @@ namespace CoreService
         public DataOperationResult<bool> RemoveWorkflowByObject(ActivityProcess workflow, bool includeActivitys)
         {
             // call the data logic
-            var result = ActivityProcessLogic.Remove(this.Cluster, workflow, includeActivitys: includeActivitys);
+            var result = ActivityProcessLogic.Remove(this.Cluster, workflow, includeActivities: includeActivitys);
 
             // convert the result from an ApiParameter to a DataOperationResult
 
@@ -329,7 +331,7 @@ namespace CoreService
         public DataOperationResult<bool> RemoveWorkflowById(Guid? workflowId, bool includeActivitys)
         {
             // call the data logic
-            var result = ActivityProcessLogic.Remove(this.Cluster, workflowId: workflowId, includeActivitys: includeActivitys);
+            var result = ActivityProcessLogic.Remove(this.Cluster, activityProcessId: workflowId, includeActivities: includeActivitys);
 
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<bool>(!result.HasError());
@@ -363,7 +365,7 @@ namespace CoreService
             Guid? workflowId, string copiedName, Guid? specifiedGuid)
         {
             // call the data logic
-            var result = ActivityProcessLogic.Copy(this.Cluster, workflowId: workflowId, copiedName: copiedName, specifiedGuid: specifiedGuid);
+            var result = ActivityProcessLogic.Copy(this.Cluster, activityProcessFromId: workflowId, copiedName: copiedName, specifiedGuid: specifiedGuid);
 
             // convert the result from an ApiParameter to a DataOperationResult
 
@@ -399,7 +401,7 @@ namespace CoreService
             string userToken)
         {
             // call the data logic
-            var result = ActivityProcessLogic.CheckOut(this.Cluster, workflowId: workflowId, userToken: userToken);
+            var result = ActivityProcessLogic.CheckOut(this.Cluster, activityProcessId: workflowId, userToken: userToken);
             
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<ActivityProcess>(result.Payload);
@@ -418,7 +420,7 @@ namespace CoreService
                 this.Cluster, workflowCheckedOut, 
                 userToken: userToken, 
                 updateInflight: updateInflight, 
-                inFlightStep: inFlightStep);
+                inFlightActivity: inFlightStep);
 
             // convert the result from an ApiParameter to a DataOperationResult
 
@@ -438,8 +440,8 @@ namespace CoreService
         {
             // call the data logic
             var result = ActivityProcessLogic.CheckIn(
-                this.Cluster, workflowId: workflowIdCheckedOut, 
-                userToken: userToken, updateInflight: updateInflight, inFlightStep: inFlightStep);
+                this.Cluster, activityProcessId: workflowIdCheckedOut, 
+                userToken: userToken, updateInflight: updateInflight, inFlightActivity: inFlightStep);
 
             // convert the result from an ApiParameter to a DataOperationResult
 
@@ -470,7 +472,7 @@ namespace CoreService
         public DataOperationResult<ActivityProcess> UndoCheckOutWorkflowById(Guid? workflowId, string userToken)
         {
             // call the data logic
-            var result = ActivityProcessLogic.UndoCheckOut(this.Cluster, workflowId: workflowId, userToken: userToken);
+            var result = ActivityProcessLogic.UndoCheckOut(this.Cluster, activityProcessId: workflowId, userToken: userToken);
 
             // convert the result from an ApiParameter to a DataOperationResult
 
@@ -497,7 +499,7 @@ namespace CoreService
             short retryCount, Guid definitionID, string ActivityParameters, string routingExpression, Guid? breakoutWorkflowId, string metaData)
         {
             //call the add method
-            var result = ActivityLogic.Add(Cluster, workflow, specifiedGuid: specifiedGuid,positiveNextActivity: PositiveNextActivity, negativeNextActivity: NegativeNextActivity, retryCount: retryCount, definitionId: definitionID, ActivityParameters:ActivityParameters, routingExpression: routingExpression, metaData: metaData);
+            var result = ActivityLogic.Add(Cluster, workflow, specifiedGuid: specifiedGuid,positiveNextActivity: PositiveNextActivity, negativeNextActivity: NegativeNextActivity, retryCount: retryCount, activityDefinitionId: definitionID, activityParameters:ActivityParameters, routingExpression: routingExpression, metaData: metaData);
             //return the activity
             return new DataOperationResult<Activity>(result.Payload);
         }

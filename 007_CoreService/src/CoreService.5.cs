@@ -11,6 +11,10 @@ namespace CoreService
     using Capture.Core.Data.Contracts.Jobs;
     using Capture.Core.Data.Jobs;
     using System.ServiceModel;
+    using JobSchedule = Capture.Core.Data.Api.Jobs.JobSchedule;
+    using JobScheduleDaily = Capture.Core.Data.Api.Jobs.JobScheduleDaily;
+    using JobScheduleWeekly = Capture.Core.Data.Api.Jobs.JobScheduleWeekly;
+    using JobScript = Capture.Core.Data.Api.Jobs.JobScript;
 
     public partial class CoreService : ICoreService
     {

@@ -11,8 +11,8 @@ using System.Data.SqlClient;
 using System.ServiceModel;
 using CoreServiceTypes.Common;
 using Capture.Core.Data.Api.Configuration;
-using Capture.Core.Data.Navigation;
 using Capture.Core.Data.Configuration;
+using Activity = Capture.Core.Data.Api.Configuration.Activity;
 
 namespace CoreService
 {

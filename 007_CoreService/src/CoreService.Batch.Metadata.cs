@@ -5,19 +5,10 @@ using System.Reflection;
 using Capture.Core.Data;
 using Capture.Core.Data.Api;
 using Capture.Core.Data.Api.WorkItems;
-using Capture.Core.Data.Batches.Extraction;
-using Capture.Core.Data.Common;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.WorkItems;
-using Capture.Core.Data.Criteria;
-using Capture.Core.Data.Extensions;
-using Capture.Core.Data.Identity;
-using Capture.Core.Data.Processing.Extraction;
-using Capture.Core.Data.Queues;
-using Capture.Core.Data.Requests;
 using Capture.Core.Data.WorkItems;
-using Capture.Core.Utility.Types;
 using CoreServiceTypes.Common;
 using EVVIVO.Logging.Multicast.Contracts;
 using Batch = Capture.Core.Data.Api.WorkItems.Batch;
@@ -25,7 +16,6 @@ using BatchLogic = Capture.Core.Data.WorkItems.BatchLogic;
 using BatchMetadataLogic = Capture.Core.Data.WorkItems.BatchMetadataLogic;
 using DocumentLogic = Capture.Core.Data.WorkItems.DocumentLogic;
 using DocumentMetadataLogic = Capture.Core.Data.WorkItems.DocumentMetadataLogic;
-using LogMessageType = EVVIVO.Logging.Multicast.Contracts.LogMessageType;
 using OperationResult = CoreServiceTypes.Common.OperationResult;
 using PageMetadataLogic = Capture.Core.Data.WorkItems.PageMetadataLogic;
 using WorkItemUtility = Capture.Core.Data.WorkItems.WorkItemUtility;
@@ -195,7 +185,7 @@ namespace CoreService
                 {
                     if (string.Compare(batch.LockedUserToken, userToken, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        var page = batch.Documents.Single(d => d.Pages.Any(p => p.AggroIndex == pageId)).Pages.Single(p => p.AggroIndex == pageId);
+                        var page = batch.Documents.Single(d => d.Pages.Any(p => p.Id == pageId)).Pages.Single(p => p.Id == pageId);
                         foreach (var pair in metaData)
                         {
                             PageMetadataLogic.Set(Cluster, page, classKey, pair.Key, pair.Value);
@@ -245,7 +235,7 @@ namespace CoreService
                 {
                     if (string.Compare(batch.LockedUserToken, userToken, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        var page = batch.Documents.Single(d => d.Pages.Any(p => p.AggroIndex == pageId)).Pages.Single(p => p.AggroIndex == pageId);
+                        var page = batch.Documents.Single(d => d.Pages.Any(p => p.Id == pageId)).Pages.Single(p => p.Id == pageId);
                         foreach (var pair in metaData)
                         {
                             PageMetadataLogic.Set(Cluster, page, classKey, pair.Key, pair.Value);

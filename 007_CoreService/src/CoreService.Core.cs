@@ -20,6 +20,8 @@ namespace CoreService
     using Document = Capture.Core.Data.Api.WorkItems.Document;
     using LogEntry = Capture.Core.Data.Api.Configuration.LogEntry;
     using Page = Capture.Core.Data.Api.WorkItems.Page;
+    using Activity = Capture.Core.Data.Api.Configuration.Activity;
+    using ActivityDefinition = Capture.Core.Data.Api.Configuration.ActivityDefinition;
 
     /// <summary>
     /// The core of the service: the cluster that every operation works on, its logging, and the batch, queue, log and

@@ -15,6 +15,10 @@ using Capture.Core.Data.Contracts.Jobs;
 using Capture.Core.Data.Jobs;
 using Capture.Core.Data.Configuration;
 using CoreServiceTypes.Common;
+using JobSchedule = Capture.Core.Data.Api.Jobs.JobSchedule;
+using JobScheduleInterval = Capture.Core.Data.Api.Jobs.JobScheduleInterval;
+using JobScheduleMonthly = Capture.Core.Data.Api.Jobs.JobScheduleMonthly;
+using JobScheduleWeekly = Capture.Core.Data.Api.Jobs.JobScheduleWeekly;
 
 namespace CoreService
 {

@@ -5,8 +5,6 @@ using System.Web;
 using System.Web.Services;
 using Capture.Core.Data;
 using Capture.Core.Data.Api;
-using Capture.Core.Data.Api.Contracts;
-using Capture.Core.Data.Api.Contracts.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.WorkItems;
 using Capture.Core.Utility;
@@ -15,12 +13,10 @@ using CoreService;
 using ApiGenerator.Contracts.Objects;
 using Capture.Core.Data.Api.WorkItems;
 using Page = Capture.Core.Data.Api.WorkItems.Page;
-using Word = Capture.Core.Data.Api.WorkItems.Word;
-using KLogging;
 using System.Runtime.Caching;
-using CoreServiceTypes.Common.ExceptionTypes;
 using System.ServiceModel;
 using CoreServiceTypes;
+using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 
 namespace CoreService
 {

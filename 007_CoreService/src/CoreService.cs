@@ -5,11 +5,11 @@ using System.Linq;
 using System.ServiceModel;
 using System.Web;
 using Capture.Core.Data.Api.WorkItems;
-using Capture.Core.Data.Logging;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Contracts;
 using Capture.Core.Data.WorkItems;
 using CoreServiceTypes;
+using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 
 namespace CoreService
 {
@@ -176,7 +176,7 @@ namespace CoreService
                         response.Add(
                             new CommitBatchCommandResult(
                                 CommitBatch(
-                                    batch, ((CommitBatchCommandRequest) cmd).UserToken)));
+                                    ((CommitBatchCommandRequest) cmd).BatchId, ((CommitBatchCommandRequest) cmd).UserToken)));
                         cmdResultFail = (((CommitBatchCommandResult) response.Last()).OperationResult.State != 0);
                         break;
                     case CommandName.DeleteBatch:
@@ -197,7 +197,7 @@ namespace CoreService
                         response.Add(
                             new GetBatchesCommandResult(
                                 GetBatches(
-                                    ((GetBatchesCommandRequest) cmd).BatchId, ((GetBatchesCommandRequest) cmd).UserToken)));
+                                    userToken: ((GetBatchesCommandRequest) cmd).UserToken)));
                         cmdResultFail = (((GetBatchesCommandResult) response.Last()).OperationResult.State != 0);
                         break;
 
@@ -211,7 +211,7 @@ namespace CoreService
                         cmdResultFail = (((GetPageBytesCommandResult) response.Last()).OperationResult.State != 0);
                         break;
                     case CommandName.GetPagesBytes:
-                        foreach(var result in GetPagesBytes(((GetPageBytesCommandRequest) cmd).BatchID, ((GetPagesBytesCommandRequest) cmd).PageIds, ((GetPagesBytesCommandRequest) cmd).PageType, ((GetPagesBytesCommandRequest) cmd).UserToken, ((GetPagesBytesCommandRequest) cmd).IncludeDeleted))
+                        foreach(var result in GetPagesBytes(((GetPagesBytesCommandRequest) cmd).BatchID, ((GetPagesBytesCommandRequest) cmd).PageIds, ((GetPagesBytesCommandRequest) cmd).PageType, ((GetPagesBytesCommandRequest) cmd).UserToken, ((GetPagesBytesCommandRequest) cmd).IncludeDeleted))
                             response.Add(new GetPagesBytesCommandResult(result));
                         cmdResultFail = false;
                         break;

@@ -17,15 +17,17 @@ using Capture.Core.Data;
 using Capture.Core.Data.Api.Jobs;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Api.WorkItems;
-using Capture.Core.Data.Api.CronTab;
 using Capture.Core.Data.Contracts.Configuration;
-using Capture.Core.Data.Contracts.Users;
 using Capture.Core.Data.Contracts.Jobs;
 using Capture.Core.Data.Contracts.WorkItems;
 using Capture.Core.Data.Jobs;
 using Capture.Core.Data.WorkItems;
-using Capture.Core.Utility.Configuration;
-using Version = Capture.Core.Data.Version;
+using Batch = Capture.Core.Data.Api.WorkItems.Batch;
+using Hold = Capture.Core.Data.Api.WorkItems.Hold;
+using JobSchedule = Capture.Core.Data.Api.Jobs.JobSchedule;
+using JobScript = Capture.Core.Data.Api.Jobs.JobScript;
+using ManualQueueItem = Capture.Core.Data.WorkItems.ManualQueueItem;
+using ScheduledJob = Capture.Core.Data.Api.Jobs.ScheduledJob;
 
 namespace CoreService
 {
@@ -91,7 +93,7 @@ namespace CoreService
         public CoreServiceTypes.Common.DataOperationResult<ScheduledJob[]> GetScheduledJobByObject(JobScript jobScript, JobSchedule jobSchedule, Guid? id, ParameterList parameterList, string parameters, JobType? type)
         {
             return new CoreServiceTypes.Common.DataOperationResult<ScheduledJob[]>(
-                Capture.Core.Data.Jobs.ScheduledJobLogic.Get(Cluster, jobScript: jobScript, jobSchedule: jobSchedule, id: id, parameterList: parameterList, parameters: parameters, type: type).Payload
+                Capture.Core.Data.Jobs.ScheduledJobLogic.Get(Cluster, jobScript: jobScript, jobSchedule: jobSchedule, scheduledJobId: id, parameterList: parameterList, parameters: parameters, type: type).Payload
             );
         }
         /// <summary>
@@ -101,7 +103,7 @@ namespace CoreService
         public CoreServiceTypes.Common.DataOperationResult<ScheduledJob[]> GetScheduledJobById(Guid? jobScriptId, Guid? jobScheduleId, Guid? id, ParameterList parameterList, string parameters, JobType? type)
         {
             return new CoreServiceTypes.Common.DataOperationResult<ScheduledJob[]>(
-                Capture.Core.Data.Jobs.ScheduledJobLogic.Get(Cluster, jobScriptId: jobScriptId, jobScheduleId: jobScheduleId, id: id, parameterList: parameterList, parameters: parameters, type: type).Payload
+                Capture.Core.Data.Jobs.ScheduledJobLogic.Get(Cluster, jobScriptId: jobScriptId, jobScheduleId: jobScheduleId, scheduledJobId: id, parameterList: parameterList, parameters: parameters, type: type).Payload
             );
         }
         /// <summary>

@@ -1,6 +1,6 @@
+using Capture.Core.Data.Configuration.Databases;
 using CoreServiceTypes;
 using CoreServiceTypes.Common;
-using Capture.Core.Data.Configuration.Databases;
 using System.Runtime.Serialization;
 
 namespace CoreService

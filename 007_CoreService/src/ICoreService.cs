@@ -17,14 +17,10 @@ using Capture.Core.Data.Configuration.Databases;
 using Capture.Core.Data.Contracts.Configuration;
 using Capture.Core.Data.Contracts.Jobs;
 using Capture.Core.Data.Contracts.WorkItems;
-using Capture.Core.Data.Dto;
 using Capture.Core.Data.WorkItems;
 using Capture.Core.DataLayer;
 
-using EVVIVO.Logging.Api;
-using EVVIVO.Logging.Configuration.Inline;
 
-using LogLevel = EVVIVO.Logging.Api.LogLevel;
 
 namespace CoreService
 {

@@ -15,15 +15,15 @@ namespace Capture.Core.Data.Configuration
         [ApiMethod(Verb = "Add", Noun = "Activity")]
         public static ApiReturn<Api.Configuration.Activity> Add([SessionInject]ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline][ParamSet("ByObject")] ApiParameter<Capture.Core.Data.Api.Configuration.ActivityProcess> activityProcess
-            , [Pipeline][ParamSet("ById")] ApiParameter<Guid?> activityProcessId
-            , ApiParameter<Guid?> specifiedGuid
-            , ApiParameter<Guid?> positiveNextActivity
-            , ApiParameter<Guid?> negativeNextActivity
-            , ApiParameter<short> retryCount
-            , ApiParameter<Guid> activityDefinitionId
-            , ApiParameter<string> activityParameters
-            , ApiParameter<string> routingExpression
-            , ApiParameter<string> metaData
+            , [Pipeline][ParamSet("ById")] ApiParameter<Guid?> activityProcessId = null
+            , ApiParameter<Guid?> specifiedGuid = null
+            , ApiParameter<Guid?> positiveNextActivity = null
+            , ApiParameter<Guid?> negativeNextActivity = null
+            , ApiParameter<short> retryCount = null
+            , ApiParameter<Guid> activityDefinitionId = null
+            , ApiParameter<string> activityParameters = null
+            , ApiParameter<string> routingExpression = null
+            , ApiParameter<string> metaData = null
         )
         {
             ApiReturn<Api.Configuration.Activity> ret = new ApiReturn<Api.Configuration.Activity>();

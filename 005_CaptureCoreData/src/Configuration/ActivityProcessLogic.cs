@@ -186,14 +186,14 @@ namespace Capture.Core.Data.Configuration
               [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcess
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcess = null
             , [Pipeline]
               [ParamSet(new[] { "ById" })]
-              ApiParameter<Guid?> activityProcessId
+              ApiParameter<Guid?> activityProcessId = null
             , [ParamSet(new[] { "ById", "ByObject" })]
-              ApiParameter<Guid?> firstActivityId
+              ApiParameter<Guid?> firstActivityId = null
             , [ParamSet(new[] { "ById", "ByObject" })]
-              ApiParameter<Contracts.Configuration.WorkItemType?> workItemType
+              ApiParameter<Contracts.Configuration.WorkItemType?> workItemType = null
             )
         {
             ApiReturn<Api.Configuration.ActivityProcess> ret = 
@@ -302,11 +302,11 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcess
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcess = null
             , [Pipeline]
                 [ParamSet(new[] { "ById" })]
-                ApiParameter<Guid?> activityProcessId
-            , ApiParameter<bool> includeActivities)
+                ApiParameter<Guid?> activityProcessId = null
+            , ApiParameter<bool> includeActivities = null)
         {
             ApiReturn ret = new ApiReturn();
             try
@@ -423,12 +423,12 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcessFrom
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcessFrom = null
             , [Pipeline]
               [ParamSet(new[] { "ById" })]
-              ApiParameter<Guid?> activityProcessFromId
-            , ApiParameter<string> copiedName
-            , ApiParameter<Guid?> specifiedGuid)
+              ApiParameter<Guid?> activityProcessFromId = null
+            , ApiParameter<string> copiedName = null
+            , ApiParameter<Guid?> specifiedGuid = null)
         {
             ApiReturn<Api.Configuration.ActivityProcess> ret = new ApiReturn<Api.Configuration.ActivityProcess>();
             try
@@ -566,12 +566,12 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcess
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcess = null
             , [Pipeline]
               [ParamSet(new[] { "ById" })]
-              ApiParameter<Guid?> activityProcessId
+              ApiParameter<Guid?> activityProcessId = null
             , [Required]
-              ApiParameter<string> userToken)
+              ApiParameter<string> userToken = null)
         {
             ApiReturn<Api.Configuration.ActivityProcess> ret = new ApiReturn<Api.Configuration.ActivityProcess>();
             try
@@ -743,14 +743,14 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcess
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcess = null
             , [Pipeline]
               [ParamSet(new[] { "ById" })]
-              ApiParameter<Guid?> activityProcessId
+              ApiParameter<Guid?> activityProcessId = null
             , [Required]
-              ApiParameter<string> userToken
-            , ApiParameter<bool?> updateInflight
-            , ApiParameter<Api.Configuration.Activity> inFlightActivity
+              ApiParameter<string> userToken = null
+            , ApiParameter<bool?> updateInflight = null
+            , ApiParameter<Api.Configuration.Activity> inFlightActivity = null
             )
         {
             ApiReturn<Api.Configuration.ActivityProcess> ret = new ApiReturn<Api.Configuration.ActivityProcess>();
@@ -830,12 +830,12 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<Contracts.Configuration.ICluster> cluster
             , [Pipeline]
               [ParamSet(new[] { "ByObject" })]
-              ApiParameter<Api.Configuration.ActivityProcess> activityProcess
+              ApiParameter<Api.Configuration.ActivityProcess> activityProcess = null
             , [Pipeline]
               [ParamSet(new[] { "ById" })]
-              ApiParameter<Guid?> activityProcessId
+              ApiParameter<Guid?> activityProcessId = null
             , [Required]
-              ApiParameter<string> userToken)
+              ApiParameter<string> userToken = null)
         {
             ApiReturn<Api.Configuration.ActivityProcess> ret = new ApiReturn<Api.Configuration.ActivityProcess>();
             try

@@ -379,25 +379,25 @@ namespace Capture.Core.Data.Configuration
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Pipeline, ParamSet(ApiParameterSets.ByObject), Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<Capture.Core.Data.Api.Configuration.CacheDatabase> cacheDatabase,
+            ApiParameter<Capture.Core.Data.Api.Configuration.CacheDatabase> cacheDatabase = null,
             [Pipeline, ParamSet(ApiParameterSets.ById), Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<int?> cacheDatabaseId,
+            ApiParameter<int?> cacheDatabaseId = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<bool?> active,
+            ApiParameter<bool?> active = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> database,
+            ApiParameter<String> database = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> server,
+            ApiParameter<String> server = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> instance,
+            ApiParameter<String> instance = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> port,
+            ApiParameter<String> port = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> username,
+            ApiParameter<String> username = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> password,
+            ApiParameter<String> password = null,
             [Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<String> postPendString)
+            ApiParameter<String> postPendString = null)
         {
             var apiReturn = new ApiReturn<Capture.Core.Data.Api.Configuration.CacheDatabase>();
             try
@@ -470,8 +470,8 @@ namespace Capture.Core.Data.Configuration
             [SessionInject]
             ApiParameter<ICluster> cluster,
             [Pipeline, ParamSet(ApiParameterSets.ByObject), Exclude(ApiGeneratorTargets.Powershell)]
-            ApiParameter<Capture.Core.Data.Api.Configuration.CacheDatabase> cacheDatabase,
-            [Pipeline, ParamSet(ApiParameterSets.ById), Exclude(ApiGeneratorTargets.Powershell)] ApiParameter<int?> cacheDatabaseId)
+            ApiParameter<Capture.Core.Data.Api.Configuration.CacheDatabase> cacheDatabase = null,
+            [Pipeline, ParamSet(ApiParameterSets.ById), Exclude(ApiGeneratorTargets.Powershell)] ApiParameter<int?> cacheDatabaseId = null)
         {
             var apiReturn = new ApiReturn<Capture.Core.Data.Api.Configuration.CacheDatabase>();
             try

@@ -27,9 +27,9 @@ namespace Capture.Core.Data.Configuration
                                                ApiParameter<string> dateTimeCode, [Switch] ApiParameter<bool> autoCreate,
                                                ApiParameter<int> weight,
                                                ApiParameter<string> tempDirectory,
-                                               [ParamSet("ExplicitCredentials")] ApiParameter<string> userName,
-                                               [ParamSet("ExplicitCredentials")] ApiParameter<string> password,
-                                               [ParamSet("CredentialObject")] ApiParameter<NetworkCredential> credential)
+                                               [ParamSet("ExplicitCredentials")] ApiParameter<string> userName = null,
+                                               [ParamSet("ExplicitCredentials")] ApiParameter<string> password = null,
+                                               [ParamSet("CredentialObject")] ApiParameter<NetworkCredential> credential = null)
         {
 
             var retVal = new ApiReturn<Api.Configuration.CachePath>();
@@ -144,15 +144,15 @@ namespace Capture.Core.Data.Configuration
         [ApiMethod(Verb = "Set", Noun = "CachePath")]
         public static ApiReturn<Api.Configuration.CachePath> Set([SessionInject] ApiParameter<ICluster> cluster,
                                     [Pipeline] [ParamSet("ByObject")] [Exclude(ApiTarget.MultiCast)]
-                                    ApiParameter<Api.Configuration.CachePath> cachePath,
+                                    ApiParameter<Api.Configuration.CachePath> cachePath = null,
                                     [Pipeline] [ParamSet("ById")] [Exclude(ApiTarget.MultiCast)]
-                                    ApiParameter<int?> cachePathId,
-                                    ApiParameter<int> weight,
-                                    ApiParameter<string> name,
-                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> location,
-                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> dateFoldering,
-                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> tempDirectory,
-                                    [Switch] ApiParameter<bool> autoCreate)
+                                    ApiParameter<int?> cachePathId = null,
+                                    ApiParameter<int> weight = null,
+                                    ApiParameter<string> name = null,
+                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> location = null,
+                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> dateFoldering = null,
+                                    [Exclude(ApiTarget.MultiCast)] ApiParameter<string> tempDirectory = null,
+                                    [Switch] ApiParameter<bool> autoCreate = null)
         {
             var retVal = new ApiReturn<Api.Configuration.CachePath>();
             try
@@ -230,9 +230,9 @@ namespace Capture.Core.Data.Configuration
         [ApiMethod(Verb = "Remove", Noun = "CachePath")]
         public static ApiReturn Remove([SessionInject] ApiParameter<ICluster> cluster,
                                        [Pipeline] [ParamSet("ByObject")] [Exclude(ApiTarget.MultiCast)]
-                                       ApiParameter<Api.Configuration.CachePath> cachePath,
+                                       ApiParameter<Api.Configuration.CachePath> cachePath = null,
                                        [Pipeline] [ParamSet("ById")] [Exclude(ApiTarget.MultiCast)]
-                                       ApiParameter<int?> cachePathId)
+                                       ApiParameter<int?> cachePathId = null)
         {
             var retVal = new ApiReturn();
             try

@@ -15,7 +15,7 @@ namespace Capture.Core.Data.Configuration
     {
         [ApiMethod(Verb = "Get", Noun = "CachePathTemp")]
         [DefaultParamSet(ParamSet = "None")]
-        public static ApiReturn<string> Get([SessionInject] ApiParameter<ICluster> cluster, [Pipeline] ApiParameter<CachePath> cachePath)
+        public static ApiReturn<string> Get([SessionInject] ApiParameter<ICluster> cluster, [Pipeline] ApiParameter<Api.Configuration.CachePath> cachePath)
         {
             var tempDirectory = Alphaleonis.Win32.Filesystem.Path.Combine(cachePath.Payload.TempDirectory, Guid.NewGuid().ToString());
             FileSystem.CreateDirectoryRetry(tempDirectory);
@@ -23,7 +23,7 @@ namespace Capture.Core.Data.Configuration
         }
 
         [ApiMethod(Verb = "Remove", Noun = "CachePathTemp")]
-        public static ApiReturn Remove([SessionInject] ApiParameter<ICluster> cluster, [Pipeline] ApiParameter<CachePath> cachePath, ApiParameter<string> fullTempPath = null, ApiParameter<string> relativeTempPath = null)
+        public static ApiReturn Remove([SessionInject] ApiParameter<ICluster> cluster, [Pipeline] ApiParameter<Api.Configuration.CachePath> cachePath, ApiParameter<string> fullTempPath = null, ApiParameter<string> relativeTempPath = null)
         {
             var retVal = new ApiReturn();
             if (!String.IsNullOrWhiteSpace(fullTempPath.Payload))

@@ -259,16 +259,16 @@ namespace Capture.Core.Data.Configuration
         public static ApiReturn<Api.Configuration.MonitorDatabase> Set(
             [SessionInject]ApiParameter<ICluster> cluster,
             [Pipeline]
-            [ParamSet("ByObject")]ApiParameter<Api.Configuration.MonitorDatabase> monitorDatabase,
-            [ParamSet("ById")]ApiParameter<int?> monitorDatabaseId,
-            ApiParameter<bool?> active,
-            ApiParameter<string> database,
-            ApiParameter<string> server,
-            ApiParameter<string> instance,
-            ApiParameter<string> port,
-            ApiParameter<string> username,
-            ApiParameter<string> password,
-            ApiParameter<string> postPendString
+            [ParamSet("ByObject")]ApiParameter<Api.Configuration.MonitorDatabase> monitorDatabase = null,
+            [ParamSet("ById")]ApiParameter<int?> monitorDatabaseId = null,
+            ApiParameter<bool?> active = null,
+            ApiParameter<string> database = null,
+            ApiParameter<string> server = null,
+            ApiParameter<string> instance = null,
+            ApiParameter<string> port = null,
+            ApiParameter<string> username = null,
+            ApiParameter<string> password = null,
+            ApiParameter<string> postPendString = null
             )
         {
             var apiReturn = new ApiReturn<Api.Configuration.MonitorDatabase>();
@@ -336,8 +336,8 @@ namespace Capture.Core.Data.Configuration
         [ApiMethod(Verb = "Remove", Noun = "MonitorDatabase")]
         public static ApiReturn<Api.Configuration.MonitorDatabase> Remove(
             [SessionInject]ApiParameter<ICluster> cluster,
-            [ParamSet("ByObject")]ApiParameter<Api.Configuration.MonitorDatabase> monitorDatabase,
-            [ParamSet("ById")]ApiParameter<int?> monitorDatabaseId
+            [ParamSet("ByObject")]ApiParameter<Api.Configuration.MonitorDatabase> monitorDatabase = null,
+            [ParamSet("ById")]ApiParameter<int?> monitorDatabaseId = null
             )
         {
             var apiReturn = new ApiReturn<Api.Configuration.MonitorDatabase>();

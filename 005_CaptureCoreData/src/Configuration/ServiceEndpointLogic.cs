@@ -39,7 +39,7 @@ namespace Capture.Core.Data.Configuration
 			[ParamSet("Explicit")]
             ApiParameter<string> serviceName,
             ApiParameter<string> tempDirectory,
-            ApiParameter<int?> monitorDatabaseID
+            ApiParameter<int?> monitorDatabaseID = null
         )
         {
             ApiReturn<Api.Configuration.ServiceEndpoint> rtn = new ApiReturn<Api.Configuration.ServiceEndpoint>();
@@ -107,13 +107,13 @@ namespace Capture.Core.Data.Configuration
             [SessionInject] ApiParameter<ICluster> cluster,
 			[Pipeline]				
 			[ParamSet("ByObject")]
-			ApiParameter<Api.Configuration.ServiceEndpoint> serviceEndpoint,
+			ApiParameter<Api.Configuration.ServiceEndpoint> serviceEndpoint = null,
 			[ParamSet("ById")]
-			ApiParameter<int?> serviceEndpointId,
-            ApiParameter<string> machineName,            
-            ApiParameter<string> serviceName,
-            ApiParameter<string> tempDirectory,
-            ApiParameter<int?> monitorDatabaseID
+			ApiParameter<int?> serviceEndpointId = null,
+            ApiParameter<string> machineName = null,            
+            ApiParameter<string> serviceName = null,
+            ApiParameter<string> tempDirectory = null,
+            ApiParameter<int?> monitorDatabaseID = null
         )
         {
             ApiReturn<Api.Configuration.ServiceEndpoint> rtn = new ApiReturn<Api.Configuration.ServiceEndpoint>();
@@ -165,11 +165,11 @@ namespace Capture.Core.Data.Configuration
         (
             [SessionInject] ApiParameter<ICluster> cluster,
             [ParamSet("ServiceEndpoint")]
-            ApiParameter<Api.Configuration.ServiceEndpoint> serviceEndpoint,
+            ApiParameter<Api.Configuration.ServiceEndpoint> serviceEndpoint = null,
             [ParamSet("ServiceName")]
-            ApiParameter<string> serviceName,
+            ApiParameter<string> serviceName = null,
             [ParamSet("ServiceName")]
-            ApiParameter<string> machineName
+            ApiParameter<string> machineName = null
          )
         {
             ApiReturn<Api.Configuration.ServiceEndpoint> rtn = new ApiReturn<Api.Configuration.ServiceEndpoint>();

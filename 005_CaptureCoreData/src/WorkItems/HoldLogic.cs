@@ -121,7 +121,7 @@ namespace Capture.Core.Data.WorkItems
         [ApiMethod(Verb = "Set", Noun = "Hold")]
         public static ApiReturn Set(
             [SessionInject] ApiParameter<ICluster> cluster,
-            [Pipeline] ApiParameter<Api.WorkItems.Hold> hold,
+            [Pipeline] ApiParameter<Api.WorkItems.Hold> hold = null,
             [ParamSet(ParameterSetNames.ById)] ApiParameter<Guid?> holdId = null,
             [ParamSet(ParameterSetNames.ById, ParameterSetNames.ByObject)] ApiParameter<string> displayName = null,
             [ParamSet(ParameterSetNames.ById, ParameterSetNames.ByObject)] ApiParameter<string> verifyHoldScript = null,
@@ -215,7 +215,7 @@ namespace Capture.Core.Data.WorkItems
         [ApiMethod(Verb = "Release", Noun = "Hold")]
         public static ApiReturn<Api.WorkItems.Batch> Release(
             [SessionInject] ApiParameter<ICluster> cluster,
-            [Pipeline, ParamSet(ParameterSetNames.ByObject)] ApiParameter<Api.WorkItems.Batch> batch,
+            [Pipeline, ParamSet(ParameterSetNames.ByObject)] ApiParameter<Api.WorkItems.Batch> batch = null,
             [ParamSet(ParameterSetNames.ById, ParameterSetNames.ByObject)] ApiParameter<Guid?> batchId = null,
             [ParamSet(ParameterSetNames.ById, ParameterSetNames.ByObject)] ApiParameter<bool> error = null,
             [ParamSet(ParameterSetNames.ById, ParameterSetNames.ByObject)] ApiParameter<string> errorMessage = null)

@@ -1,7 +1,6 @@
 using Capture.Core.Data;
 using Capture.Core.Data.Access;
 using Capture.Core.Data.Configuration;
-using Capture.Core.Data.Contracts.Lookups;
 
 using Capture.Core.Utility;
 using System;
@@ -19,7 +18,6 @@ using EVVIVO.Logging.Multicast;
 using EVVIVO.Logging.Multicast.Contracts;
 using Capture.Core.Data.Contracts.Access;
 
-using Microsoft.PowerShell.Commands;
 
 namespace CoreService.Shim
 {
