@@ -363,6 +363,7 @@ namespace Capture.Core.Data.Access
                 foreach (var definition in definitions)
                 {
                     definition.ManualQueueColumns = columns.Where(c => c.ActivityDefinitionID == definition.ID).Cast<IManualQueueColumn>().ToList();
+                    definition.ParameterList = JobScript.SetParameters(definition.ParameterDefinition) ?? definition.ParameterList;
                 }
                 return definitions.Cast<IActivityDefinition>().ToList();
             }

@@ -33,7 +33,7 @@ namespace Capture.Core.Data.Jobs
         /// <summary>
         /// Gets the Serializer.
         /// </summary>
-        private XmlSerializer Serializer
+        private static XmlSerializer Serializer
         {
             get
             {
@@ -81,7 +81,7 @@ namespace Capture.Core.Data.Jobs
             }
             set
             {
-                ParameterList = this.SetParameters(value);
+                ParameterList = SetParameters(value);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Capture.Core.Data.Jobs
             this.DisplayName = displayName;
             this.Script = script;
             this.ParameterList = parameters;
-            this.ParameterDefinition = this.GetParametersString(this.ParameterList);
+            this.ParameterDefinition = GetParametersString(this.ParameterList);
             this.JobType = jobType;
             this.JobScope = jobScope;
             this.Version = version;
@@ -299,7 +299,7 @@ namespace Capture.Core.Data.Jobs
                 StringBuilder sb = new StringBuilder();
                 using (TextWriter stringWriter = new StringWriter(sb))
                 {
-                    this.Serializer.Serialize(stringWriter, this.ParameterList);
+                    Serializer.Serialize(stringWriter, this.ParameterList);
                 }
                 return sb.ToString();
             }
@@ -309,7 +309,7 @@ namespace Capture.Core.Data.Jobs
         /// </summary>
         /// <param name="parameters">The parameters.</param>
         /// <returns>System.String.</returns>
-        public string GetParametersString(List<ParameterBase> parameters)
+        public static string GetParametersString(List<ParameterBase> parameters)
         {
             if (parameters == null || parameters.Count == 0)
             {
@@ -320,7 +320,7 @@ namespace Capture.Core.Data.Jobs
                 StringBuilder sb = new StringBuilder();
                 using (TextWriter stringWriter = new StringWriter(sb))
                 {
-                    this.Serializer.Serialize(stringWriter, parameters);
+                    Serializer.Serialize(stringWriter, parameters);
                 }
                 return sb.ToString();
             }
@@ -330,7 +330,7 @@ namespace Capture.Core.Data.Jobs
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns>List&lt;ParameterBase&gt;.</returns>
-        private List<ParameterBase> SetParameters(string value)
+        internal static List<ParameterBase> SetParameters(string value)
         {
             if (string.IsNullOrWhiteSpace(value))
             {
@@ -340,7 +340,7 @@ namespace Capture.Core.Data.Jobs
             {
                 using (StringReader stringReader = new StringReader(value))
                 {
-                    return (List<ParameterBase>)this.Serializer.Deserialize(stringReader);
+                    return (List<ParameterBase>)Serializer.Deserialize(stringReader);
                 }
             }
         }
