@@ -147,7 +147,7 @@ namespace CoreService
         {
             // call the data logic
             var result = WorkerLogic.Add(
-               Cluster, role, workflowThreads, pollingInterval, jobThreads, machineName, serviceName);
+               Cluster, role, workflowThreads, pollingInterval, jobThreads, machineName, serviceName, hoursToRun);
 
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<Worker>(result.Payload);
@@ -213,7 +213,7 @@ namespace CoreService
         public DataOperationResult<bool> SyncWorkerByObject(Worker worker, bool? waitForConfirmation)
         {
             // call the data logic
-            var result = WorkerLogic.Sync(Cluster, worker);
+            var result = WorkerLogic.Sync(Cluster, worker, waitForConfirmation: waitForConfirmation);
 
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<bool>(result.Payload);
@@ -230,7 +230,7 @@ namespace CoreService
         public DataOperationResult<bool> SyncWorkerById(int? workerId, bool? waitForConfirmation)
         {
             // call the data logic
-            var result = WorkerLogic.Sync(Cluster, workerId: workerId);
+            var result = WorkerLogic.Sync(Cluster, workerId: workerId, waitForConfirmation: waitForConfirmation);
 
             // convert the result from an ApiParameter to a DataOperationResult
             return new DataOperationResult<bool>(result.Payload);

@@ -379,15 +379,13 @@ namespace CoreService
         public DataOperationResult<List<ActivityDefinition>> GetActivityDefinitions()
         {
             LogWebServiceCall(Guid.NewGuid(), Guid.Empty, "GetActivityDefinitions");
-            return new DataOperationResult<List<ActivityDefinition>>(
-                Cluster.ActivityDefinitions.Select(d => (ActivityDefinition)(Capture.Core.Data.Configuration.ActivityDefinition)d).ToList());
+            return new DataOperationResult<List<ActivityDefinition>>(ActivityDefinitionLogic.Get(Cluster).Payload.ToList());
         }
 
         public DataOperationResult<List<ActivityDefinition>> GetManualQueueDefinitions()
         {
             LogWebServiceCall(Guid.NewGuid(), Guid.Empty, "GetManualQueueDefinitions");
-            return new DataOperationResult<List<ActivityDefinition>>(Cluster.ActivityDefinitions.Where(d => d.ActivityType == ActivityType.Manual)
-                .Select(d => (ActivityDefinition)(Capture.Core.Data.Configuration.ActivityDefinition)d).ToList());
+            return new DataOperationResult<List<ActivityDefinition>>(ActivityDefinitionLogic.Get(Cluster, activityType: ActivityType.Manual).Payload.ToList());
         }
 
         public DataOperationResult<List<Activity>> GetActivities(Guid[] stepIds)

@@ -133,7 +133,7 @@ namespace Capture.Core.Data.Jobs
         script.JobScope = source.JobScope.SetHelper(jobScope.GetApiParameterValue());
         script.IsChildScript = source.IsChildScript;
         script.ParameterDefinition = parameterListPtr != null
-          ? script.GetParametersString(parameterListPtr)
+          ? JobScript.GetParametersString(parameterListPtr)
           : source.ParameterDefinition.SetHelper(parameterDefinition.GetApiParameterValue());
         script.UpdateInDB();
 
