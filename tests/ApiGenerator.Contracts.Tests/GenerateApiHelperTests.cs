@@ -17,7 +17,7 @@ namespace ApiGenerator.Contracts.Tests
             ApiParameter<bool> givenFalse = false;
             Assert.False(givenFalse.GetValueForParameter(true));
             ApiParameter<string> givenNull = (string)null;
-            Assert.Null(GenerateApiHelper.GetApiParameterValue(givenNull, "default"));
+            Assert.Equal("default", GenerateApiHelper.GetApiParameterValue(givenNull, "default"));
         }
 
         [Fact]
