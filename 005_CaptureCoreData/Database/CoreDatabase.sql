@@ -337,14 +337,20 @@ BEGIN
     VALUES (pItemId, pItemType, pName, pActivityId, pActivityActive, pStatus, pRoleId, pDueDate, pCacheDatabaseId, pCachePathId, pSuspended);
 END $$
 
--- A user lock is taken by a token when no other token holds it; a worker lock is stamped with it. Returns 1 when the lock is held.
-CREATE OR REPLACE PROCEDURE LockWorkItem(IN pItemId CHAR(36), IN pLockWorker BOOL, IN pUserToken VARCHAR(255))
+-- A user lock is taken by a token when no other token holds it; a worker lock is stamped with it.
+CREATE OR REPLACE PROCEDURE TakeWorkItemLock(IN pItemId CHAR(36), IN pLockWorker BOOL, IN pUserToken VARCHAR(255))
 BEGIN
     UPDATE WorkQueue
     SET UserToken = IF(pUserToken IS NULL OR pUserToken = '', UserToken, pUserToken),
         UserLockTimeStamp = IF(pUserToken IS NULL OR pUserToken = '', UserLockTimeStamp, NOW(3)),
         WorkerLockTimeStamp = IF(pLockWorker, NOW(3), WorkerLockTimeStamp)
     WHERE ItemId = pItemId AND (pUserToken IS NULL OR pUserToken = '' OR UserToken IS NULL OR UserToken = '' OR UserToken = pUserToken);
+END $$
+
+-- Takes the lock as above; returns 1 when the lock is held.
+CREATE OR REPLACE PROCEDURE LockWorkItem(IN pItemId CHAR(36), IN pLockWorker BOOL, IN pUserToken VARCHAR(255))
+BEGIN
+    CALL TakeWorkItemLock(pItemId, pLockWorker, pUserToken);
     SELECT COUNT(*) FROM WorkQueue
     WHERE ItemId = pItemId AND (IF(pUserToken IS NULL OR pUserToken = '', UserToken IS NULL OR UserToken = '' OR pLockWorker, UserToken = pUserToken));
 END $$
@@ -482,7 +488,7 @@ END $$
 CREATE OR REPLACE PROCEDURE GetManualWorkItem(IN pItemId CHAR(36), IN pLockItem BOOL, IN pUserToken VARCHAR(255))
 BEGIN
     IF pLockItem THEN
-        CALL LockWorkItem(pItemId, 0, pUserToken);
+        CALL TakeWorkItemLock(pItemId, 0, pUserToken);
     END IF;
     SELECT * FROM WorkQueue WHERE ItemId = pItemId;
 END $$

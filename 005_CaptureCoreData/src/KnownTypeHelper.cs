@@ -11,7 +11,7 @@ namespace Capture.Core.Data
         public static IEnumerable<Type> GetKnownTypes()
         {
             return Assembly.GetExecutingAssembly().GetTypes()
-                .Where(type => Attribute.IsDefined(type, typeof(KnownTypeAttribute)));
+                .Where(type => Attribute.IsDefined(type, typeof(KnownTypeAttribute)) && !type.ContainsGenericParameters);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace CoreService.Host.Tests
 
     /// <summary>
     /// The back end started as its README says, on its own core database and port, and set up through its own operations
-    /// for batches: a role, a step definition, the "Entry Process" workflow that uploads enter, a cache database made from its
+    /// for batches: a role, an action and a manual step definition, the "Entry Process" workflow of the two that uploads enter, a cache database made from its
     /// package, a cache folder and the service endpoints of this machine.
     /// </summary>
     public class StartedBackEnd : IDisposable
@@ -67,8 +67,10 @@ namespace CoreService.Host.Tests
             Service = Channel<ICoreService>("CoreService");
             var role = Service.AddRole(1, 10, "Scanner", 1).Data;
             StepDefinition = Service.AddStepDefinitionSerializedParameter(null, 1, "Classify", ActivityScope.Action, ActivityType.Action, null, true, role.Id, "", "", "", null).Data;
+            ManualDefinition = Service.AddStepDefinitionSerializedParameter(null, 1, "Verify", ActivityScope.Action, ActivityType.Manual, null, true, role.Id, "", "", "", null).Data;
             Workflow = Service.AddWorkflow(null, null, "Entry Process", WorkItemType.Batch).Data;
-            Step = Service.AddActivityById(Workflow.Id, null, null, null, 0, StepDefinition.Id, "", "", null, "").Data;
+            ManualStep = Service.AddActivityById(Workflow.Id, null, null, null, 0, ManualDefinition.Id, "", "", null, "").Data;
+            Step = Service.AddActivityById(Workflow.Id, null, ManualStep.Id, null, 0, StepDefinition.Id, "", "", null, "").Data;
             Workflow = Service.SetWorkflowById(Workflow.Id, Step.Id, null).Data;
             var cacheDatabase = Service.NewCacheDatabaseAtomicValues(Database.Name + "_cache", "localhost", null, "3306", "capture", "capture",
                 Path.Combine(CoreDatabase.Packages, "CacheDatabase.dacpac"), null).Data;
@@ -90,9 +92,13 @@ namespace CoreService.Host.Tests
 
         public Capture.Core.Data.Api.Configuration.ActivityDefinition StepDefinition { get; }
 
+        public Capture.Core.Data.Api.Configuration.ActivityDefinition ManualDefinition { get; }
+
         public Capture.Core.Data.Api.Configuration.ActivityProcess Workflow { get; }
 
         public Capture.Core.Data.Api.Configuration.Activity Step { get; }
+
+        public Capture.Core.Data.Api.Configuration.Activity ManualStep { get; }
 
         /// <summary>
         /// A client of the service at that path, whose channel under Mono knows the operations' types as the host's does.
@@ -150,6 +156,15 @@ namespace CoreService.Host.Tests
             var id = all.Data.Single(b => b.Name == name).Id;
             Assert.Equal(0, (int)Service.LockBatch(id, false, Token).State);
             return Service.GetBatch(id, Token).Data;
+        }
+
+        /// <summary>
+        /// The work queue's entry of that item.
+        /// </summary>
+        public Capture.Core.DataLayer.WorkQueue QueueEntry(Guid itemId)
+        {
+            return Service.SearchWorkQueue(null, null, null, null, null, null, null, null, null, null, itemId,
+                null, null, null, null, null, null, null, null, null, null, null, null, null).Data.Single();
         }
 
         public void Dispose()

@@ -521,11 +521,14 @@ namespace Capture.Core.Data.Access
 
         #region Work items
 
+        /// <summary>
+        /// Queues the new item, stored as active as <see cref="WorkItems.WorkItem.Save"/> makes it, so that it is not created again when read back.
+        /// </summary>
         public Guid CreateWorkItem(IBatch batch)
         {
             NonQuery("CreateWorkItem", "pItemId", batch.GUID, "pItemType", (byte)batch.WorkItemType, "pName", batch.Name,
                 "pActivityId", batch.Activity != null ? (Guid?)batch.Activity.ID : null, "pActivityActive", batch.ActivityActive,
-                "pStatus", (byte)batch.Status, "pRoleId", batch.Role != null ? (Guid?)batch.Role.ID : null, "pDueDate", DueDate(batch),
+                "pStatus", (byte)(batch.Status == ItemStatus.New ? ItemStatus.Active : batch.Status), "pRoleId", batch.Role != null ? (Guid?)batch.Role.ID : null, "pDueDate", DueDate(batch),
                 "pCacheDatabaseId", batch.CacheDatabase != null ? (int?)batch.CacheDatabase.ID : null,
                 "pCachePathId", batch.CachePath != null ? (int?)batch.CachePath.ID : null, "pSuspended", batch.Suspended);
             return batch.GUID;
