@@ -79,7 +79,7 @@ namespace Capture.Core.Data.Configuration
             try
             {
                 var clusterPtr = cluster.GetApiParameterValue();
-                var serviceEndpointIdPtr = ((ApiParameter<int?>)(int?)serviceEndpointId.Payload).GetApiParameterValue(default(int?));
+                var serviceEndpointIdPtr = (int?)serviceEndpointId.GetApiParameterValue();
                 var machineNamePtr = machineName.GetApiParameterValue();
                 var serviceNamePtr = serviceName.GetApiParameterValue();
 
