@@ -21,7 +21,8 @@ namespace Capture.Core.Data.Configuration
     [GenerateApi(ApiGeneratorTargets.Powershell, ApiGeneratorTargets.Web)]
     public class CacheDatabaseLogic
     {
-        private const String DefaultCoreServiceCacheDacPath = @"..\Database\CacheDatabase.dacpac";
+        // The package that the build lays in Database beside this assembly.
+        private static readonly String DefaultCoreServiceCacheDacPath = Path.Combine(Path.GetDirectoryName(typeof(CacheDatabaseLogic).Assembly.Location), "Database", "CacheDatabase.dacpac");
         private const String DefaultPowershellCacheDacPath = @"..\Database\CacheDatabase.dacpac";
 
         #region Add CacheDatabase

@@ -16,7 +16,8 @@ namespace Capture.Core.Data.Configuration
     [GenerateApi(ApiTarget.PowerShell, ApiTarget.HttpRest)]
     public class MonitorDatabaseLogic
     {
-        private const string DefaultMonitorDacPath = "C:\\Program Files (x86)\\Contoso\\Capture Server\\Core\\MonitoringDatabase.dacpac";
+        // The package that the build lays in Database beside this assembly.
+        private static readonly string DefaultMonitorDacPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(MonitorDatabaseLogic).Assembly.Location), "Database", "MonitoringDatabase.dacpac");
 
         #region Add
         [ApiMethod(Verb = "Add", Noun = "MonitorDatabase")]

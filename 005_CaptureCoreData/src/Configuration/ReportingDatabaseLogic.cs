@@ -17,7 +17,8 @@ namespace Capture.Core.Data.Configuration
     [GenerateApi(ApiTarget.Pwsh, ApiTarget.DotNetAssembly)]
     public class ReportingDatabaseLogic
     {
-        private const string DefaultReportingDacPath = @"..\Database\ReportingDatabase.dacpac";
+        // The package that the build lays in Database beside this assembly.
+        private static readonly string DefaultReportingDacPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ReportingDatabaseLogic).Assembly.Location), "Database", "ReportingDatabase.dacpac");
 
         [ApiMethod(Verb = "Add", Noun = "ReportingDatabase")]
         public static ApiReturn<Api.Configuration.ReportingDatabase> Add(
