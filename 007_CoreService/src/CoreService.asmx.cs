@@ -151,7 +151,7 @@ namespace CoreService
                 {
                     if (string.Compare(batch.LockedUserToken, userToken, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        var page = DocumentLogic.Get(Cluster, batch).Payload.Where(e => e.Id == pageId).FirstOrDefault().Pages.Where(x => x.Id == pageId).FirstOrDefault();
+                        var page = DocumentLogic.Get(Cluster, batch).Payload.Where(e => e.Pages.Any(p => p.Id == pageId)).FirstOrDefault().Pages.Where(x => x.Id == pageId).FirstOrDefault();
 
                         foreach (var item in keys)
                         {
@@ -191,7 +191,7 @@ namespace CoreService
                 {
                     if (string.Compare(batch.LockedUserToken, userToken, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        var page = DocumentLogic.Get(Cluster, batch).Payload.Where(e => e.Id == pageId).FirstOrDefault().Pages.Where(x => x.Id == pageId).FirstOrDefault();
+                        var page = DocumentLogic.Get(Cluster, batch).Payload.Where(e => e.Pages.Any(p => p.Id == pageId)).FirstOrDefault().Pages.Where(x => x.Id == pageId).FirstOrDefault();
 
                         foreach (var item in keys)
                         {
