@@ -62,7 +62,7 @@ namespace Capture.Core.Data.WorkItems
                _holdVerifyInterval);
             var workitem = Api.WorkItems.Hold.ConvertToIHold(h);
             var newId = _cluster.CoreDB.AddHold(workitem);
-            workitem.Id = newId;
+            h.Id = newId;
 
             _return.Payload = h;
             return _return;
@@ -130,7 +130,7 @@ namespace Capture.Core.Data.WorkItems
         {
             var _return = new ApiReturn();
             var _cluster = cluster.GetApiParameterValue();
-            var _holdId = holdId.GetApiParameterValue();
+            var _holdId = hold.GetApiParameterValue()?.Id ?? holdId.GetApiParameterValue();
             var _displayName = displayName.GetApiParameterValue();
             var _verifyHoldScript = verifyHoldScript.GetApiParameterValue();
             var _postHoldScript = postHoldScript.GetApiParameterValue();
