@@ -228,7 +228,7 @@ namespace CoreService
         public CoreServiceTypes.Common.DataOperationResult<ManualQueueItem[]> SearchManualQueue(Guid? itemId, Guid? stepDefinitionId, DateTime? entryDateFrom, DateTime? entryDateTo, int? userId, string displayField, Guid? stepId)
         {
             return new CoreServiceTypes.Common.DataOperationResult<ManualQueueItem[]>(
-                Capture.Core.Data.WorkItems.ManualQueueLogic.Search(Cluster, itemId: itemId, stepDefinitionId: stepDefinitionId, entryDateFrom: entryDateFrom, entryDateTo: entryDateTo, userId: userId, displayField: displayField).Payload
+                Capture.Core.Data.WorkItems.ManualQueueLogic.Search(Cluster, itemId: itemId, stepDefinitionId: stepDefinitionId, entryDateFrom: entryDateFrom, entryDateTo: entryDateTo, userId: userId, displayField: displayField, activityId: stepId).Payload
             );
         }
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using Capture.Core.Data.Contracts.WorkItems;
 
 namespace Capture.Core.Data.WorkItems
@@ -9,6 +10,8 @@ namespace Capture.Core.Data.WorkItems
     /// <summary>
     /// The documents of a batch in their order; an added document keeps its Index, the other changes set each Index to its position.
     /// </summary>
+    [CollectionDataContract(Name = "DocumentCollection")]
+    [KnownType(typeof(DocumentCollection))]
     public class DocumentCollection : IDocumentCollection
     {
         private readonly List<IDocument> _documents = new List<IDocument>();

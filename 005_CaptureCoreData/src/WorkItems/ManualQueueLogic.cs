@@ -20,7 +20,8 @@ namespace Capture.Core.Data.WorkItems
 			ApiParameter<DateTime?> entryDateFrom = null,
 			ApiParameter<DateTime?> entryDateTo = null,
 			ApiParameter<Int32?> userId = null,
-            ApiParameter<String> displayField = null)
+            ApiParameter<String> displayField = null,
+            ApiParameter<Guid?> activityId = null)
 		{
 			var clusterValue = cluster.GetValue();
 			var itemIdValue = itemId.GetValue();
@@ -30,7 +31,7 @@ namespace Capture.Core.Data.WorkItems
 			var userIdValue = userId.GetValue();
             var displayFieldValue = displayField.GetValue();
 
-            var queueItems = clusterValue.CoreDB.SearchManualQueue(clusterValue, itemIdValue, stepDefinitionIdValue, entryDateFromValue, entryDateToValue, userIdValue, displayFieldValue).Cast<ManualQueueItem>().ToArray();
+            var queueItems = clusterValue.CoreDB.SearchManualQueue(clusterValue, itemIdValue, stepDefinitionIdValue, entryDateFromValue, entryDateToValue, userIdValue, displayFieldValue, activityId.GetValue()).Cast<ManualQueueItem>().ToArray();
 
             return new ApiReturn<ManualQueueItem[]>(queueItems);
 		}

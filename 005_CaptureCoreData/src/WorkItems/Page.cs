@@ -50,7 +50,10 @@ namespace Capture.Core.Data.WorkItems
             Status = page.Status;
             Version = page.Version;
             ReadOnly = page.ReadOnly;
-            CoreDb = page.CoreDb;
+            if (page.CoreDb != null)
+            {
+                CoreDb = page.CoreDb;
+            }
             if (page.CacheDatabase != null)
             {
                 CacheDatabase = page.CacheDatabase;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using Capture.Core.Data.Contracts.WorkItems;
 
 namespace Capture.Core.Data.WorkItems
@@ -9,6 +10,8 @@ namespace Capture.Core.Data.WorkItems
     /// <summary>
     /// The pages of a document in their order; an added page keeps its Index, the other changes set each Index to its position.
     /// </summary>
+    [CollectionDataContract(Name = "PageCollection")]
+    [KnownType(typeof(PageCollection))]
     public class PageCollection : IPageCollection
     {
         private readonly List<IPage> _pages = new List<IPage>();

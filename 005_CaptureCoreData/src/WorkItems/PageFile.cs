@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 using Alphaleonis.Win32.Filesystem;
@@ -11,6 +12,7 @@ using Capture.Core.Data.Contracts.WorkItems;
 
 namespace Capture.Core.Data.WorkItems
 {
+    [KnownType(typeof(PageFile))]
     public class PageFile : IPageFile
     {
         #region Constructors

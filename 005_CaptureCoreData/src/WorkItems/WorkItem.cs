@@ -126,6 +126,7 @@ namespace Capture.Core.Data.WorkItems
             }
         }
 
+        [DataMember]
         public Guid GUID
         {
             get
@@ -281,6 +282,7 @@ namespace Capture.Core.Data.WorkItems
             set;
         }
 
+        [DataMember]
         public Guid BatchID
         {
             get;
