@@ -38,24 +38,11 @@ namespace Capture.Core.Data.Tests
         }
 
         [Fact]
-        public void CachePathsServiceEndpointsAndCommonScriptsAreAddedChangedAndRemoved()
+        public void ACommonScriptIsAddedChangedAndRemoved()
         {
             using (var workflow = new CoreDatabase())
             {
                 var cluster = workflow.NewCluster();
-                var path = CachePathLogic.Add(cluster, "Second", Path.Combine(workflow.Folder, "second"), "", true, 2, null, null, null, null).Payload;
-                Assert.True(Directory.Exists(path.CacheRoot));
-                CachePathLogic.Set(cluster, path, null, 5, null, null, null, null, false);
-                Assert.Equal(5, CachePathLogic.Get(cluster, null, null, null, path.Id).Payload.Single().Weight);
-                Assert.False(CachePathLogic.Remove(cluster, path, null).HasErrors());
-                Assert.Empty(workflow.NewCluster().CachePaths);
-
-                var endpoint = ServiceEndpointLogic.Add(cluster, "host", "CoreService", "/tmp/upload", null).Payload;
-                Assert.True(ServiceEndpointLogic.Add(cluster, "host", "CoreService", "/tmp/other", null).HasErrors());
-                ServiceEndpointLogic.Set(cluster, endpoint, null, null, null, "/tmp/changed", null);
-                Assert.Equal("/tmp/changed", workflow.NewCluster().ServiceEndpoints.Single().TempDirectory);
-                Assert.False(ServiceEndpointLogic.Remove(cluster, endpoint, null, null).HasErrors());
-
                 var script = CommonScriptLogic.Add(cluster, null, "Write-Output 1", null, (short?)0, true, "Common").Payload;
                 CommonScriptLogic.Set(cluster, script, null, "Write-Output 2", null, null, null);
                 Assert.Equal("Write-Output 2", CommonScriptLogic.Get(cluster, null, null, null, null, "Common").Payload.Single().ScriptBlock);

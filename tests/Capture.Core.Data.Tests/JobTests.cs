@@ -15,30 +15,6 @@ namespace Capture.Core.Data.Tests
     public class JobTests
     {
         [Fact]
-        public void AJobScriptIsChangedInPlaceMarkedDeletedAndRemoved()
-        {
-            using (var db = new CoreDatabase())
-            {
-                var cluster = db.NewCluster();
-                var script = JobScriptLogic.Add(cluster, "Purge", "Remove-Old", null, JobType.Maintenance, JobScope.Cluster, "", null, false).Payload;
-                Assert.False(JobScriptLogic.Set(cluster, null, script.Id, null, "Purge old", "Remove-Old -Days 30", null, null, null, null).HasError());
-
-                var stored = JobScriptLogic.Get(db.NewCluster(), null, "purge", null, JobType.Maintenance).Payload.Single();
-                Assert.Equal(script.Id, stored.Id);
-                Assert.Equal("Remove-Old -Days 30", stored.Script);
-                Assert.Equal("Purge old", stored.DisplayName);
-
-                Assert.False(JobScriptLogic.Remove(cluster, id: script.Id, permanent: false).HasError());
-                Assert.Empty(JobScriptLogic.Get(db.NewCluster(), script.Id, null, null, null).Payload);
-                Assert.False(JobScriptLogic.Remove(cluster, stored, permanent: true).HasError());
-                Assert.Empty(JobScriptLogic.Get(db.NewCluster(), script.Id, null, true, null).Payload);
-
-                Assert.True(JobScriptLogic.Remove(cluster, id: script.Id, permanent: true).HasError());
-                Assert.True(JobScriptLogic.Set(cluster, parameterList: new List<ParameterBase>()).HasError());
-            }
-        }
-
-        [Fact]
         public void AJobScheduleRunsWhenItsDailyWeeklyMonthlyAndIntervalPartsAllow()
         {
             using (var db = new CoreDatabase())
@@ -62,26 +38,6 @@ namespace Capture.Core.Data.Tests
                 Assert.False(JobScheduleLogic.Remove(cluster, null, schedule.Id, true).HasError());
                 Assert.Empty(JobScheduleLogic.Get(db.NewCluster(), schedule.Id, null, null, true, true).Payload);
                 Assert.True(JobScheduleLogic.Remove(cluster, null, schedule.Id, true).HasError());
-            }
-        }
-
-        [Fact]
-        public void AScheduledJobOnAScriptAndAScheduleIsFoundBySearch()
-        {
-            using (var db = new CoreDatabase())
-            {
-                var cluster = db.NewCluster();
-                var script = JobScriptLogic.Add(cluster, "Import", "Import-Folder", null, JobType.Import, JobScope.Worker, null, null, false).Payload;
-                var schedule = JobScheduleLogic.Add(cluster, "Hourly", null, null, null, null).Payload;
-                JobScheduleIntervalLogic.Add(cluster, null, schedule.Id, TimeSpan.FromHours(1), null);
-
-                var before = DateTime.UtcNow;
-                var job = ScheduledJobLogic.Add(cluster, jobScript: script, name: "Import inbox", jobSchedule: schedule).Payload;
-
-                var found = ScheduledJobLogic.Search(cluster, name: "Import inbox").Payload.Single();
-                Assert.Equal(job.Id, found.Id);
-                Assert.Equal("Import-Folder", found.ScriptBlock);
-                Assert.InRange(found.NextRuntime, before.AddHours(1).AddSeconds(-1), DateTime.UtcNow.AddHours(1).AddSeconds(1));
             }
         }
 

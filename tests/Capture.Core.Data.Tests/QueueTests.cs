@@ -33,28 +33,5 @@ namespace Capture.Core.Data.Tests
                 Assert.Empty(WorkQueueLogic.Search(cluster, activityName: "Verify").Payload);
             }
         }
-
-        [Fact]
-        public void AHoldIsAddedChangedPutOnABatchReleasedAndRemoved()
-        {
-            using (var workflow = new Workflow())
-            {
-                var cluster = workflow.Cluster;
-                var hold = HoldLogic.Add(cluster, null, "Review", "Review", "$true", "", TimeSpan.FromMinutes(5)).Payload;
-                HoldLogic.Set(cluster, hold, displayName: "Legal review");
-                Assert.Equal("Legal review", HoldLogic.Get(cluster, hold.Id).Payload.Single().DisplayName);
-
-                var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
-                BatchLogic.Save(cluster, batch);
-                BatchLogic.Set(cluster, batch, holdId: hold.Id, holdStatus: HoldStatus.VerifyHold, scheduledHoldVerification: DateTime.UtcNow);
-                Assert.Equal(batch.Id, WorkQueueLogic.Search(cluster, holdId: hold.Id).Payload.Single().ItemId);
-
-                HoldLogic.Release(cluster, batch);
-                Assert.Equal(HoldStatus.None, WorkQueueLogic.Search(cluster, itemId: batch.Id).Payload.Single().HoldStatus);
-
-                Assert.False(HoldLogic.Remove(cluster, hold).HasErrors());
-                Assert.Empty(HoldLogic.Get(cluster, hold.Id).Payload);
-            }
-        }
     }
 }

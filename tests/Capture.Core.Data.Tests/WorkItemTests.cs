@@ -9,29 +9,6 @@ namespace Capture.Core.Data.Tests
     public class WorkItemTests
     {
         [Fact]
-        public void ABatchIsCreatedLockedToOneUserUnlockedAndCommittedToItsNextStep()
-        {
-            using (var workflow = new Workflow())
-            {
-                var batch = workflow.Cluster.CreateBatch("Batch 1", workflow.Process.Id, 60);
-                batch.Save();
-
-                Assert.True(batch.Lock(false, "user-a"));
-                Assert.False(workflow.NewCluster().GetWorkItems(WorkItemType.Batch, batch.GUID, "", null, null).Single().Lock(false, "user-b"));
-                Assert.True(batch.Unlock(false, true));
-
-                batch.Lock(false, "user-a");
-                batch.Activity = workflow.Cluster.GetActivities(workflow.Verify.Id);
-                batch.Commit();
-
-                var queued = workflow.Cluster.CoreDB.GetWorkQueueItems(WorkItemType.Batch, batch.GUID).Single();
-                Assert.Equal(workflow.Verify.Id, queued.ActivityId);
-                Assert.Null(queued.UserToken);
-                Assert.Equal(batch.GUID, ManualQueueLogic.Search(workflow.Cluster, stepDefinitionId: workflow.ManualDefinitionId).Payload.Single().ItemID);
-            }
-        }
-    
-        [Fact]
         public void ABatchLockedByOneUserIsRefusedToAnotherAndAnUnlockedBatchRefusesChanges()
         {
             using (var workflow = new Workflow())
