@@ -4,7 +4,6 @@ namespace CoreService
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using System.Reflection;
     using System.ServiceModel;
     using ApiGenerator.Contracts.Objects;
     using Capture.Core.Data.Access;

@@ -31,12 +31,13 @@ namespace CoreService.Host.Tests
     {
         public const string Token = "user-a";
         private readonly Process _process;
+        private readonly int _port;
 
         public StartedBackEnd()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            _port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
             var folder = Path.GetDirectoryName(typeof(StartedBackEnd).Assembly.Location);
@@ -45,7 +46,7 @@ namespace CoreService.Host.Tests
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "Database").SetAttributeValue("value", Database.Name);
             foreach (var address in config.Descendants("add").Where(a => a.Attribute("baseAddress") != null))
             {
-                address.SetAttributeValue("baseAddress", new UriBuilder((string)address.Attribute("baseAddress")) { Port = Port }.Uri.ToString());
+                address.SetAttributeValue("baseAddress", new UriBuilder((string)address.Attribute("baseAddress")) { Port = _port }.Uri.ToString());
             }
             config.Save(configFile);
 
@@ -68,10 +69,10 @@ namespace CoreService.Host.Tests
             var role = Service.AddRole(1, 10, "Scanner", 1).Data;
             StepDefinition = Service.AddStepDefinitionSerializedParameter(null, 1, "Classify", ActivityScope.Action, ActivityType.Action, null, true, role.Id, "", "", "", null).Data;
             ManualDefinition = Service.AddStepDefinitionSerializedParameter(null, 1, "Verify", ActivityScope.Action, ActivityType.Manual, null, true, role.Id, "", "", "", null).Data;
-            Workflow = Service.AddWorkflow(null, null, "Entry Process", WorkItemType.Batch).Data;
-            ManualStep = Service.AddActivityById(Workflow.Id, null, null, null, 0, ManualDefinition.Id, "", "", null, "").Data;
-            Step = Service.AddActivityById(Workflow.Id, null, ManualStep.Id, null, 0, StepDefinition.Id, "", "", null, "").Data;
-            Workflow = Service.SetWorkflowById(Workflow.Id, Step.Id, null).Data;
+            var workflow = Service.AddWorkflow(null, null, "Entry Process", WorkItemType.Batch).Data;
+            ManualStep = Service.AddActivityById(workflow.Id, null, null, null, 0, ManualDefinition.Id, "", "", null, "").Data;
+            Step = Service.AddActivityById(workflow.Id, null, ManualStep.Id, null, 0, StepDefinition.Id, "", "", null, "").Data;
+            Service.SetWorkflowById(workflow.Id, Step.Id, null);
             var cacheDatabase = Service.NewCacheDatabaseAtomicValues(Database.Name + "_cache", "localhost", null, "3306", "capture", "capture",
                 Path.Combine(CoreDatabase.Packages, "CacheDatabase.dacpac"), null).Data;
             Service.AddCacheDatabase(cacheDatabase, null, null, null, null, null, null, null);
@@ -86,15 +87,11 @@ namespace CoreService.Host.Tests
 
         public CoreDatabase Database { get; } = new CoreDatabase();
 
-        public int Port { get; }
-
         public ICoreService Service { get; }
 
         public Capture.Core.Data.Api.Configuration.ActivityDefinition StepDefinition { get; }
 
         public Capture.Core.Data.Api.Configuration.ActivityDefinition ManualDefinition { get; }
-
-        public Capture.Core.Data.Api.Configuration.ActivityProcess Workflow { get; }
 
         public Capture.Core.Data.Api.Configuration.Activity Step { get; }
 
@@ -108,7 +105,7 @@ namespace CoreService.Host.Tests
             var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-            var factory = new ChannelFactory<T>(binding, new EndpointAddress("http://127.0.0.1:" + Port + "/" + path));
+            var factory = new ChannelFactory<T>(binding, new EndpointAddress("http://127.0.0.1:" + _port + "/" + path));
             MonoKnownTypes.ApplyTo(factory.Endpoint);
             return factory.CreateChannel();
         }
