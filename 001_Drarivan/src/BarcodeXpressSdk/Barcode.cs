@@ -602,11 +602,14 @@ namespace Drarivan.BarcodeXpressSdk
             for (j = 0; j < length; j++)
             {
                 status = WorkerImports.WorkerGetResultData(BarcodeId, index, j, out tempData);
-                barcodeData.SetValue(tempData, j);
-            }
-            if (status != 0)
-            {
-                ErrorHandler.HandleBarcodeError(status);
+                if (status == 0)
+                {
+                    barcodeData.SetValue(tempData, j);
+                }
+                else
+                {
+                    ErrorHandler.HandleBarcodeError(status);
+                }
             }
 
             barcodeDataAsByte = new byte[length];
