@@ -497,127 +497,127 @@ namespace Drarivan.BarcodeXpressSdk
                     switch(type)
                     {
                         case BarcodeType.Industry2of5Barcode:
-                            typeFlag += 1;
+                            typeFlag |= 1;
                             break;
 
                         case BarcodeType.Interleaved2of5Barcode:
-                            typeFlag += 2;
+                            typeFlag |= 2;
                             break;
 
                         case BarcodeType.IATA2of5Barcode:
-                            typeFlag += 4;
+                            typeFlag |= 4;
                             break;
 
                         case BarcodeType.DataLogic2of5Barcode:
-                            typeFlag += 8;
+                            typeFlag |= 8;
                             break;
 
                         case BarcodeType.Invert2of5Barcode:
-                            typeFlag += 16;
+                            typeFlag |= 16;
                             break;
 
                         case BarcodeType.BCDMatrixBarcode:
-                            typeFlag += 32;
+                            typeFlag |= 32;
                             break;
 
                         case BarcodeType.Matrix2of5Barcode:
-                            typeFlag += 64;
+                            typeFlag |= 64;
                             break;
 
                         case BarcodeType.Code32Barcode:
-                            typeFlag += 128;
+                            typeFlag |= 128;
                             break;
 
                         case BarcodeType.Code39Barcode:
-                            typeFlag += 256;
+                            typeFlag |= 256;
                             break;
 
                         case BarcodeType.CodabarBarcode:
-                            typeFlag += 512;
+                            typeFlag |= 512;
                             break;
 
                         case BarcodeType.Code93Barcode:
-                            typeFlag += 1024;
+                            typeFlag |= 1024;
                             break;
 
                         case BarcodeType.Code128Barcode:
-                            typeFlag += 2048;
+                            typeFlag |= 2048;
                             break;
 
                         case BarcodeType.EAN13Barcode:
-                            typeFlag += 4096;
+                            typeFlag |= 4096;
                             break;
 
                         case BarcodeType.EAN8Barcode:
-                            typeFlag += 8192;
+                            typeFlag |= 8192;
                             break;
 
                         case BarcodeType.UPCABarcode:
-                            typeFlag += 16384;
+                            typeFlag |= 16384;
                             break;
 
                         case BarcodeType.UPCEBarcode:
-                            typeFlag += 32768;
+                            typeFlag |= 32768;
                             break;
 
                         case BarcodeType.Add5Barcode:
-                            typeFlag += 65536;
+                            typeFlag |= 65536;
                             break;
 
                         case BarcodeType.Add2Barcode:
-                            typeFlag += 131072;
+                            typeFlag |= 131072;
                             break;
 
                         case BarcodeType.EAN128Barcode:
-                            typeFlag += 262144;
+                            typeFlag |= 262144;
                             break;
 
                         case BarcodeType.PatchCodeBarcode:
-                            typeFlag += 524288;
+                            typeFlag |= 524288;
                             break;
 
                         case BarcodeType.PostNetBarcode:
-                            typeFlag += 1048576;
+                            typeFlag |= 1048576;
                             break;
 
                         case BarcodeType.PDF417Barcode:
-                            typeFlag += 2097152;
+                            typeFlag |= 2097152;
                             break;
 
                         case BarcodeType.DataMatrixBarcode:
-                            typeFlag += 4194304;
+                            typeFlag |= 4194304;
                             break;
 
                         case BarcodeType.Code39ExtendedBarcode:
-                            typeFlag += 8388608;
+                            typeFlag |= 8388608;
                             break;
 
                         case BarcodeType.Code93ExtendedBarcode:
-                            typeFlag += 16777216;
+                            typeFlag |= 16777216;
                             break;
 
                         case BarcodeType.QRCodeBarcode:
-                            typeFlag += 33554432;
+                            typeFlag |= 33554432;
                             break;
 
                         case BarcodeType.IntelligentMailBarcode:
-                            typeFlag += 67108864;
+                            typeFlag |= 67108864;
                             break;
 
                         case BarcodeType.RoyalPost4StateBarcode:
-                            typeFlag += 134217728;
+                            typeFlag |= 134217728;
                             break;
 
                         case BarcodeType.AustralianPost4StateBarcode:
-                            typeFlag += 268435456;
+                            typeFlag |= 268435456;
                             break;
 
                         case BarcodeType.AztecBarcode:
-                            typeFlag += 536870912;
+                            typeFlag |= 536870912;
                             break;
 
 						case BarcodeType.GS1DataBarBarcode:
-							typeFlag += 1073741824;
+							typeFlag |= 1073741824;
 							break;
                     }
                 }
