@@ -78,7 +78,7 @@ namespace Drarivan.Loader.Net
             {
                 WorkerLoader.CheckSupportedPlatform() ;
 
-                if (++m_iRefCount == 1)
+                if (Interlocked.Increment(ref m_iRefCount) == 1)
                 {
                     StringBuilder strWindowsDir = new StringBuilder((int)MAX_PATH_AND_FILENAME);
                     GetSystemDirectory(strWindowsDir, MAX_PATH_AND_FILENAME);
@@ -93,9 +93,17 @@ namespace Drarivan.Loader.Net
                     {
                         if (!m_bInitialized)
                         {
-                            LoadWorkerDllFromAssemblyResource(strWorkerDllName, strGUID, strResourceName);
-                            WorkerCleanUp.Initialize(GetExtractionNameAndPath(), m_hWorkerLib);
-                            m_bInitialized = true;
+                            try
+                            {
+                                LoadWorkerDllFromAssemblyResource(strWorkerDllName, strGUID, strResourceName);
+                                WorkerCleanUp.Initialize(GetExtractionNameAndPath(), m_hWorkerLib);
+                                m_bInitialized = true;
+                            }
+                            catch
+                            {
+                                Interlocked.Decrement(ref m_iRefCount);
+                                throw;
+                            }
                         }
                     }
                 }
@@ -139,7 +147,7 @@ namespace Drarivan.Loader.Net
                     strResourceName = a.GetName().Name;
                 }
 
-                string strUpperCaseName = strWorkerDllName.ToUpper(CultureInfo.CurrentCulture);
+                string strUpperCaseName = strWorkerDllName.ToUpper(CultureInfo.InvariantCulture);
                 strUpperCaseName = System.IO.Path.ChangeExtension(strUpperCaseName, ".ssm");
 
                 strResourceName = strResourceName + "." + strUpperCaseName;
