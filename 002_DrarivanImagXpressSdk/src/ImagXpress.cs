@@ -762,7 +762,6 @@ namespace Drarivan.ImagXpressSdk
             get { return _data.height; }
             set
             {
-                _data.height = value;
                 if (value > 0)
                     _data.height = value;
                 else
