@@ -1052,11 +1052,17 @@ namespace Drarivan.ImagXpressSdk {
 			_streamBuffer = null;
 			// Failures are raised in order: an exception caught in the callback first, then a
 			// callback error code, then the worker's own result.
-			if (_streamCaughtException != null)
+			if (_streamCaughtException != null) {
+				if (imageXConstructedSuccessfully)
+					Dispose();
 				throw _streamCaughtException;
-			if (_streamResult != Result.Ok)
+			}
+			if (_streamResult != Result.Ok) {
+				if (imageXConstructedSuccessfully)
+					Dispose();
 				ErrorHandler.HandleError(this, _streamResult);
-			// Only a failing worker result disposes the instance before the error is reported.
+			}
+			// A failing worker result also disposes the instance before the error is reported.
 			if (result != Result.Ok) {
 				if (imageXConstructedSuccessfully)
 					Dispose();
