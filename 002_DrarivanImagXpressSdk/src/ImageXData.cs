@@ -308,9 +308,9 @@ namespace Drarivan.ImagXpressSdk
 		///	</remarks>
 		~ImageXData()
 		{
-			// Goes through the public Dispose, so Release and the CAD handle close also run on the
-			// finalizer thread.
-			Dispose();
+			// Only marks the object disposed; the SafeCadHandle closes its own native object
+			// when it is finalized.
+			Dispose(false);
 		}
 
 		/// <summary>
