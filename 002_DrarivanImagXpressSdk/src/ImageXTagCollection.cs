@@ -157,14 +157,20 @@ namespace Drarivan.ImagXpressSdk
 
                 // Any tag already holding the same number and level is removed before the new one
                 // is stored at index, and the new one is flagged IsTagModified.
-                item = this.GetTag(value.TagNumber, value.TagLevel);
+                item = this.GetTagInternal(value.TagNumber, value.TagLevel);
+                int pos = index;
                 if (item != null)
                 {
-                    Remove(item);
+                    int old = List.IndexOf(item);
+                    if (old != index)
+                    {
+                        Remove(item);
+                        if (old < index) pos--;
+                    }
                     value.IsTagModified = true;
                 }
                 Dirty = true;
-                List[index] = value;
+                List[pos] = value;
 
             }
         }
