@@ -1401,6 +1401,7 @@ namespace Drarivan.ImagXpressSdk
 
 						PaintImageEventArgs sea = new PaintImageEventArgs(g, viewRect, logicalRect, updateRect, eventData.paintImage.zoomFactor);
 						paintImageEventHandlerDelegate(this, sea);
+						g.Dispose();
 					}
 				}
 				break;
@@ -1420,6 +1421,7 @@ namespace Drarivan.ImagXpressSdk
 
 						PrintImageEventArgs sea = new PrintImageEventArgs(g, printRect, eventData.printImage.units, imageRect, eventData.printImage.printType);
 						printImageEventHandlerDelegate(this, sea);
+						g.Dispose();
 					}
 				}
 				break;
@@ -4191,7 +4193,7 @@ namespace Drarivan.ImagXpressSdk
 
 			CheckForWorkspace();
 
-			if ((ToolCursor)cursorType >= 0 && (ToolCursor)cursorType <= ToolCursor.ToolSelect)
+			if ((ToolCursor)cursorType >= 0 && (ToolCursor)cursorType <= ToolCursor.ToolPanDefault)
 			{
 				if (IsAttached)
 				{
