@@ -2035,7 +2035,10 @@ namespace Drarivan.ImagXpressSdk
 			
 			if (region != null)
 			{
+				System.Drawing.Drawing2D.GraphicsPath oldRegion = _region;
 				_region = new System.Drawing.Drawing2D.GraphicsPath(region.PathPoints, region.PathTypes);
+				if (oldRegion != null)
+					oldRegion.Dispose();
 				_region.CloseFigure();
 				_region.Flatten();
 				System.Drawing.Point point = new Point();
@@ -2055,6 +2058,8 @@ namespace Drarivan.ImagXpressSdk
 			}
 			else
 			{
+				if (_region != null)
+					_region.Dispose();
 				_region = region;
 				this._bRgnEnabled = false;
 				WorkerImports.IX_RgnDelete(this.ProcessorId);
