@@ -39,10 +39,10 @@ namespace Drarivan.ImagXpressSdk
             set 
             {
                 int iValue = (int)value;
-                // Accepts 0 through 1024 inclusive; a value such as -1 or 1025 is reported to
+                // Accepts 0 through 3 or 16 through 1024 inclusive; a value such as -1, 4 or 1025 is reported to
                 // ErrorHandler as ErrorInvalidOption, together with an ArgumentException that
                 // carries the formatted message.
-                if (iValue < 0 || iValue > 1024)
+                if (iValue < 0 || iValue > 1024 || (iValue > 3 && iValue < 16))
                 {
                     System.ArgumentException ExceptionToThrow =
                         new System.ArgumentException(
