@@ -63,6 +63,8 @@ namespace Drarivan.ImagXpressSdk
             bool created = false;
             if (path != null)
             {
+                if (_region != null)
+                    _region.Dispose();
                 // Copying the points and types means CloseFigure and Flatten below leave the
                 // caller's path unchanged.
                 _region = new System.Drawing.Drawing2D.GraphicsPath(
