@@ -250,6 +250,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
             }
 
             reader.Save(tempFilePath);
+            reader.Dispose();
 
             return Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Open, FileAccess.ReadWrite);
         }
