@@ -144,7 +144,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
         {
             if (!AutoDisposesStream || overrideAutoDispose)
             {
-                FileContainer.ContainerStream.Close();
+                FileContainer.ContainerStream?.Close();
             }
         }
 
@@ -152,7 +152,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
         {
             if (!AutoDisposesStream || overrideAutoDispose)
             {
-                FileContainer.ContainerStream.Dispose();
+                FileContainer.ContainerStream?.Dispose();
             }
         }
 
@@ -228,7 +228,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
 
         public void GetEmbeddedContent(Stream output, int index)
         {
-            if (_message != null && _message.Attachments != null && index < _message.Attachments.Count)
+            if (_message != null && MSGUtility.GetVisibleAttachments(_message) != null && index < MSGUtility.GetVisibleAttachments(_message).Count)
             {
                 MSGUtility.GetVisibleAttachments(_message)[index].Save(output);
             }
@@ -241,8 +241,15 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
 
             using (FileStream fileStream = Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Create, FileAccess.Write))
             {
-                this.FileContainer.ContainerStream.Position = 0;
-                this.FileContainer.ContainerStream.CopyTo(fileStream);
+                if (this.FileContainer.ContainerStream == null)
+                {
+                    _message.Save(fileStream);
+                }
+                else
+                {
+                    this.FileContainer.ContainerStream.Position = 0;
+                    this.FileContainer.ContainerStream.CopyTo(fileStream);
+                }
             }
 
             var reader = new MapiMessageReader(tempFilePath);
