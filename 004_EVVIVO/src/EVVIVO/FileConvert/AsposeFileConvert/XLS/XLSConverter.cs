@@ -125,7 +125,8 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.XLS
             using (var oWorkbook = new Aspose.Cells.Workbook())
             {
                 var res = oWorkbook.Worksheets.Add();
-                oWorkbook.Worksheets[res].Copy(_workbook.Worksheets[index + 1]);
+                oWorkbook.Worksheets[res].Copy(_workbook.Worksheets[index]);
+                oWorkbook.Worksheets.RemoveAt(0);
                 oWorkbook.Save(output, SaveFormat.Xlsx);
             }
         }
