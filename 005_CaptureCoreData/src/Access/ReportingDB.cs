@@ -23,11 +23,15 @@ namespace Capture.Core.Data.Access
                         RegistryKey reportingDB = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ALVADOR\CAPTURE SERVER\REPORTINGDB");
                         if (reportingDB == null)
                             throw new Exception($"Registry key {@"SOFTWARE\ALVADOR\CAPTURE SERVER\REPORTINGDB"} not found.");
-                        var database = reportingDB.GetValue("DbName").ToString();
-                        var server = reportingDB.GetValue("Server").ToString();
-                        var user = reportingDB.GetValue("User");
-                        var pass = reportingDB.GetValue("Password");
-                        reportingDB.Close();
+                        string database, server;
+                        object user, pass;
+                        using (reportingDB)
+                        {
+                            database = reportingDB.GetValue("DbName").ToString();
+                            server = reportingDB.GetValue("Server").ToString();
+                            user = reportingDB.GetValue("User");
+                            pass = reportingDB.GetValue("Password");
+                        }
 
                         StringBuilder builder = new StringBuilder();
                         builder.Append("Data Source=");
