@@ -202,10 +202,18 @@ namespace Capture.Core.Data.Api.WorkItems
             {
                 oldBatch.ActivityProcess = (ActivityProcess)((Capture.Core.Data.Configuration.ActivityProcess)batch.ActivityProcess);
             }
+            else
+            {
+                oldBatch.ActivityProcess = null;
+            }
 
             if (batch.Role != null)
             {
                 oldBatch.Role = (Role)((Capture.Core.Data.Configuration.Role)batch.Role);
+            }
+            else
+            {
+                oldBatch.Role = null;
             }
 
             oldBatch.ActivityActive = batch.ActivityActive;
