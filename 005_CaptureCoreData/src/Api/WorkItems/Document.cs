@@ -205,6 +205,7 @@ namespace Capture.Core.Data.Api.WorkItems
             Id = document.Id;
             Index = document.Index;
             Status = document.Status;
+            Location = document.Location;
             foreach (var page in document.Pages)
             {
                 _Pages.Add(new Page(page));
@@ -251,6 +252,7 @@ namespace Capture.Core.Data.Api.WorkItems
             Id = ((Data.Contracts.WorkItems.IWorkItem)document).GUID;
             Index = ((Data.Contracts.WorkItems.IWorkItem)document).Index;
             Status = ((Data.Contracts.WorkItems.IWorkItem)document).Status;
+            Location = ((Data.WorkItems.Document)document).Location;
             foreach (Data.Contracts.WorkItems.IPage page in document.Pages)
             {
                 _Pages.Add(new Page(page));
