@@ -158,6 +158,7 @@ namespace Capture.Core.Data.Api.WorkItems
             _CacheDatabase = page._CacheDatabase;
             _CachePath = page._CachePath;
             Location = page.Location;
+            OriginFileName = page.OriginFileName;
             Version = page.Version;
             _pageFiles = new List<Api.WorkItems.PageFile>();
             foreach (Api.WorkItems.PageFile pageFile in page._pageFiles)
