@@ -105,6 +105,13 @@ namespace Capture.Core.Data.Api.WorkItems
             oldPageFile.FileSize = pageFile.FileSize;
             oldPageFile.Type = pageFile.Type;
             oldPageFile.Version = pageFile.Version;
+
+            oldPageFile._Metadata = new Metadata();
+
+            foreach (var item in ((Capture.Core.Data.WorkItems.PageFile)pageFile).Metadata.Items)
+            {
+                oldPageFile._Metadata.Items.Add(item.Key, new Dictionary<string, string>(item.Value));
+            }
         }
 
         internal static IPageFile ConvertToIPageFile(ICluster cluster, PageFile apiPageFile)
