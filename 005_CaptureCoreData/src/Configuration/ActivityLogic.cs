@@ -58,6 +58,11 @@ namespace Capture.Core.Data.Configuration
 
                 Activity activity = new Activity();
                 ActivityProcess domainActivityProcess = (ActivityProcess) clusterPtr.ActivityProcesses.SingleOrDefault(p => p.ID == (activityProcessPtr != null ? activityProcessPtr.Id : activityProcessIdPtr));
+                if (domainActivityProcess == null)
+                {
+                    ret.AddError(new Exception("ActivityProcess not found."));
+                    return ret;
+                }
                 var mar = (ActivityDefinition)clusterPtr.ActivityDefinitions.SingleOrDefault(ad => ad.ID == activityDefinitionIdPtr);
                 if (mar != null)
                 {
