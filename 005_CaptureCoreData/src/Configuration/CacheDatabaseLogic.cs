@@ -554,16 +554,18 @@ namespace Capture.Core.Data.Configuration
 
                 if (cacheDatabaseIdPtr.HasValue)
                 {
-                    cacheDatabasePtr =
-                        new Capture.Core.Data.Api.Configuration.CacheDatabase(
+                    var foundCacheDatabase =
                             clusterPtr.CacheDatabases
-                                .SingleOrDefault(cd => cd.ID == cacheDatabaseIdPtr));
+                                .SingleOrDefault(cd => cd.ID == cacheDatabaseIdPtr);
 
-                    if (cacheDatabasePtr == null)
+                    if (foundCacheDatabase == null)
                     {
                         apiReturn.AddError(new ArgumentException($@"Could not find Cache Database with cacheDatabaseId {cacheDatabaseIdPtr}"));
                         return apiReturn;
                     }
+
+                    cacheDatabasePtr =
+                        new Capture.Core.Data.Api.Configuration.CacheDatabase(foundCacheDatabase);
                 }
 
                 var accessObject = new CacheDB(new CacheDatabase(clusterPtr, cacheDatabasePtr));
