@@ -66,7 +66,7 @@ namespace Capture.Core.Data.Configuration
                         }
                         else
                         {
-                            retVal.AddError(new Exception(string.Format("Directory {0} does not exist", location)));
+                            retVal.AddError(new Exception(string.Format("Directory {0} does not exist", locationPtr)));
                             return retVal;
                         }
                     }
