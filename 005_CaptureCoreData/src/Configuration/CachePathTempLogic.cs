@@ -26,7 +26,7 @@ namespace Capture.Core.Data.Configuration
         public static ApiReturn Remove([SessionInject] ApiParameter<ICluster> cluster, [Pipeline] ApiParameter<Api.Configuration.CachePath> cachePath, ApiParameter<string> fullTempPath = null, ApiParameter<string> relativeTempPath = null)
         {
             var retVal = new ApiReturn();
-            if (!String.IsNullOrWhiteSpace(fullTempPath.Payload))
+            if (fullTempPath != null && !String.IsNullOrWhiteSpace(fullTempPath.Payload))
             {
                 var tmpDir = new DirectoryInfo(cachePath.Payload.TempDirectory);
                 var usrTmpDir = new DirectoryInfo(fullTempPath.Payload);
@@ -42,7 +42,7 @@ namespace Capture.Core.Data.Configuration
                     throw new ArgumentException("Supplied temp directory is not a sub directory of configured temp directory");
                 }
             }
-            else if (!String.IsNullOrWhiteSpace(relativeTempPath.Payload))
+            else if (relativeTempPath != null && !String.IsNullOrWhiteSpace(relativeTempPath.Payload))
             {
                 var fullTempDir = Alphaleonis.Win32.Filesystem.Path.Combine(cachePath.Payload.TempDirectory, relativeTempPath.Payload);
 
