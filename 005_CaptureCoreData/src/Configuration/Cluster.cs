@@ -266,6 +266,9 @@ namespace Capture.Core.Data.Configuration
       ActivityDefinitions = CoreDB.GetActivityDefinitions(CoreDB);
       ServiceEndpoints = CoreDB.GetServiceEndpoints(CoreDB);
       MonitorDatabases = CoreDB.GetMonitorDatabases(CoreDB);
+      Users = CoreDB.GetUsers(CoreDB);
+      ReportingDatabases = CoreDB.GetReportingDatabases(CoreDB);
+      CommonScripts = CoreDB.GetCommonScripts(CoreDB);
       RenewCacheTimeout();
     }
 
@@ -294,15 +297,16 @@ namespace Capture.Core.Data.Configuration
     {
       get 
       {
-        _activities = new List<IActivity>();
+        var activities = new List<IActivity>();
         foreach (var activityProcess in ActivityProcesses)
         {
           foreach (var activity in activityProcess.Activities)
           {
-            _activities.Add(activity);
+            activities.Add(activity);
           }
         }
-        return _activities;
+        _activities = activities;
+        return activities;
       }
       set { }
     }
