@@ -76,7 +76,7 @@ namespace Capture.Core.Data.Configuration
                     ((workerPtr == null || cs.WorkerId == workerPtr.Id) &&
                     (workerIdPtr == null || cs.WorkerId == workerIdPtr)));
 
-                retVal.Payload = scripts.Cast<CommonScript>().Select(cs => (ApiCommonScript)cs).ToArray();
+                retVal.Payload = scripts.Cast<CommonScript>().Where(cs => !activePtr.HasValue || cs.Active == activePtr.Value).Select(cs => (ApiCommonScript)cs).ToArray();
             }
             catch (Exception ex)
             {
