@@ -110,27 +110,28 @@ namespace Capture.Core.Data.Configuration
                 //short circut return
                 if (apiReturn.HasErrors()) return apiReturn;
 
-                var dac = DacPackage.Load(!string.IsNullOrWhiteSpace(dacPathPtr) ? dacPathPtr : DefaultMonitorDacPath);
-
-                if (string.IsNullOrWhiteSpace(connectionStringPtr))
+                using (var dac = DacPackage.Load(!string.IsNullOrWhiteSpace(dacPathPtr) ? dacPathPtr : DefaultMonitorDacPath))
                 {
-                    connectionStringPtr = Database.BuildConnection(serverPtr, instancePtr, dbPtr, portPtr, uNamePtr,
-                      uPasswordPtr, postPendStringPtr);
-                }
-                else
-                {
-                    var connectionProperties = Database.ParseConnectionStringProperties(connectionStringPtr);
-                    dbPtr = connectionProperties.Database;
-                    serverPtr = connectionProperties.Server;
-                    instancePtr = connectionProperties.Instance;
-                    portPtr = connectionProperties.Port;
-                    uNamePtr = connectionProperties.UserName;
-                    uPasswordPtr = connectionProperties.Password;
-                    postPendStringPtr = connectionProperties.PostPendString;
-                }
+                    if (string.IsNullOrWhiteSpace(connectionStringPtr))
+                    {
+                        connectionStringPtr = Database.BuildConnection(serverPtr, instancePtr, dbPtr, portPtr, uNamePtr,
+                          uPasswordPtr, postPendStringPtr);
+                    }
+                    else
+                    {
+                        var connectionProperties = Database.ParseConnectionStringProperties(connectionStringPtr);
+                        dbPtr = connectionProperties.Database;
+                        serverPtr = connectionProperties.Server;
+                        instancePtr = connectionProperties.Instance;
+                        portPtr = connectionProperties.Port;
+                        uNamePtr = connectionProperties.UserName;
+                        uPasswordPtr = connectionProperties.Password;
+                        postPendStringPtr = connectionProperties.PostPendString;
+                    }
 
-                var ds = new DacServices(connectionStringPtr);
-                ds.Deploy(dac, dbPtr, true);
+                    var ds = new DacServices(connectionStringPtr);
+                    ds.Deploy(dac, dbPtr, true);
+                }
 
                 apiReturn.Payload = new MonitorDatabase(clusterPtr.CoreDB, dbPtr, serverPtr, instancePtr,
                    portPtr, uNamePtr,
@@ -183,10 +184,12 @@ namespace Capture.Core.Data.Configuration
                 //short circut return
                 if (apiReturn.HasErrors()) return apiReturn;
 
-                var dac = DacPackage.Load(!string.IsNullOrWhiteSpace(dacPathPtr) ? dacPathPtr : DefaultMonitorDacPath);
-                var ds = new DacServices(Database.BuildConnection(serverPtr, instancePtr, dbPtr, portPtr, uNamePtr,
-                    uPasswordPtr, postPendStringPtr));
-                ds.Deploy(dac, dbPtr, true);
+                using (var dac = DacPackage.Load(!string.IsNullOrWhiteSpace(dacPathPtr) ? dacPathPtr : DefaultMonitorDacPath))
+                {
+                    var ds = new DacServices(Database.BuildConnection(serverPtr, instancePtr, dbPtr, portPtr, uNamePtr,
+                        uPasswordPtr, postPendStringPtr));
+                    ds.Deploy(dac, dbPtr, true);
+                }
 
                 apiReturn.Payload = new MonitorDatabase(clusterPtr.CoreDB, dbPtr, serverPtr, instancePtr,
                     portPtr, uNamePtr,

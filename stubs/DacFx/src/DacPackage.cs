@@ -1,11 +1,12 @@
-// Stands in for DacFx's DacPackage (Microsoft.SqlServer.Dac), which deploys only to SQL Server: only the member that 005
-// calls. A package here is a zip archive holding one entry, postdeploy.sql: the database's script for the mysql client.
+// Stands in for DacFx's DacPackage (Microsoft.SqlServer.Dac), which deploys only to SQL Server: only the members that 005
+// calls. It holds no file open: Dispose has nothing to release. A package here is a zip archive holding one entry, postdeploy.sql: the database's script for the mysql client.
+using System;
 using System.IO;
 using System.IO.Compression;
 
 namespace Microsoft.SqlServer.Dac
 {
-    public sealed class DacPackage
+    public sealed class DacPackage : IDisposable
     {
         private const string ScriptEntry = "postdeploy.sql";
 
@@ -29,6 +30,10 @@ namespace Microsoft.SqlServer.Dac
                 using (var reader = new StreamReader(entry.Open()))
                     return new DacPackage(reader.ReadToEnd());
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
