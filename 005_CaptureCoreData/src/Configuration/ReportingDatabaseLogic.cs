@@ -52,10 +52,11 @@ namespace Capture.Core.Data.Configuration
 
                 return apiReturn;
             }
-            var rdb = new ReportingDatabase(cluster.Payload.CoreDB, database.Payload, server.Payload, instance.Payload, port.Payload, userName.Payload,
-                !String.IsNullOrWhiteSpace(password.Payload)
-                ? Encryptor.EncryptKey(password.Payload)
-                : password.Payload, postPendString.Payload);
+            var rdb = new ReportingDatabase(cluster.Payload.CoreDB, GenerateApiHelper.GetApiParameterValue(database), GenerateApiHelper.GetApiParameterValue(server),
+                GenerateApiHelper.GetApiParameterValue(instance), GenerateApiHelper.GetApiParameterValue(port), GenerateApiHelper.GetApiParameterValue(userName),
+                !String.IsNullOrWhiteSpace(GenerateApiHelper.GetApiParameterValue(password))
+                ? Encryptor.EncryptKey(GenerateApiHelper.GetApiParameterValue(password))
+                : GenerateApiHelper.GetApiParameterValue(password), GenerateApiHelper.GetApiParameterValue(postPendString));
 
             rdb.AddToDB();
 
@@ -130,7 +131,10 @@ namespace Capture.Core.Data.Configuration
             var dacServices = new DacServices(connectionStringPtr);
 
 
-            dacServices.Deploy(dac, databasePtr, true);
+            using (dac)
+            {
+                dacServices.Deploy(dac, databasePtr, true);
+            }
 
             reportingDatabase = new ReportingDatabase(clusterPtr.CoreDB, databasePtr, serverPtr, instancePtr, portPtr, userNamePtr,
                 !String.IsNullOrWhiteSpace(passwordPtr)
@@ -184,7 +188,10 @@ namespace Capture.Core.Data.Configuration
                 passwordPtr, postPendStringPtr, false));
 
 
-            dacServices.Deploy(dac, databasePtr, true);
+            using (dac)
+            {
+                dacServices.Deploy(dac, databasePtr, true);
+            }
 
             var reportingDatabase = new ReportingDatabase(databasePtr, serverPtr, instancePtr, portPtr, userNamePtr,
                 !String.IsNullOrWhiteSpace(passwordPtr)
