@@ -141,6 +141,11 @@ namespace Capture.Core.Data.Configuration
 
 				serviceEndpointIdPtr = serviceEndpointPtr != null ? serviceEndpointPtr.Id : serviceEndpointIdPtr;
                 ServiceEndpoint endpoint = clusterPtr.ServiceEndpoints.SingleOrDefault(se => se.ID == serviceEndpointIdPtr && serviceEndpointIdPtr != null) as ServiceEndpoint;
+                if(endpoint == null)
+                {
+                    rtn.AddError(new Exception(string.Format("Service Endpoint not found for Id: {0}", serviceEndpointIdPtr)));
+                    return rtn;
+                }
                 if(serviceEndpointPtr == null)
 					serviceEndpointPtr = (Api.Configuration.ServiceEndpoint)endpoint;
 
