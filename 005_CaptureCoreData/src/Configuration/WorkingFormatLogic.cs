@@ -149,7 +149,7 @@ namespace Capture.Core.Data.Configuration
                 newWorkingFormat.TiffOptions.BitonalCompression = bitonalCompressionValue;
                 newWorkingFormat.TiffOptions.ColorCompression = null;
             }
-            else
+            else if (colorCompressionValue.HasValue)
             {
                 newWorkingFormat.TiffOptions.ColorCompression = colorCompressionValue; ;
                 newWorkingFormat.TiffOptions.BitonalCompression = null;
@@ -162,6 +162,10 @@ namespace Capture.Core.Data.Configuration
                     _OutlookConversion = outlookConversionValue,
                     ErrorMissingAttachments = errorMissingAttachmentsValue.HasValue ? errorMissingAttachmentsValue.Value : false,
                 };
+            }
+            else if (errorMissingAttachmentsValue.HasValue && newWorkingFormat.OutlookOptions != null)
+            {
+                newWorkingFormat.OutlookOptions.ErrorMissingAttachments = errorMissingAttachmentsValue.Value;
             }
 
             if (trustedValue.HasValue)
