@@ -86,12 +86,14 @@ namespace Capture.Core.Data.External
                     else if (currentSection == Sections.General)
                     {
                         var splitString = input.Split(new char[] { '=' });
-                        _general.Add(splitString[0], splitString[1]);
+                        if (splitString.Length > 1)
+                            _general[splitString[0]] = splitString[1];
                     }
                     else if (currentSection == Sections.Index)
                     {
                         var splitString = input.Split(new char[] { '=' });
-                        _index.Add(splitString[0], splitString[1]);
+                        if (splitString.Length > 1)
+                            _index[splitString[0]] = splitString[1];
                     }
                     
                    
