@@ -124,7 +124,7 @@ namespace Capture.Core.Data.WorkItems
             _guid = guid;
             BatchID = GUID;
             Documents = new DocumentCollection(this);
-            Status = Contracts.WorkItems.ItemStatus.Complete;
+            Status = status;
             ActivityActive = activityActive;
         }
 
