@@ -1406,8 +1406,8 @@ namespace Capture.Core.Data.WorkItems
 				var fileInfo = new FileInfo(file);
 				if (!fileInfo.Exists) continue;
 				var fileDir = fileInfo.Directory;
-				//we do not want to remove the directory if there are other files in it
-				if (fileDir.GetFiles().Length > 1) FileSystem.DeleteFileRetry(file, 0, 0);
+				//we do not want to remove the directory if there are other files or folders in it
+				if (fileDir.CountFileSystemObjects(DirectoryEnumerationOptions.FilesAndFolders) > 1) FileSystem.DeleteFileRetry(file, 0, 0);
 				else FileSystem.DeleteDirectoryRetry(fileDir.FullName, true, 0, 0);
 			}
 		}
