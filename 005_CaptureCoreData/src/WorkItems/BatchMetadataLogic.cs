@@ -300,9 +300,9 @@ namespace Capture.Core.Data.WorkItems
               
                 if (clusterPtr == null)
                     toReturn.AddError(new ArgumentNullException("cluster"));
-                if (toBatchPtr == null)
+                if (toBatchPtr == null && toBatchIdPtr == null)
                     toReturn.AddError(new ArgumentNullException("toBatch"));
-                if (fromBatchPtr == null)
+                if (fromBatchPtr == null && fromBatchIdPtr == null)
                     toReturn.AddError(new ArgumentNullException("fromBatch"));
 
                 if (toReturn.HasErrors())
