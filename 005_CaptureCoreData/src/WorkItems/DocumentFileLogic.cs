@@ -81,6 +81,7 @@ namespace Capture.Core.Data.WorkItems
             var filePath_Reference = GenerateApiHelper.GetApiParameterValue(filePath);
             var fileStream_Reference = GenerateApiHelper.GetApiParameterValue(fileStream);
             var fileName_Reference = GenerateApiHelper.GetApiParameterValue(fileName);
+            var fileExtension_Reference = GenerateApiHelper.GetApiParameterValue(fileExtension);
 
             Logic.ThrowIfReadonly(document_Reference._ReadOnly);
 
@@ -133,8 +134,11 @@ namespace Capture.Core.Data.WorkItems
             {
                 var newDocumentFileId = Guid.NewGuid();
 
+                var extension = string.IsNullOrEmpty(fileExtension_Reference) || fileExtension_Reference.StartsWith(".") ? fileExtension_Reference : "." + fileExtension_Reference;
+                var fullFileName = string.IsNullOrEmpty(extension) || fileName_Reference.EndsWith(extension, StringComparison.OrdinalIgnoreCase) ? fileName_Reference : fileName_Reference + extension;
+
                 /*http://stackoverflow.com/questions/1140332/regex-for-filtering-illegal-characters-for-a-filename*/
-                var validFileName = System.IO.Path.GetInvalidFileNameChars().Aggregate(fileName_Reference, (current, c) => current.Replace(c.ToString(), string.Empty));
+                var validFileName = System.IO.Path.GetInvalidFileNameChars().Aggregate(fullFileName, (current, c) => current.Replace(c.ToString(), string.Empty));
 
                 var fileDest = Path.Combine(
                     CachePathLogic.GetNewDocumentCachePath(document_Reference.CachePath),
@@ -278,11 +282,16 @@ namespace Capture.Core.Data.WorkItems
 
                 FileSystem.CreateDirectoryRetry(System.IO.Path.GetDirectoryName(newDocumentFile.FullPath()));
 
-                FileSystem.CopyFileRetry(documentFile_Reference.FullPath(), newDocumentFile.FullPath());
+                if (!FileSystem.CopyFileRetry(documentFile_Reference.FullPath(), newDocumentFile.FullPath()))
+                {
+                    throw new Exception(string.Format("Failed to copy file {0} to {1}", documentFile_Reference.FullPath(), newDocumentFile.FullPath()));
+                }
             }
             catch (Exception exc)
             {
                 ((Cluster)cluster_Reference).LogException(exc);
+                apiReturn.AddError(exc);
+                return apiReturn;
             }
 
             string innerKey = "DocumentFilesAddedThisVersion";
