@@ -105,6 +105,8 @@ namespace Capture.Core.Data.WorkItems
                         if (!FileSystem.CopyFileRetry(fp, docFilename))
                         {
                             ret.AddError(new Exception(string.Format("Failed to copy file {0} to {1}", fp, docFilename)));
+                            btch._documents.Remove(document);
+                            ResetIndex(btch._documents);
                             return ret;
                         }
 
@@ -176,13 +178,16 @@ namespace Capture.Core.Data.WorkItems
                     return ret;
                 }
 
-                newLoc = newLoc ?? toBtch.Documents.Count;
+                if (toBtch != null && toBtch.Id != fromBtch.Id)
+                {
+                    newLoc = newLoc ?? toBtch.Documents.Count;
+                }
 
                 Logic.ThrowIfReadonly(fromBtch._ReadOnly);
                 if (toBtch == null || toBtch.Id == fromBtch.Id)
                 {
                     fromBtch._documents.Remove(doc);
-                    fromBtch._documents.Insert(newLoc.Value, doc);
+                    fromBtch._documents.Insert(newLoc ?? fromBtch._documents.Count, doc);
                     ResetIndex(fromBtch._documents);
                 }
                 else
