@@ -68,8 +68,8 @@ namespace Capture.Core.Data.WorkItems
         {
             ApiReturn<string> returnValue = new ApiReturn<string>();
             Api.WorkItems.Document l_Document = document.GetApiParameterValue();
-            String l_ClassKey = classKey.GetApiParameterValue();
-            String l_Key = key.GetApiParameterValue();
+            String l_ClassKey = classKey.GetApiParameterValue("");
+            String l_Key = key.GetApiParameterValue("");
 
             if ((l_Document.Metadata.ContainsKey(l_ClassKey)) &&
                 (l_Document.Metadata[l_ClassKey].ContainsKey(l_Key)))
