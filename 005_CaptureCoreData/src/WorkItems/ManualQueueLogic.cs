@@ -48,7 +48,7 @@ namespace Capture.Core.Data.WorkItems
 			{
 				var clusterValue = cluster.GetValue();
 				var manualQueueItemValue = manualQueueItem.GetValue();
-				var manualQueueItemIdValue = manualQueueItemId.GetValue(Guid.Empty);
+				var manualQueueItemIdValue = manualQueueItemId.GetValue();
 
 				if (clusterValue == null)
 					apiReturn.AddError(new ArgumentNullException("cluster"));
