@@ -198,11 +198,16 @@ namespace Capture.Core.Data.WorkItems
 	        try
 	        {
 	            FileSystem.CreateDirectoryRetry(Path.GetDirectoryName(page.FullPath()));
-                FileSystem.CopyFileRetry(pageFilePtr.FullPath(), page.FullPath());
+                if (!FileSystem.CopyFileRetry(pageFilePtr.FullPath(), page.FullPath()))
+                {
+                    throw new Exception($"Exception copying file {pageFilePtr.FullPath()} to {page.FullPath()}");
+                }
 	        }
 	        catch (Exception ex)
 	        {
                 ((Cluster)clusterPtr).LogException(ex);
+                result.AddError(ex);
+                return result;
 	        }
 
             string temp = "PageFilesAddedThisVersion";
