@@ -51,8 +51,10 @@ namespace Capture.Core.Data.WorkItems
 
 			var results = pageFileValue._Metadata.Items
 				.Where(d => (string.IsNullOrEmpty(classKeyValue) || d.Key.ToLower() == classKeyValue.ToLower())
-				 && d.Value.Any(s => string.IsNullOrEmpty(keyValue) || s.Key.ToLower() == keyValue.ToLower()))
-				.ToDictionary(d => d.Key, d => d.Value);
+				 && (string.IsNullOrEmpty(keyValue) || d.Value.Any(s => s.Key.ToLower() == keyValue.ToLower())))
+				.ToDictionary(d => d.Key, d => string.IsNullOrEmpty(keyValue) ? d.Value : d.Value
+					.Where(s => s.Key.ToLower() == keyValue.ToLower())
+					.ToDictionary(s => s.Key, s => s.Value, System.StringComparer.OrdinalIgnoreCase));
 			apiReturn.Payload = results;
 			return apiReturn;
 		}
