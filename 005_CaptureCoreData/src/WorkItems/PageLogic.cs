@@ -95,7 +95,10 @@ namespace Capture.Core.Data.WorkItems
             if (documentTo != null && documentTo.HasValue) // Move to another document
             {
                 PagePtr.ParentDocumentId = DocumentTo.Id;
-                DocumentTo._Pages.Insert(NewLocation, PagePtr);
+                if (NewLocation > -1)
+                    DocumentTo._Pages.Insert(NewLocation, PagePtr);
+                else
+                    DocumentTo._Pages.Add(PagePtr);
                 DocumentFrom._Pages.Remove(PagePtr);
 
                 ResetIndex(DocumentTo._Pages);
@@ -103,7 +106,10 @@ namespace Capture.Core.Data.WorkItems
             else // Same document move the page
             {
                 DocumentFrom._Pages.Remove(PagePtr);
-                DocumentFrom._Pages.Insert(NewLocation, PagePtr);
+                if (NewLocation > -1)
+                    DocumentFrom._Pages.Insert(NewLocation, PagePtr);
+                else
+                    DocumentFrom._Pages.Add(PagePtr);
             }
 
             ResetIndex(DocumentFrom._Pages);
