@@ -42,7 +42,7 @@ namespace Capture.Core.Data.WorkItems
             var classKeyPtr = classKey.GetValue();
             var keyPtr = key.GetValue();
 
-            var value = pageValue._Metadata.Items.Where(d => (string.IsNullOrEmpty(classKeyPtr) || d.Key.ToLower() == classKeyPtr.ToLower()) && d.Value.Any(s => string.IsNullOrEmpty(keyPtr)||  s.Key.ToLower() == keyPtr.ToLower())).ToDictionary(d => d.Key, d => d.Value);
+            var value = pageValue._Metadata.Items.Where(d => (string.IsNullOrEmpty(classKeyPtr) || d.Key.ToLower() == classKeyPtr.ToLower()) && (string.IsNullOrEmpty(keyPtr) || d.Value.Any(s => s.Key.ToLower() == keyPtr.ToLower()))).ToDictionary(d => d.Key, d => string.IsNullOrEmpty(keyPtr) ? d.Value : (IDictionary<string, string>)d.Value.Where(s => s.Key.ToLower() == keyPtr.ToLower()).ToDictionary(s => s.Key, s => s.Value, System.StringComparer.OrdinalIgnoreCase));
             
             ret.Payload = value;
             return ret;
