@@ -45,7 +45,7 @@ namespace CoreService
             try
             {
                 var batchDb = (Capture.Core.Data.WorkItems.Batch)Cluster.TryGetManualItem(batchId, true, userToken);
-                Batch batch = new Batch(batchDb);
+                Batch batch = batchDb != null ? new Batch(batchDb) : null;
 
                 res.Data = batch;
 
