@@ -63,7 +63,10 @@ namespace CoreService {
                 {
                     lock (_clusterLock)
                     {
-                        _cluster = new Cluster(new CoreDB(Sql.GetCoreConnectionString()), null, false);
+                        if (_cluster == null || _cluster.IsExpired)
+                        {
+                            _cluster = new Cluster(new CoreDB(Sql.GetCoreConnectionString()), null, false);
+                        }
                     }
                 }
 
