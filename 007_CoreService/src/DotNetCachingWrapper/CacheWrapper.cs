@@ -130,7 +130,8 @@ namespace DotNetCachingWrapper
         /// <returns>Typed object retrieved from cache</returns>
         public T Get(string key)
         {
-            return (T)_objectCache[key];
+            object item = _objectCache[key];
+            return item == null ? default(T) : (T)item;
         }
 
         /// <summary>
@@ -140,7 +141,8 @@ namespace DotNetCachingWrapper
         /// <returns>Typed object retrieved from cache</returns>
         public T Get(Guid key)
         {
-            return (T)_objectCache[key.ToString()];
+            object item = _objectCache[key.ToString()];
+            return item == null ? default(T) : (T)item;
         }
 
         /// <summary>
