@@ -65,7 +65,7 @@ namespace CoreService
                     level
                 };
             
-            _logger.Verbose(eventCode, mb, parameterCollection);            
+            _logger.Error(eventCode, mb, parameterCollection);            
         }
 
         public static void LogWebServiceCallCriticalError(int eventCode, string message, string serviceType, string serviceName, string cluster, Guid correlationId, LoggingLevel level = LoggingLevel.Parameters)
