@@ -44,7 +44,7 @@ namespace WebCapture.Contracts.Structure
                       Metadata = this.Metadata.Select(m => m.Clone()).ToList(),
                       Documents = this.Documents.Select(p => p.Clone()).ToList(),
                       Profile = this.Profile,
-                      CreationDate = this.CreationDate
+                      _creationDate = this._creationDate
                    };
       }
    }
