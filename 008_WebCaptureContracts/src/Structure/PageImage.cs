@@ -3,6 +3,7 @@ namespace WebCapture.Contracts.Structure
    using System;
    using System.Collections.Generic;
    using System.Diagnostics;
+   using System.Linq;
 
    [DebuggerDisplay("ID={PageImageId},Order={PageOrder}")]
    public class PageImage
@@ -20,7 +21,7 @@ namespace WebCapture.Contracts.Structure
                       PageOrder = PageOrder,
                       Captured = Captured,
                       PageImageId = PageImageId,
-                      Metadata = Metadata
+                      Metadata = Metadata?.Select(m => m.Clone()).ToList()
                    };
       }
    }
