@@ -65,7 +65,7 @@ namespace WebCapture.Persistence.SQLite
                             {
                                 object documentFileBlob = reader["DocumentFile"];
                                 object fileTypeObj = reader["FileType"];
-                                return new DocumentFile(new MemoryStream((byte[])documentFileBlob), (string)fileTypeObj);
+                                return new DocumentFile(new MemoryStream((byte[])documentFileBlob), fileTypeObj as string);
                             }
                         }
                     }
