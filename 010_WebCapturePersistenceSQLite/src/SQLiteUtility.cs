@@ -99,11 +99,16 @@ namespace WebCapture.Persistence.SQLite
 
                     // Create the database (does nothing if it exists already)
                     int result = -1;
+                    using (var command = new SQLiteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type='table' AND name=@name;", sqlConnection))
+                    {
+                        command.Parameters.AddWithValue("@name", tableName);
+                        result = Convert.ToInt32(command.ExecuteScalar());
+                    }
                     using (var command = new SQLiteCommand(string.Format(tableCreateCommandFormatString, tableName), sqlConnection))
                     {
-                        result = command.ExecuteNonQuery();
+                        command.ExecuteNonQuery();
                     }
-                    ApplyDatabaseSchemaChanges(sqlConnection, tableName, schemaUpdateRequests, result != -1);
+                    ApplyDatabaseSchemaChanges(sqlConnection, tableName, schemaUpdateRequests, result == 0);
 
                     sqlConnection.Close();
                 }
@@ -140,8 +145,9 @@ namespace WebCapture.Persistence.SQLite
             {
                 int databaseVersion = GetUserVersion(connection);
 
-                // Determine which requests still need to be processed even if the database exists already
-                List<SchemaUpdateRequest> unprocessedRequests = schemaUpdateRequests.Where(sur => forceUpdates || sur.Version > databaseVersion).OrderBy(sur => sur.Version).ToList();
+                // Determine which requests still need to be processed even if the database exists already (the user version
+                // is the file's, which several tables share, so a column of an existing table is looked for in the table)
+                List<SchemaUpdateRequest> unprocessedRequests = schemaUpdateRequests.Where(sur => forceUpdates || !HasColumn(connection, tableName, sur.ColumnName)).OrderBy(sur => sur.Version).ToList();
 
                 // Ensure there are unprocessed requests
                 if (unprocessedRequests != null && unprocessedRequests.Count > 0)
@@ -169,6 +175,27 @@ namespace WebCapture.Persistence.SQLite
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Tells whether the table has the column.
+        /// </summary>
+        private static bool HasColumn(SQLiteConnection connection, string tableName, string columnName)
+        {
+            using (var command = new SQLiteCommand("PRAGMA table_info(" + tableName + ");", connection))
+            {
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        if (string.Equals(reader.GetString(1), columnName, StringComparison.OrdinalIgnoreCase))
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
         }
 
         /// <summary>
