@@ -54,14 +54,15 @@ namespace WebCapture.Persistence.SQLite
         {
             if (settings == null || settings.Count == 0) return;
 
-            if (settings.ContainsKey(SCAN_OPTIONS_KEY) && !settings.ContainsKey(SEPARATION_SETTINGS_KEY))
+            if (settings.ContainsKey(SCAN_OPTIONS_KEY) && settings[SCAN_OPTIONS_KEY] != null
+                && (!settings.ContainsKey(SEPARATION_SETTINGS_KEY) || settings[SEPARATION_SETTINGS_KEY] == null))
             {
                 var scanOptions = JsonConvert.DeserializeObject<ScanOptions>(settings[SCAN_OPTIONS_KEY]);
                 Store(SEPARATION_SETTINGS_KEY, JsonConvert.SerializeObject(new SeparationSettings(scanOptions)));
                 //Note leaving scan options in case
             }
 
-            if (settings.ContainsKey(SCANNER_SETTINGS_KEY))
+            if (settings.ContainsKey(SCANNER_SETTINGS_KEY) && settings[SCANNER_SETTINGS_KEY] != null)
             {
                 var jo = JObject.Parse(settings[SCANNER_SETTINGS_KEY]);
                 if (jo.Property("Version") == null) //Version only exists in new ScannerSettings object
@@ -88,7 +89,7 @@ namespace WebCapture.Persistence.SQLite
                             {
                                 try
                                 {
-                                    result.Add(reader.GetString(0), reader.GetString(1));
+                                    result.Add(reader.GetString(0), reader.IsDBNull(1) ? null : reader.GetString(1));
                                 }
                                 catch (Exception ex)
                                 {
