@@ -55,13 +55,12 @@ namespace EVVIVO.Ocr.Pas.Host
         [OnDeserialized]
         internal void OnDeserializedMethod(StreamingContext context)
         {
-            using (MemoryStream ms = new MemoryStream())
-            {
-                ms.Write(_image, 0, _image.Length);
-                ms.Position = 0;
-                this.Image = Image.FromStream(ms);
-                _image = null;
-            }
+            //the stream must stay open for the lifetime of the image, as GDI+ reads from it lazily
+            MemoryStream ms = new MemoryStream();
+            ms.Write(_image, 0, _image.Length);
+            ms.Position = 0;
+            this.Image = Image.FromStream(ms);
+            _image = null;
         }
 
         #endregion
