@@ -50,54 +50,61 @@ namespace WebCapture.Security
             // Critical sections here to handle concurrent token auth attempts and origin auths.
             autoEvent.WaitOne();
             autoEvent.Reset();
-
-            //
-            // local browser plugin creates and registers origin key on first connection it makes.
-            // the client can then trust the origin on subsequent connections via this key
-            //
-            if (!settingsStore.SettingExists(ORIGIN))
+            try
             {
-                settingsStore.UpdateSetting(ORIGIN, origin);
-                autoEvent.Set();
-            }
-            else
-            {
-                var origins = settingsStore.GetOrigins(ORIGIN);
-                if (!origins.Contains(origin))
+                //
+                // local browser plugin creates and registers origin key on first connection it makes.
+                // the client can then trust the origin on subsequent connections via this key
+                //
+                if (!settingsStore.SettingExists(ORIGIN))
                 {
-                    // check if this web page was rejected already
-                    if (rejectedOrigin == origin)
-                    {
-                        logger.Warning($"Rejected origin {origin} tried to connect and was denied due to earlier user choice.");
-                        autoEvent.Set();
-                        return false;
-                    }
-
-                    var currentAcceptedOrigins = string.Join(", ", settingsStore.GetOrigins(ORIGIN));
-
-                    logger.Critical($"Web socket connection attempted from an unauthorized origin. Origin was {origin}. Accepted origins are {currentAcceptedOrigins}");
-
-                    bool addOrigin;
-                    try { addOrigin = showOriginAddDialog(origin, currentAcceptedOrigins); }
-                    catch (Exception e) { logger.Error("The prompt for an untrusted host could not be shown.", e); addOrigin = false; }
-                    if (addOrigin)
-                    {
-                        rejectedOrigin = "";
-                        var updatedOrigins = origins.ToList();
-                        updatedOrigins.Add(origin);
-                        logger.Critical($"Web socket connection attempted from an unauthorized origin {origin}. Attempt was ACCEPTED by user.");
-                        settingsStore.UpdateSetting(ORIGIN, string.Join(";", updatedOrigins.ToArray()));
-                        autoEvent.Set();
-                    }
-                    else
-                    {
-                        rejectedOrigin = origin;
-                        logger.Critical($"Web socket connection attempted from an unauthorized origin {origin}. Attempt was REJECTED by user.");
-                        autoEvent.Set();
-                        return false;
-                    }
+                    settingsStore.UpdateSetting(ORIGIN, origin);
+                    autoEvent.Set();
                 }
+                else
+                {
+                    var origins = settingsStore.GetOrigins(ORIGIN);
+                    if (!origins.Contains(origin))
+                    {
+                        // check if this web page was rejected already
+                        if (rejectedOrigin == origin)
+                        {
+                            logger.Warning($"Rejected origin {origin} tried to connect and was denied due to earlier user choice.");
+                            autoEvent.Set();
+                            return false;
+                        }
+
+                        var currentAcceptedOrigins = string.Join(", ", settingsStore.GetOrigins(ORIGIN));
+
+                        logger.Critical($"Web socket connection attempted from an unauthorized origin. Origin was {origin}. Accepted origins are {currentAcceptedOrigins}");
+
+                        bool addOrigin;
+                        try { addOrigin = showOriginAddDialog(origin, currentAcceptedOrigins); }
+                        catch (Exception e) { logger.Error("The prompt for an untrusted host could not be shown.", e); addOrigin = false; }
+                        if (addOrigin)
+                        {
+                            rejectedOrigin = "";
+                            var updatedOrigins = origins.ToList();
+                            updatedOrigins.Add(origin);
+                            logger.Critical($"Web socket connection attempted from an unauthorized origin {origin}. Attempt was ACCEPTED by user.");
+                            settingsStore.UpdateSetting(ORIGIN, string.Join(";", updatedOrigins.ToArray()));
+                            autoEvent.Set();
+                        }
+                        else
+                        {
+                            rejectedOrigin = origin;
+                            logger.Critical($"Web socket connection attempted from an unauthorized origin {origin}. Attempt was REJECTED by user.");
+                            autoEvent.Set();
+                            return false;
+                        }
+                    }
+                    autoEvent.Set();
+                }
+            }
+            catch
+            {
                 autoEvent.Set();
+                throw;
             }
 
             if (tokenStore.TokenExists(token))
