@@ -72,11 +72,11 @@ namespace WebCapture.Services
             _host.AddWork<ImageProcessingWork, ImageProcessingWorkResponse, ImageProcessingWorkProgress>(new ImageProcessingWork(filePath),
                 (workResponse) =>
                 {
-                    tcs.SetResult(workResponse.BarcodeResultList);
+                    tcs.TrySetResult(workResponse.BarcodeResultList);
                 }, (exception) =>
                 {
                   _logger.Error("SQLITE Issue, getting batches ", exception);
-                    tcs.SetResult(new List<BarcodeResult>());
+                    tcs.TrySetResult(new List<BarcodeResult>());
                     return WorkerErrorActions.RequeueAndRespawn;
                 }, (progress) =>
                 {
