@@ -17,6 +17,7 @@ namespace WebCapture.Services
         private readonly ILogger _logger;
         private readonly IBatchCache _batchCache;
         private List<BatchLockingStructure> _batchLockingStructures;
+        private readonly object _structuresLock = new object();
 
         public BatchLockingService(IWebCaptureConfiguration configuration, ILogger logger, IBatchCache batchCache)
         {
@@ -79,9 +80,15 @@ namespace WebCapture.Services
             return batchLockingStructure?.Batch;
         }
 
-        public List<Batch> GetAllBatches() => _batchLockingStructures != null && _batchLockingStructures.Count > 0
-          ? _batchLockingStructures.Select(bls => bls.Batch).ToList()
-          : new List<Batch>();
+        public List<Batch> GetAllBatches()
+        {
+            lock (_structuresLock)
+            {
+                return _batchLockingStructures != null && _batchLockingStructures.Count > 0
+                  ? _batchLockingStructures.Select(bls => bls.Batch).ToList()
+                  : new List<Batch>();
+            }
+        }
 
         public Batch AddBatch(ScanProfile profile)
         {
@@ -90,7 +97,10 @@ namespace WebCapture.Services
                 Profile = profile
             };
             _batchCache.Store(batch);
-            _batchLockingStructures.Add(new BatchLockingStructure(batch));
+            lock (_structuresLock)
+            {
+                _batchLockingStructures.Add(new BatchLockingStructure(batch));
+            }
             return batch;
         }
 
@@ -98,10 +108,19 @@ namespace WebCapture.Services
 
         public bool RemoveBatch(string batchName)
         {
-            _batchLockingStructures.Remove(GetBatchLockingStructure(batchName));
+            lock (_structuresLock)
+            {
+                _batchLockingStructures.Remove(GetBatchLockingStructure(batchName));
+            }
             return _batchCache.Purge(batchName);
         }
 
-        private BatchLockingStructure GetBatchLockingStructure(string batchName) => _batchLockingStructures.FirstOrDefault(bls => bls.Batch != null && bls.Batch.BatchName == batchName);
+        private BatchLockingStructure GetBatchLockingStructure(string batchName)
+        {
+            lock (_structuresLock)
+            {
+                return _batchLockingStructures.FirstOrDefault(bls => bls.Batch != null && bls.Batch.BatchName == batchName);
+            }
+        }
     }
 }
