@@ -135,6 +135,13 @@ namespace WebCapture.Services
 				}
 
 				var pageImage = document.Pages.FirstOrDefault(p => p.PageImageId == imageId);
+				if (pageImage == null)
+				{
+					_logger.Fatal("Unable to move page. Page does not exist.");
+
+					return;
+				}
+
 				var index = document.Pages.IndexOf(pageImage);
 				document.Pages.RemoveAt(index);
 
@@ -469,6 +476,8 @@ namespace WebCapture.Services
 					batch.ContentTypeId = contentTypeId;
 
 					batch.Metadata = MetadataUtility.AppendOverrideMetadata(batch.Metadata, metadata, preserveOnlyReservedWords);
+
+					_batchLockingService.PersistBatchChanges(batch);
 
 					return batch.Metadata.ToList();
 				}
