@@ -111,7 +111,13 @@ namespace WebCapture.Services
                 var batchStream = await ConvertToBatch(batch, batchToken, batchFilePath, releaseTarget, processName, username, userToken);
 
                 if (batchStream == null)
+                {
+                    _batchProcessor.UpdateStatusInformation(batch.BatchName, BatchStatus.Error,
+                        JsonConvert.SerializeObject(new BatchStatusErrorInformation { Exception = "Batch stream could not be created." }));
+                    _batchesReleasing.Remove(batch.BatchName);
+                    _host.SendEvent(new BatchStatusChangedEvent { Batch = _batchProcessor.GetBatch(batch.BatchName) }, instanceId);
                     return false;
+                }
 
                 var hash = _Hasher.ComputeHash(batchStream);
 
@@ -244,6 +250,7 @@ namespace WebCapture.Services
             await _BatchService.UpsertBatchMetadata(batchToken, batchMetadata);
 
             // Add Document, Document Metadata, DocumentFile, PageImage, and PageImage Metadata
+            if (hasDocuments)
             foreach(var document in batch.Documents)
             {
                 await _BatchService.AddDocument(batchToken, document.DocumentId);
