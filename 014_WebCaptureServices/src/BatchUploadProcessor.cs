@@ -91,15 +91,22 @@ namespace WebCapture.Services
                     }
                     finally
                     {
-                        // Clean up after upload attempt.
-                        queuedFile.FileStream.Dispose();
-
-                        // Remove the batch from the working folder.
-                        var result = _BatchService.RemoveBatch(queuedFile.BatchToken).GetAwaiter().GetResult();
-                        if (!result)
+                        try
                         {
-                            _logger.Warning($"Failed to remove batch with id '{queuedFile.BatchToken.BatchId}'; " +
-                                $"constituent .batch and .info files may remain on disk.");
+                            // Clean up after upload attempt.
+                            queuedFile.FileStream.Dispose();
+
+                            // Remove the batch from the working folder.
+                            var result = _BatchService.RemoveBatch(queuedFile.BatchToken).GetAwaiter().GetResult();
+                            if (!result)
+                            {
+                                _logger.Warning($"Failed to remove batch with id '{queuedFile.BatchToken.BatchId}'; " +
+                                    $"constituent .batch and .info files may remain on disk.");
+                            }
+                        }
+                        catch (Exception cleanupEx)
+                        {
+                            _logger.Fatal("Exception thrown while cleaning up upload ", cleanupEx);
                         }
                     }
                 }
@@ -131,6 +138,7 @@ namespace WebCapture.Services
         public void Dispose()
         {
             _uploadsToProcess.CompleteAdding();
+            _longRunningTask.Wait();
             _longRunningTask.Dispose();
         }
         #endregion
