@@ -24,6 +24,7 @@ namespace WebCapture.Services
                     //prevent the file-lock
                     _stream = new MemoryStream();
                     fileStream.CopyTo(_stream);
+                    _stream.Position = 0;
                 }
             }
             
