@@ -91,14 +91,17 @@ namespace WebCapture.Services
             }
             finally
             {
-                if(closeStream)
+                if (stream != null)
                 {
-                    stream.Close();
-                    stream.Dispose();
-                }
-                else
-                {
-                    stream.Position = 0;
+                    if (closeStream)
+                    {
+                        stream.Close();
+                        stream.Dispose();
+                    }
+                    else
+                    {
+                        stream.Position = 0;
+                    }
                 }
                 readLock.ExitWriteLock();
             }
