@@ -63,8 +63,7 @@ namespace WebCapture.Services.Handlers
 
             var importer = fileImporters.FirstOrDefault(fi => fi.SupportedFileTypes.Contains(fileExtension));
             var windowHandle = new IntPtr(command.HandleInt32);
-            var bitmap = screenShot.Capture(windowHandle);
-
+            using (var bitmap = screenShot.Capture(windowHandle))
             using (var stream = new MemoryStream())
             {
                 bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
