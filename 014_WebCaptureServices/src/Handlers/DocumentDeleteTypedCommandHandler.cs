@@ -40,7 +40,7 @@ namespace WebCapture.Services.Handlers
             var document = _batchProcessor.GetDocument(command.BatchName, command.DocumentId);
             _batchProcessor.DeleteDocument(command.BatchName, command.DocumentId);
 
-            if (document.DocumentFileIds != null && document.DocumentFileIds.Count > 0)
+            if (document?.DocumentFileIds != null && document.DocumentFileIds.Count > 0)
             {
                 foreach (var documentFileId in document.DocumentFileIds)
                 {
@@ -48,7 +48,7 @@ namespace WebCapture.Services.Handlers
                 }
             }
 
-            if (document.Pages != null && document.Pages.Count > 0)
+            if (document?.Pages != null && document.Pages.Count > 0)
             {
                 foreach (var pageImage in document.Pages)
                 {
