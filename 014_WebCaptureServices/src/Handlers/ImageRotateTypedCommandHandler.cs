@@ -71,6 +71,18 @@ namespace WebCapture.Services.Handlers
             _processor.AddImageForProcessing(imageToProcess, rotateImageTransformation)
                 .ContinueWith(res =>
                 {
+                    if (res.IsFaulted)
+                    {
+                        tcs.SetException(res.Exception.InnerExceptions);
+                        return;
+                    }
+
+                    if (res.IsCanceled)
+                    {
+                        tcs.SetCanceled();
+                        return;
+                    }
+
                     if (res.Result != null)
                     {
                         //Add image to the store
