@@ -182,6 +182,10 @@ namespace WebCapture.Services.Handlers
                     });
                 });
             }
+            else
+            {
+                tcs.SetResult(false);
+            }
 
             return tcs.Task;
         }
