@@ -83,13 +83,13 @@ namespace WebCapture.Services.Handlers
                     _scanProfileProcessor.UpdateCurrentScanTimeSettings(command.SeparationSettings, command.PopulationSettings, command.PageRemovalSettings);
 
                     var imagesToProcess = new BlockingCollection<ImportImage>();
+                    var captureFailed = new System.Threading.CancellationTokenSource();
                     Task.Factory.StartNew(() =>
                     {
                         try
                         {
                             System.Threading.Thread.CurrentThread.Name = "Scan Processing Thread";
-                            int pageCount = HandleImport(imagesToProcess.GetConsumingEnumerable(), command);
-                            imagesToProcess.Dispose();
+                            int pageCount = HandleImport(imagesToProcess.GetConsumingEnumerable(captureFailed.Token), command);
                             ResolveTask(taskSource, true, new ScanCompletedEvent { ScannedPageCount = pageCount }, command.InstanceId);
                         }
                         catch (Exception ex)
@@ -97,25 +97,37 @@ namespace WebCapture.Services.Handlers
                             _logger.Error("Unable to process scanned document.", ex);
                             ResolveTask(taskSource, false, new ScanFailedEvent(), command.InstanceId);
                         }
+                        finally
+                        {
+                            imagesToProcess.Dispose();
+                        }
                     });
 
-                    imageCapturer.Begin((s, wasCompressed, wasRescan) =>
+                    try
                     {
-                        if (_scanProfileProcessor.BarcodingRequired)
+                        imageCapturer.Begin((s, wasCompressed, wasRescan) =>
                         {
-                            _barcodeDetector.Enqueue(s.FilePath);
-                        }
+                            if (_scanProfileProcessor.BarcodingRequired)
+                            {
+                                _barcodeDetector.Enqueue(s.FilePath);
+                            }
 
-                        imagesToProcess.Add(new ImportImage(s, s.FilePath, wasCompressed, wasRescan));
-                    },
-                        () => imagesToProcess.CompleteAdding(), messages =>
-                        {
-                            _host.SendEvent(new ScanMessagesEvent { Messages = messages }, command.InstanceId);
+                            imagesToProcess.Add(new ImportImage(s, s.FilePath, wasCompressed, wasRescan));
                         },
-                        command.ScannerSettings.ScannerInformation.ScannerId,
-                        command.ScannerSettings.ScannerInformation.ScannerName,
-                        command.ScannerSettings.ScanSettings,
-                        command.RescanSettings.PageIdsToOverwrite);
+                            () => imagesToProcess.CompleteAdding(), messages =>
+                            {
+                                _host.SendEvent(new ScanMessagesEvent { Messages = messages }, command.InstanceId);
+                            },
+                            command.ScannerSettings.ScannerInformation.ScannerId,
+                            command.ScannerSettings.ScannerInformation.ScannerName,
+                            command.ScannerSettings.ScanSettings,
+                            command.RescanSettings.PageIdsToOverwrite);
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.Error("Unable to scan documents.", ex);
+                        captureFailed.Cancel();
+                    }
                 }
                 else
                 {
