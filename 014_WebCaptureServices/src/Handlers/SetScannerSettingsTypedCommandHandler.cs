@@ -34,11 +34,12 @@ namespace WebCapture.Services.Handlers
 
 
             string scannerSettingsKey = "ScannerSettings";
-            if (_settingsCache.Store(scannerSettingsKey, JsonConvert.SerializeObject(command.ScannerSettings)))
+            bool stored = _settingsCache.Store(scannerSettingsKey, JsonConvert.SerializeObject(command.ScannerSettings));
+            if (stored)
             {
                 _host.SendEvent(new GetScannerSettingsEvent { ScannerSettings = command.ScannerSettings }, command.InstanceId);
             }
-            tcs.SetResult(true);
+            tcs.SetResult(stored);
             return tcs.Task;
         }
     }
