@@ -81,6 +81,10 @@ namespace WebCapture.Services
                         catch (Exception e)
                         {
 
+                            lock (_listLock)
+                            {
+                                _transformationEventsAudit.Remove(processEvent);
+                            }
                             // Faults the caller's task, so the exception surfaces when that task
                             // is awaited, and the worker loop goes on with the next request.
                             processEvent.Completion.SetException(e);
