@@ -73,7 +73,7 @@ namespace WebCapture.Services
 
             if (!string.IsNullOrWhiteSpace(mtomServiceURL))
             {
-                binding.Security.Mode = mtomServiceURL.Contains("https") ?
+                binding.Security.Mode = mtomServiceURL.ToLower().Contains("https") ?
                     BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None;
                 binding.Security.Transport.ClientCredentialType = mtomServiceURL.ToLower().Contains("https") ?
                     HttpClientCredentialType.Windows : HttpClientCredentialType.None;
@@ -163,16 +163,17 @@ namespace WebCapture.Services
             if (readerQuotas != null)
             {
                 XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
-                XAttribute maxArrayLength = readerQuotas.Attributes("MaxArrayLength")
-                    .FirstOrDefault();
-                XAttribute maxBytesPerRead = readerQuotas.Attributes("MaxBytesPerRead")
-                    .FirstOrDefault();
-                XAttribute maxDepth = readerQuotas.Attributes("MaxDepth")
-                    .FirstOrDefault();
-                XAttribute maxNameTableCharCount = readerQuotas.Attributes("MaxNameTableCharCount")
-                    .FirstOrDefault();
-                XAttribute maxStringContentLength = readerQuotas.Attributes("MaxStringContentLength")
-                    .FirstOrDefault();
+                XmlDictionaryReaderQuotas.Max.CopyTo(quotas);
+                XAttribute maxArrayLength = readerQuotas.Attributes()
+                    .FirstOrDefault(a => a.Name.LocalName.Equals("MaxArrayLength", StringComparison.OrdinalIgnoreCase));
+                XAttribute maxBytesPerRead = readerQuotas.Attributes()
+                    .FirstOrDefault(a => a.Name.LocalName.Equals("MaxBytesPerRead", StringComparison.OrdinalIgnoreCase));
+                XAttribute maxDepth = readerQuotas.Attributes()
+                    .FirstOrDefault(a => a.Name.LocalName.Equals("MaxDepth", StringComparison.OrdinalIgnoreCase));
+                XAttribute maxNameTableCharCount = readerQuotas.Attributes()
+                    .FirstOrDefault(a => a.Name.LocalName.Equals("MaxNameTableCharCount", StringComparison.OrdinalIgnoreCase));
+                XAttribute maxStringContentLength = readerQuotas.Attributes()
+                    .FirstOrDefault(a => a.Name.LocalName.Equals("MaxStringContentLength", StringComparison.OrdinalIgnoreCase));
 
                 if (maxArrayLength != null && !string.IsNullOrWhiteSpace(maxArrayLength.Value))
                 {
@@ -209,8 +210,8 @@ namespace WebCapture.Services
             {
                 XAttribute mode = securitySettings.Attributes("mode")
                     .FirstOrDefault();
-                XAttribute clientType = securitySettings.Descendants()
-                    .Attributes("clientCredentialTypeAttribute")
+                XAttribute clientType = securitySettings.Descendants("transport")
+                    .Attributes("clientCredentialType")
                     .FirstOrDefault();
                 if (mode != null && !string.IsNullOrWhiteSpace(mode.Value))
                 {
