@@ -62,7 +62,7 @@ namespace WebCapture.Services
                     long currentPosition = 0;
                     queuedFile.FileStream.Position = 0;
 
-                    int progressPerChunk = 100 / (int)totalChunks;
+                    float progressPerChunk = 100f / totalChunks;
 
                     for (var currentChunk = 1; currentChunk <= totalChunks; currentChunk++)
                     {
@@ -123,7 +123,7 @@ namespace WebCapture.Services
                             isDone = true;
                             break;
                         }
-                        delay *= 2;
+                        delay = Math.Min(delay * 2, 60);
 
                         await Task.Delay(TimeSpan.FromSeconds(delay));
                     }
