@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace Capture.Core.Data.Contracts.Management
 {
-    [DataContract(IsReference = true)]
+    [DataContract]
     public enum ManagementPropertyType
     {
         [EnumMember]
