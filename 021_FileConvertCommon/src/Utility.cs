@@ -314,7 +314,7 @@ namespace FileConvert.Common
                     gdiCompression = (int)EncoderValue.CompressionCCITT3;
                     break;
                 case FileCompression.LZW:
-                    gdiCompression = (int)EncoderValue.CompressionRle;
+                    gdiCompression = (int)EncoderValue.CompressionLZW;
                     break;
                 case FileCompression.Color:
                 case FileCompression.Mono:
