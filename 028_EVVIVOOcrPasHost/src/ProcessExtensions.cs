@@ -9,27 +9,34 @@ namespace EVVIVO.Ocr.Pas.Host
         private static string FindIndexedProcessName(int pid)
         {
             //https://stackoverflow.com/questions/394816/how-to-get-parent-process-in-net-in-managed-way
-            var processName = Process.GetProcessById(pid).ProcessName;
+            string processName;
+            using (var process = Process.GetProcessById(pid))
+                processName = process.ProcessName;
             var processesByName = Process.GetProcessesByName(processName);
+            foreach (var processByName in processesByName) processByName.Dispose();
             string processIndexdName = null;
 
             for (var index = 0; index < processesByName.Length; index++)
             {
                 processIndexdName = index == 0 ? processName : processName + "#" + index;
-                var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
-                if ((int)processId.NextValue() == pid)
+                using (var processId = new PerformanceCounter("Process", "ID Process", processIndexdName))
                 {
-                    return processIndexdName;
+                    if ((int)processId.NextValue() == pid)
+                    {
+                        return processIndexdName;
+                    }
                 }
             }
 
-            return processIndexdName;
+            return null;
         }
 
         private static Process FindPidFromIndexedProcessName(string indexedProcessName)
         {
-            var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
-            return Process.GetProcessById((int)parentId.NextValue());
+            using (var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName))
+            {
+                return Process.GetProcessById((int)parentId.NextValue());
+            }
         }
 
         public static Process Parent(this Process process)
