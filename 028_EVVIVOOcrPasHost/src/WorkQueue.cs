@@ -10,18 +10,21 @@ namespace EVVIVO.Ocr.Pas.Host
         bool _running = true;
         public OcrWork RequestWork()
         {
-            if (_running && _queue.Count > 0)
+            lock (_queue)
             {
-                for (int i = 0; i < _queue.Count; i++)
+                if (_running && _queue.Count > 0)
                 {
-                    OcrWork work = _queue[i].Work;
-                    if (!work.CheckedOut)
+                    for (int i = 0; i < _queue.Count; i++)
                     {
-                        work.CheckedOut = true;
-                        return work;
+                        OcrWork work = _queue[i].Work;
+                        if (!work.CheckedOut)
+                        {
+                            work.CheckedOut = true;
+                            return work;
+                        }
                     }
-                }
 
+                }
             }
             return null;
 
@@ -37,14 +40,24 @@ namespace EVVIVO.Ocr.Pas.Host
 
         public void CompletedWork(OcrResponse response)
         {
-            for (int i = 0; i < _queue.Count; i++)
+            OcrContract contract = default(OcrContract);
+            bool found = false;
+            lock (_queue)
             {
-                if (response.Guid == _queue[i].Work.Guid)
+                for (int i = 0; i < _queue.Count; i++)
                 {
-                    _queue[i].Callback(response);
-                    lock (_queue) { _queue.RemoveAt(i); }
-                    return;
+                    if (response.Guid == _queue[i].Work.Guid)
+                    {
+                        contract = _queue[i];
+                        _queue.RemoveAt(i);
+                        found = true;
+                        break;
+                    }
                 }
+            }
+            if (found)
+            {
+                contract.Callback(response);
             }
 
         }
