@@ -13,8 +13,7 @@ namespace EVVIVO.Ocr.Tesseract
 			using (var engine = new TesseractEngine(System.IO.Path.Combine(System.IO.Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).FullName, "tessdata"), "eng", EngineMode.Default))
 			using (var img = Pix.LoadFromFile(imageUrl))
 			{
-				var deskewedImage = img.Deskew();
-
+				using (var deskewedImage = img.Deskew())
 				using (var result = engine.Process(deskewedImage))
 				{
 					var confidence = result.GetMeanConfidence();
