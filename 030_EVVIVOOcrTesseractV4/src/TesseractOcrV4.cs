@@ -34,7 +34,7 @@ namespace EVVIVO.Ocr.TesseractV4
         {
             using(var img = Pix.LoadFromFile(imageUrl))
             {
-                var deskewImage = img.Deskew();
+                using(var deskewImage = img.Deskew())
                 using(var page = engine.Process(deskewImage))
                 {
                     return new OcrContainer(
