@@ -62,6 +62,8 @@ namespace EVVIVO.Portability.Batch
             }
 
 
+            try
+            {
             _stream.Position = 0;
 
             _zipRef = ZipFile.Read(_stream);
@@ -77,6 +79,13 @@ namespace EVVIVO.Portability.Batch
                     entryStream.Position = 0;
                     _batch = (Batch) deserializer.ReadObject(entryStream);
                 }
+            }
+            }
+            catch
+            {
+                if (_zipRef != null) _zipRef.Dispose();
+                _stream.Dispose();
+                throw;
             }
 
             SetRefs();
@@ -124,7 +133,7 @@ namespace EVVIVO.Portability.Batch
 
         internal void NullRefs()
         {
-            _batch.ZipRef = _zipRef;
+            _batch.ZipRef = null;
             ((Documents)_batch.Documents).ZipRef = null;
             foreach (var doc in _batch.Documents)
             {
@@ -137,6 +146,7 @@ namespace EVVIVO.Portability.Batch
                 foreach (var page in doc.Pages)
                 {
                     ((Page)page).ZipRef = null;
+                    ((PageFiles)((Page)page).Files).ZipRef = null;
                     foreach (var pf in ((Page)page).Files)
                     {
                         ((PageFile)pf).ZipRef = null;
@@ -167,8 +177,13 @@ namespace EVVIVO.Portability.Batch
                 //Add to archive and save
                 _zipRef.AddEntry(BATCHXML, memStream);
                 _zipRef.UseZip64WhenSaving = Zip64Option.Always;
+                var zipStream = new MemoryStream();
+                _zipRef.Save(zipStream);
+                zipStream.Position = 0;
                 _stream.Position = 0;
-                _zipRef.Save(_stream);
+                zipStream.CopyTo(_stream);
+                _stream.SetLength(zipStream.Length);
+                _stream.Flush();
             }
         }
 
