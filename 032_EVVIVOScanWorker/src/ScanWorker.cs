@@ -30,6 +30,8 @@ namespace EVVIVO.ScanWorker
             
             Console.WriteLine("begin listening for commands");
             var command = BeginListeningForCommands();
+            if (command == null)
+                return;
 
             var twainImageCapturer = new TwainImageCapturer(command);
             if(command.GetScanners)
@@ -113,14 +115,22 @@ namespace EVVIVO.ScanWorker
 
         public void SendErrorResponse(string error)
         {
-            using (NamedPipeClientStream pipeResponseClient = new NamedPipeClientStream(".", "KLScanResponsePipe", PipeDirection.Out, PipeOptions.None, System.Security.Principal.TokenImpersonationLevel.Identification))
+            try
             {
-                pipeResponseClient.Connect(2 * 1000);
-                if (pipeResponseClient.IsConnected)
+                using (NamedPipeClientStream pipeResponseClient = new NamedPipeClientStream(".", "KLScanResponsePipe", PipeDirection.Out, PipeOptions.None, System.Security.Principal.TokenImpersonationLevel.Identification))
                 {
-                    Console.WriteLine("COMPLETED SCAN");
-                    Serialize(ScanResponse.ScanFinished(), pipeResponseClient);
+                    pipeResponseClient.Connect(2 * 1000);
+                    if (pipeResponseClient.IsConnected)
+                    {
+                        Console.WriteLine("COMPLETED SCAN");
+                        Serialize(ScanResponse.ScanFinished(), pipeResponseClient);
+                    }
+                    KillAfterTime(100);
                 }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
                 KillAfterTime(100);
             }
         }
