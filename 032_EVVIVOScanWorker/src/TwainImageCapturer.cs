@@ -254,6 +254,8 @@ namespace EVVIVO.ScanWorker
             }
             catch (Exception ex)
             {
+                CloseDataSourceManager();
+                _twain.Dispose();
                 _onError?.Invoke("Exception in image capturer " + ex);
             }
             return scanners;
@@ -433,25 +435,28 @@ namespace EVVIVO.ScanWorker
             {
                 foreach (string directory in bitonals)
                 {
-                    result = _twain.FsChDir(directory);
+                    bool changed = _twain.FsChDir(directory);
+                    result |= changed;
 
-                    if (result)
+                    if (changed)
                         _twain.SetCap(TwCapabilityConstant.ICAP_COMPRESSION, bw_compression);
                 }
 
                 foreach (string directory in grays)
                 {
-                    result = _twain.FsChDir(directory);
+                    bool changed = _twain.FsChDir(directory);
+                    result |= changed;
 
-                    if (result)
+                    if (changed)
                         _twain.SetCap(TwCapabilityConstant.ICAP_COMPRESSION, gray_compression);
                 }
 
                 foreach (string directory in colors)
                 {
-                    result = _twain.FsChDir(directory);
+                    bool changed = _twain.FsChDir(directory);
+                    result |= changed;
 
-                    if (result)
+                    if (changed)
                         _twain.SetCap(TwCapabilityConstant.ICAP_COMPRESSION, color_compression);
                 }
             }
