@@ -166,6 +166,11 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
 
             this.myTiffStream.GetPageMetaData(index,
                                               pageWidth, pageHeight);
+            using (var pageBitmap = this.myTiffStream.GetPage(index))
+            {
+                pageWidth = pageBitmap.Width;
+                pageHeight = pageBitmap.Height;
+            }
 
             return
             new LibtiffPageMetadata
@@ -227,17 +232,17 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                                 var thumbnailImage = transformedBmp.GetThumbnailImage((int)bitmapWidth, (int)bitmapHeight,
                                                             () => false,
                                                             IntPtr.Zero);
-                                thumbnailImage.Save(output, ImageFormat.Bmp);
+                                thumbnailImage.Save(output, outputFileType == FileType.Jpeg || outputFileType == FileType.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp);
                                 thumbnailImage.Dispose();
                             }
                             catch (Exception)
                             {
-
+                                throw;
                             }
                         }
                         else
                         {
-                            transformedBmp.Save(output, ImageFormat.Bmp);
+                            transformedBmp.Save(output, outputFileType == FileType.Jpeg || outputFileType == FileType.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp);
                         }
                     }
                     output.Position = 0;
@@ -422,6 +427,10 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
             {
                 var tempImg = this.TransformImage(img, tiffConvertOptions);
                 tiffStream.AddPage(tempImg, tiffCompression, tiffCompressionBW, tiffJpegQuality);
+                if (!ReferenceEquals(tempImg, img))
+                {
+                    tempImg.Dispose();
+                }
             }
             else
             {
@@ -517,6 +526,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                 if (open_mode != openMode)
                 {
                     Dispose();
+                    fileStream.Seek(0, System.IO.SeekOrigin.Begin);
                     string tmp = "r";
                     switch (open_mode)
                     {
@@ -836,7 +846,8 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                 if (bitmapImage != null && bitmapFrameDimension != null)
                 {
                     bitmapImage.SelectActiveFrame(bitmapFrameDimension, index);
-                    retBitmap = bitmapImage;
+                    retBitmap = (System.Drawing.Bitmap)bitmapImage.Clone();
+                    retBitmap.SelectActiveFrame(bitmapFrameDimension, index);
                 }
                 else
                 {
@@ -881,6 +892,10 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                 }
 
                 TiffReopen(ReadMode);
+                if (libTiff == null)
+                {
+                    return;
+                }
                 libTiff.SetDirectory((Int16)index);
 
                 LibTiff.Classic.FieldValue[] value;
@@ -919,7 +934,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                         break;
                 }
 
-                TiffReopen(WriteMode);
+                TiffReopen(AppendMode);
                 ++pageCount;
 
                 int bitsPerSample = 0;
@@ -1014,9 +1029,9 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                             }
                             else
                             {
-                                cmap_red[i] = bmp.Palette.Entries[i].R;
-                                cmap_green[i] = bmp.Palette.Entries[i].G;
-                                cmap_blue[i] = bmp.Palette.Entries[i].B;
+                                cmap_red[i] = (ushort)(bmp.Palette.Entries[i].R * 257);
+                                cmap_green[i] = (ushort)(bmp.Palette.Entries[i].G * 257);
+                                cmap_blue[i] = (ushort)(bmp.Palette.Entries[i].B * 257);
                             }
                         }
                         libTiff.SetField(LibTiff.Classic.TiffTag.COLORMAP, cmap_red, cmap_green, cmap_blue);
