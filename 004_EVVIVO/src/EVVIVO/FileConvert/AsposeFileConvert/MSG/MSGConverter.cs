@@ -262,6 +262,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.MSG
             }
 
             updatedMessage.Save(tempFilePath);
+            updatedMessage.Dispose();
 
             return Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Open, FileAccess.ReadWrite);
         }
