@@ -142,7 +142,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
         {
             if (!AutoDisposesStream || overrideAutoDispose)
             {
-                FileContainer.ContainerStream.Close();
+                FileContainer.ContainerStream?.Close();
             }
         }
 
@@ -150,7 +150,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
         {
             if (!AutoDisposesStream || overrideAutoDispose)
             {
-                FileContainer.ContainerStream.Dispose();
+                FileContainer.ContainerStream?.Dispose();
             }
         }
 
@@ -238,8 +238,15 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.LegacyMessage
 
             using (FileStream fileStream = Capture.Core.Utility.FileSystem.OpenFileStreamRetry(tempFilePath, FileMode.Create, FileAccess.Write))
             {
-                this.FileContainer.ContainerStream.Position = 0;
-                this.FileContainer.ContainerStream.CopyTo(fileStream);
+                if (this.FileContainer.ContainerStream == null)
+                {
+                    _message.Save(fileStream);
+                }
+                else
+                {
+                    this.FileContainer.ContainerStream.Position = 0;
+                    this.FileContainer.ContainerStream.CopyTo(fileStream);
+                }
             }
 
             var reader = Aspose.Email.MailMessage.Load(tempFilePath);

@@ -330,7 +330,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
     {
       if (!AutoDisposesStream || overrideAutoDispose)
       {
-        FileContainer.ContainerStream.Close();
+        FileContainer.ContainerStream?.Close();
       }
     }
 
@@ -338,7 +338,7 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.PDF
     {
       if (!AutoDisposesStream || overrideAutoDispose)
       {
-        FileContainer.ContainerStream.Dispose();
+        FileContainer.ContainerStream?.Dispose();
       }
     }
 
