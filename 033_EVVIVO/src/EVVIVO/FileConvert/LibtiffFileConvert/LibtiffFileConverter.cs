@@ -446,7 +446,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
         public LibTiff.Classic.FieldValue[] GetTagValueFromStream(LibTiff.Classic.TiffTag tag)
         {
             var tiffReader = this.myTiffStream.libTiff;
-            return tiffReader.GetField(tag);
+            return tiffReader?.GetField(tag);
         }
 
         LibtiffFileConverter()
