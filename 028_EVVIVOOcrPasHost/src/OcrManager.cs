@@ -86,11 +86,13 @@ namespace EVVIVO.Ocr.Pas.Host
             Process currentProcess = Process.GetCurrentProcess();
             return ProcessExtensions.GetProcessesByExeName("EVVIVO.Ocr.Pas.Worker")
                 .Where(x => {
-                    var parent = x.Parent();
-                    if (parent == null) {
-                        throw new ObjectDisposedException("Unable to verify parent process.");
+                    using (var parent = x.Parent())
+                    {
+                        if (parent == null) {
+                            throw new ObjectDisposedException("Unable to verify parent process.");
+                        }
+                        return parent.Id==currentProcess.Id;
                     }
-                    return parent.Id==currentProcess.Id;
                 })
                 .ToArray();
 
