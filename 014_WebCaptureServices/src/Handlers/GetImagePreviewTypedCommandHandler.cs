@@ -75,7 +75,7 @@ namespace WebCapture.Services.Handlers
                 _processor.AddImageForProcessing(imageToProcess, _resizeImageTransformation)
                     .ContinueWith(img =>
                     {
-                        if (img.Result != null)
+                        if (img.Status == TaskStatus.RanToCompletion && img.Result != null)
                         {
                             _host.SendImage(img.Result, 
                                             ImageTransmittedQuality.Preview, 
