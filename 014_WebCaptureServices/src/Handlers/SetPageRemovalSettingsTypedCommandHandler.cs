@@ -28,7 +28,8 @@ namespace WebCapture.Services.Handlers
         public override Task<bool> HandleCommandAsync(SetPageRemovalSettingsCommand command)
         {
             var tcs = new TaskCompletionSource<bool>();
-            if (_settingsCache.Store(pageRemovalSettingsKey, JsonConvert.SerializeObject(command.PageRemovalSettings)))
+            bool stored = _settingsCache.Store(pageRemovalSettingsKey, JsonConvert.SerializeObject(command.PageRemovalSettings));
+            if (stored)
             {
                 _host.SendEvent(new GetPageRemovalSettingsEvent
                 {
@@ -36,7 +37,7 @@ namespace WebCapture.Services.Handlers
                 }, command.InstanceId);
             }
 
-            tcs.SetResult(true);
+            tcs.SetResult(stored);
             return tcs.Task;
         }
     }

@@ -28,7 +28,8 @@ namespace WebCapture.Services.Handlers
         public override Task<bool> HandleCommandAsync(SetPopulationSettingsCommand command)
         {
             var tcs = new TaskCompletionSource<bool>();
-            if (_settingsCache.Store(populationSettingsKey, JsonConvert.SerializeObject(command.PopulationSettings)))
+            bool stored = _settingsCache.Store(populationSettingsKey, JsonConvert.SerializeObject(command.PopulationSettings));
+            if (stored)
             {
                 _host.SendEvent(new GetPopulationSettingsEvent
                 {
@@ -36,7 +37,7 @@ namespace WebCapture.Services.Handlers
                 }, command.InstanceId);
             }
 
-            tcs.SetResult(true);
+            tcs.SetResult(stored);
             return tcs.Task;
         }
     }

@@ -28,7 +28,8 @@ namespace WebCapture.Services.Handlers
         public override Task<bool> HandleCommandAsync(SetSeparationSettingsCommand command)
         {
             var tcs = new TaskCompletionSource<bool>();
-            if (_settingsCache.Store(separationSettingsKey, JsonConvert.SerializeObject(command.SeparationSettings)))
+            bool stored = _settingsCache.Store(separationSettingsKey, JsonConvert.SerializeObject(command.SeparationSettings));
+            if (stored)
             {
                 _host.SendEvent(new GetSeparationSettingsEvent
                 {
@@ -36,7 +37,7 @@ namespace WebCapture.Services.Handlers
                 }, command.InstanceId);
             }
 
-            tcs.SetResult(true);
+            tcs.SetResult(stored);
             return tcs.Task;
         }
     }
