@@ -660,13 +660,14 @@ namespace WebCapture.Services
 
             if (releasedBatch != null)
             {
+                var documents = releasedBatch.Documents ?? new List<WebCapture.Contracts.Structure.Document>();
                 _host.SendEvent(new BatchReleasedEvent
                 {
                     BatchName = releasedBatch.BatchName,
-                    DocumentsPerBatch = releasedBatch.Documents.Count,
-                    PagesPerBatch = releasedBatch.Documents.Sum(d => d.Pages.Count),
-                    PagesPerDocument = releasedBatch.Documents.Select(d => d.Pages.Count).ToArray(),
-                    BatchIndexed = !releasedBatch.Documents.Any(d => string.IsNullOrWhiteSpace(d.ContentTypeId))
+                    DocumentsPerBatch = documents.Count,
+                    PagesPerBatch = documents.Sum(d => d.Pages.Count),
+                    PagesPerDocument = documents.Select(d => d.Pages.Count).ToArray(),
+                    BatchIndexed = !documents.Any(d => string.IsNullOrWhiteSpace(d.ContentTypeId))
                 }, instanceId);
 
                 CleanupService.CleanupBatch(releasedBatch, _batchProcessor, _store, _documentFileCache, _thumbnailCache, _previewCache);
