@@ -76,9 +76,14 @@ namespace WebCapture.Services.Handlers
               {
                   Thread.CurrentThread.Name = "Import Processing Thread";
                   importCommand.OriginalFileName = "ScreenShot";
-                  var count = HandleImport(imagesToProcess.GetConsumingEnumerable(), importCommand);
-                  imagesToProcess.Dispose();
-                  return count;
+                  try
+                  {
+                      return HandleImport(imagesToProcess.GetConsumingEnumerable(), importCommand);
+                  }
+                  finally
+                  {
+                      imagesToProcess.Dispose();
+                  }
               });
 
                     importer.Begin(i =>

@@ -120,9 +120,14 @@ namespace WebCapture.Services.Handlers
                                                 {
                                                     Thread.CurrentThread.Name = "Import Processing Thread";
                                                     command.OriginalFileName = Path.GetFileName(importFilePath);
-                                                    var pageCount = HandleImport(imagesToProcess.GetConsumingEnumerable(), command);
-                                                    imagesToProcess.Dispose();
-                                                    return pageCount;
+                                                    try
+                                                    {
+                                                        return HandleImport(imagesToProcess.GetConsumingEnumerable(), command);
+                                                    }
+                                                    finally
+                                                    {
+                                                        imagesToProcess.Dispose();
+                                                    }
                                                 });
 
                                                 importer.Begin(i =>
