@@ -81,6 +81,8 @@ namespace WebCapture.WPF.Tests
             Assert.Equal(2, _client.WaitFor(WebCaptureEvent.CurrentWorkingBatch)["Batch"]["Documents"].Count());
             _client.Send(new DocumentDeleteCommand { BatchName = batchName, DocumentId = document });
             Assert.Single(_client.WaitFor(WebCaptureEvent.CurrentWorkingBatch)["Batch"]["Documents"]);
+            _client.Send(new DocumentDeleteCommand { BatchName = batchName, DocumentId = document });
+            Assert.Single(_client.WaitFor(WebCaptureEvent.CurrentWorkingBatch)["Batch"]["Documents"]);
 
             _client.Send(new DeleteBatchCommand { BatchName = batchName });
             Assert.DoesNotContain(_client.WaitFor(WebCaptureEvent.GetAllBatches)["Batches"], b => (string)b["BatchName"] == batchName);
@@ -114,6 +116,8 @@ namespace WebCapture.WPF.Tests
             }
 
             _client.Send(new ImageReorderCommand { ImageId = pages[2], SourceBatchName = batchName, SourceDocumentId = documentId, TargetDocumentId = documentId, TargetPageNumber = 0 });
+            Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageReorderedEvent));
+            _client.Send(new ImageReorderCommand { ImageId = Guid.NewGuid(), SourceBatchName = batchName, SourceDocumentId = documentId, TargetDocumentId = documentId, TargetPageNumber = 0 });
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageReorderedEvent));
             _client.Send(new ImageCopyCommand { ImageId = pages[0], SourceBatchName = batchName, SourceDocumentId = documentId, TargetDocumentId = documentId, TargetPageNumber = 3 });
             Assert.NotNull(_client.WaitFor(WebCaptureEvent.ImageCopiedEvent));
