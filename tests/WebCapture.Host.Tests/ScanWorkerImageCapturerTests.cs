@@ -71,6 +71,7 @@ namespace WebCapture.Host.Tests
                 Assert.Equal(ImageFormat.Tiff.Guid, page.RawFormat.Guid);
                 Assert.Equal(new Size(850, 1100), page.Size);
             }
+            Assert.Equal(File.ReadAllBytes(_pages[2].FilePath)[0], _pages[2].GetStream().ReadByte());
         }
 
         [Fact]
