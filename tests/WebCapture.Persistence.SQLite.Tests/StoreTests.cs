@@ -15,12 +15,13 @@ using Xunit;
 
 namespace WebCapture.Persistence.SQLite.Tests
 {
-    public class StoreTests : IImageSQLiteConfig, IBatchSQLiteConfig, ISettingsSQLiteConfig
+    public class StoreTests : IImageSQLiteConfig, IBatchSQLiteConfig, ISettingsSQLiteConfig, IDocumentFileSQLiteConfig
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "storetests-" + Guid.NewGuid());
 
         public string ImageRelativeFileName => Path.Combine(_folder, "images.db");
         public string BatchRelativeFileName => Path.Combine(_folder, "batches.db");
+        public string DocumentFileRelativeFileName => BatchRelativeFileName;
         public string SettingsRelativeFileName => Path.Combine(_folder, "settings.db");
 
         private class MemoryImage : IImage
@@ -85,13 +86,19 @@ namespace WebCapture.Persistence.SQLite.Tests
         public void AnOlderBatchTableGetsItsNewColumnsOnStart()
         {
             Directory.CreateDirectory(_folder);
+            var documentFile = Guid.NewGuid();
             using (var connection = new SQLiteConnection("Data Source=" + BatchRelativeFileName + ";"))
             {
                 connection.Open();
                 new SQLiteCommand("CREATE TABLE Batches ([BatchName] TEXT PRIMARY KEY, [Documents] TEXT, [CreationDate] TEXT); " +
-                                  "INSERT INTO Batches VALUES ('old', '[]', '');", connection).ExecuteNonQuery();
+                                  "INSERT INTO Batches VALUES ('old', '[]', ''); " +
+                                  "CREATE TABLE DocumentFiles ([DocumentFileUUID] varchar(36) PRIMARY KEY, [DocumentFile] BLOB); " +
+                                  $"INSERT INTO DocumentFiles VALUES ('{documentFile}', x'2A');", connection).ExecuteNonQuery();
             }
 
+            // The document files' table, which shares the file, is brought up to date first.
+            var documentFiles = new DocumentFileCache(this, new TestLogger());
+            Assert.Equal(".tiff", documentFiles.Retrieve(documentFile).FileType);
             new BatchCache(this, new TestLogger());
             var cache = new BatchCache(this, new TestLogger());
 
