@@ -197,7 +197,10 @@ namespace Capture.Core.Data.Configuration
                 }
 
                 DacServices ds = new DacServices(connectionStringPtr);
-                ds.Deploy(dp, databasePtr, true);
+                using (dp)
+                {
+                    ds.Deploy(dp, databasePtr, true);
+                }
 
                 domainObj = new CacheDatabase(clusterPtr.CoreDB, databasePtr, serverPtr, instancePtr, portPtr, userNamePtr,
                     String.IsNullOrWhiteSpace(passwordPtr) ? passwordPtr : Encryptor.EncryptKey(passwordPtr), postPendPtr);
@@ -273,7 +276,10 @@ namespace Capture.Core.Data.Configuration
                 DacPackage dp = DacPackage.Load(dacPathPtr);
                 string connStr = Capture.Core.Utility.Database.BuildConnection(serverPtr, instancePtr, databasePtr, portPtr, usernamePtr, passwordPtr, postPendPtr, false);
                 DacServices ds = new DacServices(connStr);
-                ds.Deploy(dp, databasePtr, true);
+                using (dp)
+                {
+                    ds.Deploy(dp, databasePtr, true);
+                }
 
                 var domainObj = new CacheDatabase(databasePtr, serverPtr, instancePtr, portPtr, usernamePtr,
                         String.IsNullOrWhiteSpace(passwordPtr) ? passwordPtr : Encryptor.EncryptKey(passwordPtr), postPendPtr);
