@@ -226,7 +226,7 @@ namespace Capture.Core.Data.Configuration
 			if (endpoint == null && serviceEndpoitnId != null)
 				endpoint = Get (cluster, serviceEndpoitnId.Payload, null, null).Payload.FirstOrDefault();
 
-			if (endpoint == null)
+			if (endpoint == null || endpoint.Payload == null)
 				throw new Exception ("Endpoint not found");
 
 			SystemDirectiveLogic.Add ((Cluster)cluster.Payload, string.Format("{0}:{1}",endpoint.Payload.MachineName, endpoint.Payload.ServiceName), "refreshserviceendpointconfig", "", "", false, "");
