@@ -316,7 +316,7 @@ namespace Capture.Core.Data.Configuration
                     domainActivity = (Activity)clusterPtr.AllActivities.FirstOrDefault(a => a.ID == activityIdPtr);
                     if (domainActivity == null)
                     {
-                        ret.AddError(new Exception(string.Format("Invalid ActivityId: {0}", activityId)));
+                        ret.AddError(new Exception(string.Format("Invalid ActivityId: {0}", activityIdPtr)));
                         return ret;
                     }
                 }

@@ -229,7 +229,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (process == null)
                 {
-                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessId)));
+                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessIdPtr)));
                     return ret;
                 }
 
@@ -339,7 +339,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (process == null)
                 {
-                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessId)));
+                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessIdPtr)));
                     return ret;
                 }
 
@@ -462,7 +462,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (processFrom == null)
                 {
-                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessFromId)));
+                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessFromIdPtr)));
                     return ret;
                 }
 
@@ -603,7 +603,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (domainActivityProcess == null)
                 {
-                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessId)));
+                    ret.AddError(new Exception(string.Format(@"ActivityProcess not found for Id: {0}", activityProcessIdPtr)));
                     return ret;
                 }
 
@@ -872,7 +872,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (string.Compare(domainActivityProcess.CheckOutUserToken, userTokenPtr, true) != 0)
                 {
-                    ret.AddError(new Exception(string.Format(@"UserToken: {0} does not have permission to undocheckout ActivityProcess: {1}", userToken, domainActivityProcessCheckedOut.ID)));
+                    ret.AddError(new Exception(string.Format(@"UserToken: {0} does not have permission to undocheckout ActivityProcess: {1}", userTokenPtr, domainActivityProcessCheckedOut.ID)));
                     return ret;
                 }
 

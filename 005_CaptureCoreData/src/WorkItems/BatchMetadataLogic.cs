@@ -55,7 +55,7 @@ namespace Capture.Core.Data.WorkItems
 
                     if (result.Payload == null || result.Payload.FirstOrDefault() == null)
                     {
-                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchId)));
+                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchIdPtr)));
                         return toReturn;
                     }
 
@@ -136,7 +136,7 @@ namespace Capture.Core.Data.WorkItems
 
                     if (result.Payload == null || result.Payload.FirstOrDefault() == null)
                     {
-                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchId)));
+                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchIdGuidPtr)));
                         return toReturn;
                     }
 
@@ -195,7 +195,7 @@ namespace Capture.Core.Data.WorkItems
 
                     if (result.Payload == null || result.Payload.FirstOrDefault() == null)
                     {
-                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchId)));
+                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchIdGuidPtr)));
                         return toReturn;
                     }
 
@@ -254,7 +254,7 @@ namespace Capture.Core.Data.WorkItems
 
                     if (result.Payload == null || result.Payload.FirstOrDefault() == null)
                     {
-                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchId)));
+                        toReturn.AddError(new ArgumentException(string.Format("Could not find a batch with id {0}", batchIdGuidPtr)));
                         return toReturn;
                     }
 
