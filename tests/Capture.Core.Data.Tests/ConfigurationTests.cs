@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using ApiGenerator.Contracts.Objects;
+using Capture.Core.Data.Api.WorkingFormat;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.WorkItems;
 using Xunit;
@@ -46,6 +47,7 @@ namespace Capture.Core.Data.Tests
                 var script = CommonScriptLogic.Add(cluster, null, "Write-Output 1", null, (short?)0, true, "Common").Payload;
                 CommonScriptLogic.Set(cluster, script, null, "Write-Output 2", null, null, null);
                 Assert.Equal("Write-Output 2", CommonScriptLogic.Get(cluster, null, null, null, null, "Common").Payload.Single().ScriptBlock);
+                Assert.Empty(CommonScriptLogic.Get(cluster, null, null, null, false, "Common").Payload);
                 Assert.False(CommonScriptLogic.Remove(cluster, script, null).HasErrors());
                 Assert.Empty(workflow.NewCluster().CommonScripts);
             }
@@ -68,6 +70,12 @@ namespace Capture.Core.Data.Tests
                 Assert.Equal(200, read.TiffOptions.DPI);
                 Assert.Equal(1, read.TiffOptions.Bitdepth);
                 Assert.True(read.ErrorUnsupportedFileType);
+
+                // Changing the resolution alone keeps the compression.
+                WorkingFormatLogic.Update(cluster, batch, bitonalCompression: BitonalCompression.Ccitt4);
+                WorkingFormatLogic.Update(cluster, batch, dpi: 150);
+                BatchLogic.Save(cluster, batch);
+                Assert.Equal(BitonalCompression.Ccitt4, WorkingFormatLogic.Get(cluster, BatchLogic.Get(cluster, batch.Id).Payload.Single()).Payload.TiffOptions.BitonalCompression);
             }
         }
     }
