@@ -57,6 +57,43 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert.Tests
         }
 
         [Fact]
+        public void APaletteImageKeepsItsColoursInTheExtractedTiff()
+        {
+            var input = new MemoryStream();
+            using (var tiff = Tiff.ClientOpen("palette", "w", input, new TiffStream()))
+            {
+                tiff.SetField(TiffTag.IMAGEWIDTH, 4);
+                tiff.SetField(TiffTag.IMAGELENGTH, 2);
+                tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
+                tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.PALETTE);
+                tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+                tiff.SetField(TiffTag.ROWSPERSTRIP, 2);
+                tiff.SetField(TiffTag.XRESOLUTION, 100.0);
+                tiff.SetField(TiffTag.YRESOLUTION, 100.0);
+                tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                ushort[] red = new ushort[256], green = new ushort[256], blue = new ushort[256];
+                red[1] = 200 * 257; green[1] = 100 * 257; blue[1] = 50 * 257;
+                tiff.SetField(TiffTag.COLORMAP, red, green, blue);
+                var row = new byte[] { 1, 1, 1, 1 };
+                for (int y = 0; y < 2; y++) tiff.WriteScanline(row, y);
+                tiff.WriteDirectory();
+            }
+
+            using (var converter = new LibtiffFileConverter(new MemoryStream(input.ToArray()), EVVIVO.FileConvert.Contracts.FileType.Tiff))
+            {
+                var output = new MemoryStream();
+                converter.ExtractPageAsImage(output, 0, null, null, null, EVVIVO.FileConvert.Contracts.FileType.Tiff);
+                output.Position = 0;
+                using (var page = Tiff.ClientOpen("page", "r", output, new TiffStream()))
+                {
+                    var colormap = page.GetField(TiffTag.COLORMAP);
+                    Assert.Equal(200 * 257, ((ushort[])colormap[0].Value)[1]);
+                }
+            }
+        }
+
+        [Fact]
         public void ExtractingAPagePastTheEndIsRefused()
         {
             using (var converter = new LibtiffFileConverter(MakeTiff(1), EVVIVO.FileConvert.Contracts.FileType.Tiff))
