@@ -63,15 +63,15 @@ namespace Capture.Core.Data.Configuration
                     ret.AddError(new Exception("ActivityProcess not found."));
                     return ret;
                 }
-                var mar = (ActivityDefinition)clusterPtr.ActivityDefinitions.SingleOrDefault(ad => ad.ID == activityDefinitionIdPtr);
-                if (mar != null)
+                var activityDefinition = (ActivityDefinition)clusterPtr.ActivityDefinitions.SingleOrDefault(ad => ad.ID == activityDefinitionIdPtr);
+                if (activityDefinition != null)
                 {
-                    if (mar.RoleID == Guid.Empty)
+                    if (activityDefinition.RoleID == Guid.Empty)
                     {
                         ret.AddError(new Exception("Cannot create an Activity using a Activity Definition which is not assigned a WorkerDefinition."));
                         return ret;
                     }
-                    if (mar.ActivityType == Contracts.Configuration.ActivityType.Manual && !string.IsNullOrEmpty(routingExpressionPtr))
+                    if (activityDefinition.ActivityType == Contracts.Configuration.ActivityType.Manual && !string.IsNullOrEmpty(routingExpressionPtr))
                     {
                         ret.AddError(new Exception("Manual activities cannot have a routing expression."));
                         return ret;
@@ -99,7 +99,7 @@ namespace Capture.Core.Data.Configuration
                     }
                 }
                 //Update business layer
-                activity = new Activity(specifiedGuidPtr, domainActivityProcess, retryCountPtr, routingExpressionPtr, positiveNextActivityPtr, negativeNextActivityPtr, activityDefinitionIdPtr, activityParametersPtr, mar.Name, metaDataPtr, false);
+                activity = new Activity(specifiedGuidPtr, domainActivityProcess, retryCountPtr, routingExpressionPtr, positiveNextActivityPtr, negativeNextActivityPtr, activityDefinitionIdPtr, activityParametersPtr, activityDefinition.Name, metaDataPtr, false);
                 activity.AddToDB();
                 domainActivityProcess.Activities.Add(activity);
 

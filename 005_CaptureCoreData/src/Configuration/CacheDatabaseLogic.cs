@@ -498,15 +498,15 @@ namespace Capture.Core.Data.Configuration
                     return apiReturn;
 
                 var domainObj = (CacheDatabase)clusterPtr.CacheDatabases.Single(c => c.ID == (cacheDatabasePtr != null ? cacheDatabasePtr.Id : cacheDatabaseIdPtr));
-                var cwqRetrieve =
+                var workQueueSearch =
                     WorkQueueLogic.Search(cluster, cacheDatabaseId: cacheDatabaseIdPtr);
 
-                apiReturn.AppendOutputRecords(cwqRetrieve.OutputRecords);
+                apiReturn.AppendOutputRecords(workQueueSearch.OutputRecords);
 
-                if (GenerateApiHelper.HasErrors(cwqRetrieve))
+                if (GenerateApiHelper.HasErrors(workQueueSearch))
                     return apiReturn;
 
-                if (cwqRetrieve.Payload.Any(wq => wq.CacheDatabaseId.Equals(domainObj.ID)))
+                if (workQueueSearch.Payload.Any(wq => wq.CacheDatabaseId.Equals(domainObj.ID)))
                 {
                     apiReturn.AddError(new Exception("Attempt to remove Cache Database with existant work."));
                     return apiReturn;

@@ -273,24 +273,24 @@ namespace Capture.Core.Data.Configuration
                 return apiReturn;
             }
 
-            var cd = (ReportingDatabase)clusterPtr.ReportingDatabases.Single(c => c.ID == reportingDatabasePtr.Id);
+            var domainObj = (ReportingDatabase)clusterPtr.ReportingDatabases.Single(c => c.ID == reportingDatabasePtr.Id);
 
 
-            cd.SetProperty("Name", Logic.SetHelper(reportingDatabasePtr.Name, databasePtr));
-            cd.SetProperty("Server", Logic.SetHelper(reportingDatabasePtr.Server, serverPtr));
-            cd.SetProperty("Instance", Logic.SetHelper(reportingDatabasePtr.Instance, instancePtr));
-            cd.SetProperty("Port", Logic.SetHelper(reportingDatabasePtr.Port, portPtr));
-            cd.SetProperty("UserName", Logic.SetHelper(reportingDatabasePtr.UserName, usernamePtr));
-            cd.SetProperty("Password", Logic.SetHelper(reportingDatabasePtr.Password, !String.IsNullOrWhiteSpace(passwordPtr)
+            domainObj.SetProperty("Name", Logic.SetHelper(reportingDatabasePtr.Name, databasePtr));
+            domainObj.SetProperty("Server", Logic.SetHelper(reportingDatabasePtr.Server, serverPtr));
+            domainObj.SetProperty("Instance", Logic.SetHelper(reportingDatabasePtr.Instance, instancePtr));
+            domainObj.SetProperty("Port", Logic.SetHelper(reportingDatabasePtr.Port, portPtr));
+            domainObj.SetProperty("UserName", Logic.SetHelper(reportingDatabasePtr.UserName, usernamePtr));
+            domainObj.SetProperty("Password", Logic.SetHelper(reportingDatabasePtr.Password, !String.IsNullOrWhiteSpace(passwordPtr)
                 ? Encryptor.EncryptKey(passwordPtr)
                 : passwordPtr));
-            cd.SetProperty("DbPostPend", Logic.SetHelper(reportingDatabasePtr.PostPendString, postPendStringPtr));
+            domainObj.SetProperty("DbPostPend", Logic.SetHelper(reportingDatabasePtr.PostPendString, postPendStringPtr));
 
-            cd.UpdateInDB(); 
+            domainObj.UpdateInDB(); 
 
             if (reportingDatabasePtr != null)
             {
-                Api.Configuration.ReportingDatabase.Replace(cd, reportingDatabasePtr);
+                Api.Configuration.ReportingDatabase.Replace(domainObj, reportingDatabasePtr);
             }
 
             apiReturn.Payload = reportingDatabasePtr;
@@ -310,10 +310,10 @@ namespace Capture.Core.Data.Configuration
             var clusterPtr = GenerateApiHelper.GetApiParameterValue(cluster);
             var reportingDatabasePtr = GenerateApiHelper.GetApiParameterValue(reportingDatabase);
 
-            var cd = (ReportingDatabase)clusterPtr.ReportingDatabases.Single(c => c.ID == reportingDatabasePtr.Id);
+            var domainObj = (ReportingDatabase)clusterPtr.ReportingDatabases.Single(c => c.ID == reportingDatabasePtr.Id);
 
-            cd.RemoveFromDB();
-            clusterPtr.ReportingDatabases.Remove(cd);
+            domainObj.RemoveFromDB();
+            clusterPtr.ReportingDatabases.Remove(domainObj);
 
             return apiReturn;
         }
