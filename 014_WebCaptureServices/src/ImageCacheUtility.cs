@@ -34,11 +34,11 @@ namespace WebCapture.Services
                 }
             }
 
-            var copiedPageThubmnail = thumbnailCache.Retrieve(copyPageGuid);
+            var copiedPageThumbnail = thumbnailCache.Retrieve(copyPageGuid);
 
-            if (copiedPageThubmnail != null && copiedPageThubmnail.Exists())
+            if (copiedPageThumbnail != null && copiedPageThumbnail.Exists())
             {
-                using (var outStream = new StreamImage(copiedPageGuid, copiedPageThubmnail.GetStream()))
+                using (var outStream = new StreamImage(copiedPageGuid, copiedPageThumbnail.GetStream()))
                 {
                     thumbnailCache.Store(outStream, false);
                 }

@@ -9,8 +9,8 @@ namespace EVVIVO.IPC.Worker32
         internal static Assembly AssemblyResolveHandler(
             object sender, ResolveEventArgs args)
         {
-            AssemblyName requestedAssemly = new AssemblyName(args.Name);
-            string requestedAssemblyName = requestedAssemly.Name;
+            AssemblyName requestedAssembly = new AssemblyName(args.Name);
+            string requestedAssemblyName = requestedAssembly.Name;
 
             if (requestedAssemblyName != "Newtonsoft.Json" &&
                 requestedAssemblyName != "EVVIVO.IPC.WorkerBase")

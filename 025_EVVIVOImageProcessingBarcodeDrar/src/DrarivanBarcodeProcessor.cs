@@ -41,7 +41,7 @@ namespace EVVIVO.ImageProcessing.Barcode.Drarivan
             using (var imageView = new ImageXView())
             using (imageView.Image = ImageX.FromFile(imagXpress, filePath))
             {
-                return GetBarodeResultsFromImage(imagXpress, imageView.Image);
+                return GetBarcodeResultsFromImage(imagXpress, imageView.Image);
             }
         }
 
@@ -57,7 +57,7 @@ namespace EVVIVO.ImageProcessing.Barcode.Drarivan
 
         private int _DrarivanScanDistance = 5;
 
-        private List<BarcodeResult> GetBarodeResultsFromImage(ImagXpress imagXpress, ImageX image)
+        private List<BarcodeResult> GetBarcodeResultsFromImage(ImagXpress imagXpress, ImageX image)
         {
             var results = new Result[0];
             if (image == null)

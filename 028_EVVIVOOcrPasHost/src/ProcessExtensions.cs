@@ -14,16 +14,16 @@ namespace EVVIVO.Ocr.Pas.Host
                 processName = process.ProcessName;
             var processesByName = Process.GetProcessesByName(processName);
             foreach (var processByName in processesByName) processByName.Dispose();
-            string processIndexdName = null;
+            string processIndexedName = null;
 
             for (var index = 0; index < processesByName.Length; index++)
             {
-                processIndexdName = index == 0 ? processName : processName + "#" + index;
-                using (var processId = new PerformanceCounter("Process", "ID Process", processIndexdName))
+                processIndexedName = index == 0 ? processName : processName + "#" + index;
+                using (var processId = new PerformanceCounter("Process", "ID Process", processIndexedName))
                 {
                     if ((int)processId.NextValue() == pid)
                     {
-                        return processIndexdName;
+                        return processIndexedName;
                     }
                 }
             }

@@ -997,7 +997,7 @@ namespace Capture.Core.Data.WorkItems
 				var registerSetTraceText = string.Format("Set-Batch on Id: {0}", tempObj.GUID);
 				var stepId = tempObj.Activity == null ? Guid.Empty : tempObj.Activity.ID;
 				var activityDefinitionName = tempObj.ActivityDefinition == null ? "" : tempObj.ActivityDefinition.Name;
-				var activityDefintionType = tempObj.ActivityDefinition == null
+				var activityDefinitionType = tempObj.ActivityDefinition == null
 					? ""
 					: tempObj.ActivityDefinition.ActivityType.ToString();
 				EventSources.LogBatchSet(
@@ -1009,7 +1009,7 @@ namespace Capture.Core.Data.WorkItems
 					tempObj.ActivityProcess.ID,
 					tempObj.ActivityProcess.Name,
 					stepId,
-					activityDefinitionName, activityDefintionType,
+					activityDefinitionName, activityDefinitionType,
 					tempObj.Status.ToString(),
 					true, tempObj.GUID);
 
@@ -1091,7 +1091,7 @@ namespace Capture.Core.Data.WorkItems
 					tempObj.CoreDb.DeleteWorkQueueItem(batchTemp.Id);
 					var stepId = tempObj.Activity == null ? Guid.Empty : tempObj.Activity.ID;
 					var activityDefinitionName = tempObj.ActivityDefinition == null ? "" : tempObj.ActivityDefinition.Name;
-					var activityDefintionType = tempObj.ActivityDefinition == null
+					var activityDefinitionType = tempObj.ActivityDefinition == null
 						? ""
 						: tempObj.ActivityDefinition.ActivityType.ToString();
 					tempObj.Status = ItemStatus.Deleted;
@@ -1104,7 +1104,7 @@ namespace Capture.Core.Data.WorkItems
 						tempObj.ActivityProcess.ID,
 						tempObj.ActivityProcess.Name,
 						stepId,
-						activityDefinitionName, activityDefintionType,
+						activityDefinitionName, activityDefinitionType,
 						ItemStatus.Deleted.ToString(),
 						true, tempObj.GUID);
 				}
