@@ -26,6 +26,7 @@ using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Api.Jobs;
 using Capture.Core.Data.Configuration;
 using Capture.Core.Data.Jobs;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using ActivityProcess = Capture.Core.Data.Api.Configuration.ActivityProcess;
 using CachePath = Capture.Core.Data.Api.Configuration.CachePath;
 using MonitorDatabase = Capture.Core.Data.Api.Configuration.MonitorDatabase;
@@ -72,7 +73,7 @@ namespace CoreService
             result.ResultMessages.Add(LogException(uid, new OperationResultMessage { MessageRaw = "Failed to unlock.", State = OperationResultState.Error }));
             result.ResultMessages.Add(LogException(uid, new OperationResultMessage { MessageRaw = ex.ToString(), State = OperationResultState.Error }));
           }
-          LogStructuralChanges(batchId, null, null, null, null, 40010, userToken);
+          LogStructuralChanges(batchId, null, null, null, null, Codes.Core_CoreService_UnLockBatch, userToken);
         }
         else
         {

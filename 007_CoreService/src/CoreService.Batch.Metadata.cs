@@ -11,6 +11,7 @@ using Capture.Core.Data.Contracts.WorkItems;
 using Capture.Core.Data.WorkItems;
 using CoreServiceTypes.Common;
 using EVVIVO.Logging.Multicast.Contracts;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 using BatchLogic = Capture.Core.Data.WorkItems.BatchLogic;
 using BatchMetadataLogic = Capture.Core.Data.WorkItems.BatchMetadataLogic;
@@ -108,7 +109,7 @@ namespace CoreService
                     response.ResultMessages.Add(LogException(threadId, new OperationResultMessage { MessageRaw = ex.ToString(), State = OperationResultState.Systemfailure }));
                 }
 
-                LogStructuralChanges(batchId, null, null, null, null, 40029, userToken);
+                LogStructuralChanges(batchId, null, null, null, null, Codes.Core_CoreService_RemoveBatchMetadata, userToken);
             }
             else
             {
@@ -204,7 +205,7 @@ namespace CoreService
                     response.ResultMessages.Add(LogException(threadId, new OperationResultMessage { MessageRaw = ex.ToString(), State = OperationResultState.Systemfailure }));
                 }
 
-                LogStructuralChanges(batchId, null, null, pageId, null, 40030, userToken);
+                LogStructuralChanges(batchId, null, null, pageId, null, Codes.Core_CoreService_SetPageMetadata, userToken);
             }
             else
             {

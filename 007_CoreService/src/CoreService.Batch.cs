@@ -11,6 +11,7 @@ using Capture.Core.Data.WorkItems;
 using Capture.Core.Utility;
 using CoreServiceTypes.Common;
 using EVVIVO.Logging.Multicast.Contracts;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 using BatchMetadataLogic = Capture.Core.Data.WorkItems.BatchMetadataLogic;
 using DocumentLogic = Capture.Core.Data.WorkItems.DocumentLogic;
@@ -54,12 +55,12 @@ namespace CoreService
                     // Set Read Only = false => returned item in batch is the same as from create method, otherwise it is read only.
                     res.Data._ReadOnly = false;
 
-                    EventSources.LogBatchLockChange(40009, batch.Id, userToken);
+                    EventSources.LogBatchLockChange(Codes.Core_CoreService_LockBatch, batch.Id, userToken);
 
                     // Log the status change as this batch item has moved from Manual to Processing Queue.
                     string newDbName = Cluster.CoreDB != null ? Cluster.CoreDB.Id : "";
 
-                    EventSources.LogWorkItemStatusChange(40032,
+                    EventSources.LogWorkItemStatusChange(Codes.Core_CoreService_ManualEventStarted,
                         batch.Id,
                         batchDb.Status,
                         newDbName,

@@ -16,6 +16,7 @@ using Page = Capture.Core.Data.Api.WorkItems.Page;
 using System.Runtime.Caching;
 using System.ServiceModel;
 using CoreServiceTypes;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using Batch = Capture.Core.Data.Api.WorkItems.Batch;
 
 namespace CoreService
@@ -92,7 +93,7 @@ namespace CoreService
                     result.ResultMessages.Add(LogException(correlationId, new OperationResultMessage { MessageRaw = ex.ToString(), State = OperationResultState.Fatal }));
                 }
 
-                LogStructuralChanges(batchId, documentId, null, null, null, 40026, userToken);
+                LogStructuralChanges(batchId, documentId, null, null, null, Codes.Core_CoreService_SetDocumentMetadata, userToken);
             }
             else
             {
@@ -158,7 +159,7 @@ namespace CoreService
                             PageMetadataLogic.Remove(Cluster, page, classKey, item);
                         }
                         BatchLogic.Save(Cluster, batch);
-                        LogStructuralChanges(batchId, null, null, pageId, null, 40027, userToken);
+                        LogStructuralChanges(batchId, null, null, pageId, null, Codes.Core_CoreService_RemovePageMetadata, userToken);
                     }
                     else
                     {
@@ -247,7 +248,7 @@ namespace CoreService
                     result.ResultMessages.Add(LogException(correlationId, new OperationResultMessage { MessageRaw = ex.ToString(), State = OperationResultState.Fatal }));
                 }
 
-                LogStructuralChanges(batchId, documentId, null, null, null, 40028, userToken);
+                LogStructuralChanges(batchId, documentId, null, null, null, Codes.Core_CoreService_RemoveDocumentMetadata, userToken);
             }
             else
             {

@@ -14,6 +14,7 @@ using ApiGenerator.Contracts.GenerationAttributes.Method;
 using ApiGenerator.Contracts.GenerationAttributes.Parameter;
 using ApiGenerator.Contracts.Objects;
 using EVVIVO.Logging.Multicast;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using Newtonsoft.Json;
 using FileSystem = Capture.Core.Utility.FileSystem;
 
@@ -115,7 +116,7 @@ namespace Capture.Core.Data.WorkItems
 				var documentCount = temp.Documents != null ? temp.Documents.Count() : 0;
 				var pageCount = temp.AllPages != null ? temp.AllPages.Count() : 0;
 				EventSources.LogWorkItemStatusChange(
-					40034,
+					Codes.Core_CoreService_BatchStatusChanged,
 					temp.BatchID,
 					temp.Status,
 					databaseId,
@@ -1001,7 +1002,7 @@ namespace Capture.Core.Data.WorkItems
 					? ""
 					: tempObj.ActivityDefinition.ActivityType.ToString();
 				EventSources.LogBatchSet(
-					32008,
+					Codes.Core_Worker_StepAdvanced,
 					registerSetTraceText,
 					tempObj.GUID,
 					tempObj.Name,
@@ -1096,7 +1097,7 @@ namespace Capture.Core.Data.WorkItems
 						: tempObj.ActivityDefinition.ActivityType.ToString();
 					tempObj.Status = ItemStatus.Deleted;
 					EventSources.LogBatchSet(
-						32008,
+						Codes.Core_Worker_StepAdvanced,
 						string.Empty,
 						tempObj.GUID,
 						tempObj.Name,

@@ -12,6 +12,7 @@ using Capture.Core.Data.Contracts.WorkItems;
 using Capture.Core.Utility;
 using Capture.Core.Data.Contracts;
 using Alphaleonis.Win32.Filesystem;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 using System.Data.SqlClient;
 
 namespace Capture.Core.Data.WorkItems
@@ -131,7 +132,7 @@ namespace Capture.Core.Data.WorkItems
 
                 var clusterId = cfg.CoreDB != null ? cfg.CoreDB.Id : "";
                 var pageCount = document.Pages != null ? document.Pages.Count() : 0;
-                EventSources.LogWorkItemStatusChange(40035, btch.Id, btch.Status, 
+                EventSources.LogWorkItemStatusChange(Codes.Core_CoreService_DocumentStatusChanged, btch.Id, btch.Status, 
                     clusterId, document.Id, 1, document.Status, btch.LockedUserToken, 
                     pageCount, btch.Activity == null ? (Guid?)null : btch.Activity.Id, 
                     btch.Activity == null ? "" : btch.Activity.Name, btch.ActivityProcess == null ? (Guid?)null : btch.ActivityProcess.Id, 

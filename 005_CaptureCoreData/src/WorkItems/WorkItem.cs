@@ -13,6 +13,7 @@ using Capture.Core.Data.Contracts.Jobs;
 using Capture.Core.Data.Contracts.WorkItems;
 using Capture.Core.Data.Exceptions;
 using Capture.Core.Utility;
+using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 
 namespace Capture.Core.Data.WorkItems
 {
@@ -476,11 +477,11 @@ namespace Capture.Core.Data.WorkItems
 
                 if (lockWorker)
                 {
-                    EventSources.LogBatchLockChange(40009, GUID, userToken, true);
+                    EventSources.LogBatchLockChange(Codes.Core_CoreService_LockBatch, GUID, userToken, true);
                 }
                 else
                 {
-                    EventSources.LogBatchLockChange(40009, GUID, userToken);
+                    EventSources.LogBatchLockChange(Codes.Core_CoreService_LockBatch, GUID, userToken);
                 }
             }
 
@@ -518,11 +519,11 @@ namespace Capture.Core.Data.WorkItems
 
             if (unlockWorker)
             {
-                EventSources.LogBatchLockChange(40010, GUID, "", true);
+                EventSources.LogBatchLockChange(Codes.Core_CoreService_UnLockBatch, GUID, "", true);
             }
             else
             {
-                EventSources.LogBatchLockChange(40010, GUID, "");
+                EventSources.LogBatchLockChange(Codes.Core_CoreService_UnLockBatch, GUID, "");
             }
 
             return ret;

@@ -8,6 +8,7 @@ namespace Capture.Core.Data.WorkItems
   using ApiGenerator.Contracts.GenerationAttributes.Method;
   using ApiGenerator.Contracts.GenerationAttributes.Parameter;
   using ApiGenerator.Contracts.GenerationAttributes.Class;
+  using EVVIVO.Logging.Multicast.Contracts.LogCodes;
 
   [GenerateApi(default(ApiTarget))]
   public class WorkItemLogic
@@ -50,7 +51,7 @@ namespace Capture.Core.Data.WorkItems
               BatchLogic.Set(cluster, batchApi, status);
             }
 
-            EventSources.LogWorkItemStatusChange(40034, workItemLocal.BatchID, statusLocal, databaseId, null, documentCount, null, userToken, pageCount, activityId, activityName, activityProcessId, activityProcessName, workerLocal);
+            EventSources.LogWorkItemStatusChange(Codes.Core_CoreService_BatchStatusChanged, workItemLocal.BatchID, statusLocal, databaseId, null, documentCount, null, userToken, pageCount, activityId, activityName, activityProcessId, activityProcessName, workerLocal);
           }
           else
           {
@@ -64,7 +65,7 @@ namespace Capture.Core.Data.WorkItems
               DocumentLogic.Set((Capture.Core.Data.Configuration.Cluster)clusterLocal, documentApi, status);
             }
 
-            EventSources.LogWorkItemStatusChange(40035, workItemLocal.BatchID, null, databaseId, workItemLocal.GUID, 1, statusLocal, userToken, pageCount, activityId, activityName, activityProcessId, activityProcessName, workerLocal);
+            EventSources.LogWorkItemStatusChange(Codes.Core_CoreService_DocumentStatusChanged, workItemLocal.BatchID, null, databaseId, workItemLocal.GUID, 1, statusLocal, userToken, pageCount, activityId, activityName, activityProcessId, activityProcessName, workerLocal);
           }
         }
         else if (workItemLocal is Capture.Core.Data.Jobs.ScheduledJob)
@@ -78,7 +79,7 @@ namespace Capture.Core.Data.WorkItems
             Capture.Core.Data.Jobs.ScheduledJobLogic.Set((Capture.Core.Data.Configuration.Cluster)clusterLocal, scheduledJobApi, status: statusLocal);
           }
 
-          EventSources.LogJobStatusChange(33004, databaseId, scheduledJobLocal.JobScriptId, scheduledJobLocal.JobScriptName, scheduledJobLocal.Type, statusLocal.Value, scheduledJobLocal.Name, workerLocal);
+          EventSources.LogJobStatusChange(Codes.Core_Worker_JobStatusChanged, databaseId, scheduledJobLocal.JobScriptId, scheduledJobLocal.JobScriptName, scheduledJobLocal.Type, statusLocal.Value, scheduledJobLocal.Name, workerLocal);
         }
 
         //this is for non-event logging. other code depends on it. don't remove unless it's ok to break other code
