@@ -63,7 +63,7 @@ namespace Capture.Core.Data.WorkItems
             if (CacheDatabase == null)
                 throw new Exception("CacheDatabase not found.");
 
-            // WRS-1653 Because Cluster has adjusted CachePath weighting the only time we should have 0 CachePath records is when the Cluster
+            // Because Cluster has adjusted CachePath weighting the only time we should have 0 CachePath records is when the Cluster
             // was created due to it's parent (installedBy) not physically existing in the database yet.
             List<ICachePath> cachePaths = new List<ICachePath>();
             foreach (ICachePath c in cluster.CachePaths)
