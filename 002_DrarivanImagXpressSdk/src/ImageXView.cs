@@ -4152,7 +4152,7 @@ namespace Drarivan.ImagXpressSdk
 		{
 			CheckForWorkspace();
 
-			if ((ToolCursor)cursorType >= 0 && (ToolCursor)cursorType <= ToolCursor.ToolPanDefault)
+			if (cursorType >= 0 && cursorType <= ToolCursor.ToolPanDefault)
 			{
 				if (IsAttached)
 				{
@@ -4193,7 +4193,7 @@ namespace Drarivan.ImagXpressSdk
 
 			CheckForWorkspace();
 
-			if ((ToolCursor)cursorType >= 0 && (ToolCursor)cursorType <= ToolCursor.ToolPanDefault)
+			if (cursorType >= 0 && cursorType <= ToolCursor.ToolPanDefault)
 			{
 				if (IsAttached)
 				{

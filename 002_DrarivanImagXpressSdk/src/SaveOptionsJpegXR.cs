@@ -78,9 +78,9 @@ namespace Drarivan.ImagXpressSdk
             {                
                 // 1 is true and 0 is false
                 if (_data.frequencyOrdering != 0)
-                    return (bool)true;
+                    return true;
                 else
-                    return (bool)false;                
+                    return false;                
             }
             set { _data.frequencyOrdering = value ? 1 : 0; }        
         }

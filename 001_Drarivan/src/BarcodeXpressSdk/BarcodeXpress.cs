@@ -63,7 +63,7 @@ namespace Drarivan.BarcodeXpressSdk
                 ErrorHandler.HandleBarcodeError(retVal);
 
             retVal = WorkerImports.WorkerInitializeBarcode(WorkspaceId, out pBarcodeId);
-            BarcodeId = (IntPtr)pBarcodeId;
+            BarcodeId = pBarcodeId;
             if (retVal != 0)
                 ErrorHandler.HandleBarcodeError(retVal);
 

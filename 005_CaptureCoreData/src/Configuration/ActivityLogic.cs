@@ -105,7 +105,7 @@ namespace Capture.Core.Data.Configuration
 
                 //Update DTO
                 if(activityProcessPtr != null)
-                    Capture.Core.Data.Api.Configuration.ActivityProcess.Replace((ActivityProcess) domainActivityProcess, activityProcessPtr);
+                    Capture.Core.Data.Api.Configuration.ActivityProcess.Replace(domainActivityProcess, activityProcessPtr);
 
                 ret.Payload = activity;
             }

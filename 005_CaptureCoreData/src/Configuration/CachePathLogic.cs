@@ -172,7 +172,7 @@ namespace Capture.Core.Data.Configuration
 
                 if (cachePathIdPtr.HasValue)
                 {
-                    var _temp = clusterPtr.CachePaths.Cast<ICachePath>().SingleOrDefault(c => c.ID == cachePathIdPtr);
+                    var _temp = clusterPtr.CachePaths.SingleOrDefault(c => c.ID == cachePathIdPtr);
                     if (_temp != null)
                         cachePathPtr = new Api.Configuration.CachePath(_temp);
                     else
@@ -196,7 +196,7 @@ namespace Capture.Core.Data.Configuration
                     }
                 }
 
-                var _cp = (CachePath) clusterPtr.CachePaths.Cast<ICachePath>().Single(cp => cp.ID == cachePathPtr.Id);
+                var _cp = (CachePath) clusterPtr.CachePaths.Single(cp => cp.ID == cachePathPtr.Id);
                 if (cachePathPtr == null)
                     cachePathPtr = new Api.Configuration.CachePath(_cp);
                 var _cachePathString = _cp.CacheRoot; // Get current CacheRoot value for temp folder check
@@ -257,7 +257,7 @@ namespace Capture.Core.Data.Configuration
                     return retVal;
                 }
 
-                var _cp = (CachePath) clusterPtr.CachePaths.Cast<ICachePath>().Single(cp => cp.ID == cachePathIdPtr);
+                var _cp = (CachePath) clusterPtr.CachePaths.Single(cp => cp.ID == cachePathIdPtr);
                 _cp.RemoveFromDB();
                 clusterPtr.CachePaths.Remove(_cp);
             }

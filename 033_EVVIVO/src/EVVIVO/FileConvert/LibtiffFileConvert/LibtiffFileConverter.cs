@@ -779,7 +779,7 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                                 retBitmap.SetResolution(xResolution, yResolution);
 
                                 value = libTiff.GetField(LibTiff.Classic.TiffTag.COLORMAP);
-                                int color_count = 1 << (int)bitsPerSample;
+                                int color_count = 1 << bitsPerSample;
                                 var palette = retBitmap.Palette;
                                 for (int i = 0; i < color_count; i++)
                                 {
