@@ -591,8 +591,7 @@ namespace Drarivan.ImagXpressSdk {
 					pixelFormat = PixelFormat.Format24bppRgb;
 					break;
 			}
-			var retval = CreateColorPalette(pixelFormat);
-			return retval;
+			return CreateColorPalette(pixelFormat);
 		}
 
 		/// <summary>

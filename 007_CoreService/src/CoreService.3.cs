@@ -563,8 +563,7 @@ namespace CoreService
                 Cluster,
                 serviceEndpoint: endpoint);
 
-            OperationResult operationResult = new OperationResult();
-            return operationResult;
+            return new OperationResult();
         }
 
         /// <summary>
@@ -579,8 +578,7 @@ namespace CoreService
                 serviceName: serviceName,
                 machineName: machineName);
 
-            OperationResult operationResult = new OperationResult();
-            return operationResult;
+            return new OperationResult();
         }
 
         #endregion

@@ -235,8 +235,7 @@ namespace CoreService {
             {
                 using (FileStream inFile = Capture.Core.Utility.FileSystem.OpenFileStreamRetry(FileName + UploadExtension, FileMode.Open, FileAccess.Read, 0, 0))
                 {
-                    string MD5 = Convert.ToBase64String(md5.ComputeHash(inFile));
-                    return MD5;
+                    return Convert.ToBase64String(md5.ComputeHash(inFile));
                 }
             }
         }

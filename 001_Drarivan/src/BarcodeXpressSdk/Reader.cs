@@ -275,9 +275,7 @@ namespace Drarivan.BarcodeXpressSdk
                 if(retVal != 0)
                     ErrorHandler.HandleBarcodeError(retVal);
 
-                Rectangle rect = new Rectangle(left, top, width, height);
-
-                return rect;
+                return new Rectangle(left, top, width, height);
             }
 
             set

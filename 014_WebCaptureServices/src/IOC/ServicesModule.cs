@@ -151,9 +151,7 @@ namespace WebCapture.Services.IOC
 
             IDispatchLayerEventRouter eventRouter = null;
             IBatchStorageService batchProcessor = null;
-            var layerSession = new DispatchLayerSession(theSettings, eventRouter, lp, nrwl, batchProcessor);
-
-            return layerSession;
+            return new DispatchLayerSession(theSettings, eventRouter, lp, nrwl, batchProcessor);
         }
     }
 }
