@@ -144,8 +144,10 @@ namespace Capture.Core.Data.WorkItems
                 }
 
                 var toReturnDict = ((Batch)Api.WorkItems.Batch.ConvertToIBatch(clusterPtr, batchPtr)).Metadata.Items
-                    .Where(d => (String.IsNullOrEmpty(classKeyPtr) || d.Key.ToLower() == classKeyPtr.ToLower()) && d.Value.Any(s => String.IsNullOrEmpty(keyPtr) || s.Key.ToLower() == keyPtr.ToLower()))
-                    .ToDictionary(d => d.Key, d => d.Value);
+                    .Where(d => (String.IsNullOrEmpty(classKeyPtr) || d.Key.ToLower() == classKeyPtr.ToLower()) && (String.IsNullOrEmpty(keyPtr) || d.Value.Any(s => s.Key.ToLower() == keyPtr.ToLower())))
+                    .ToDictionary(d => d.Key, d => String.IsNullOrEmpty(keyPtr) ? d.Value : d.Value
+                        .Where(s => s.Key.ToLower() == keyPtr.ToLower())
+                        .ToDictionary(s => s.Key, s => s.Value, StringComparer.OrdinalIgnoreCase));
 
                 toReturn.Payload = toReturnDict;
 

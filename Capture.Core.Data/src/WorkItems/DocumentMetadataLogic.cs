@@ -109,9 +109,11 @@ namespace Capture.Core.Data.WorkItems
 
                 var ret = i_Document._Metadata.Items.Where(
                     (d) => ((string.IsNullOrEmpty(i_ClassKey) || (d.Key.ToLower() == i_ClassKey.ToLower())) &&
-                            (d.Value.Any(
-                                (s) => (string.IsNullOrEmpty(i_Key) || (s.Key.ToLower() == i_Key.ToLower()))))))
-                               .ToDictionary((d) => d.Key, (d) => d.Value);
+                            (string.IsNullOrEmpty(i_Key) || d.Value.Any(
+                                (s) => (s.Key.ToLower() == i_Key.ToLower())))))
+                               .ToDictionary((d) => d.Key, (d) => string.IsNullOrEmpty(i_Key) ? d.Value : d.Value
+                                   .Where((s) => s.Key.ToLower() == i_Key.ToLower())
+                                   .ToDictionary((s) => s.Key, (s) => s.Value, StringComparer.OrdinalIgnoreCase));
 
                 returnValue.Payload = ret;
 
