@@ -87,8 +87,8 @@ namespace Capture.Core.Data.WorkItems
             var toReturn = new ApiReturn<string>();
 
             var batchPtr = batch.GetApiParameterValue(null);
-            var classKeyPtr = classKey.GetApiParameterValue(null);
-            var keyPtr = key.GetApiParameterValue(null);
+            var classKeyPtr = classKey.GetApiParameterValue("");
+            var keyPtr = key.GetApiParameterValue("");
 
             if (batchPtr.Metadata.ContainsKey(classKeyPtr) && batchPtr.Metadata[classKeyPtr].ContainsKey(keyPtr))
             {
