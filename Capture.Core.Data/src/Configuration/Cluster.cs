@@ -464,7 +464,8 @@ namespace Capture.Core.Data.Configuration
 
     public IWorkItem TryGetManualItem(Guid itemID, bool lockItem, string userToken)
     {
-      return RetrieveLockedWorkItems(CoreDB.GetManualWorkItem(itemID, lockItem, userToken), true, userToken).FirstOrDefault();
+      var workQueueItem = CoreDB.GetManualWorkItem(itemID, lockItem, userToken);
+      return workQueueItem == null ? null : RetrieveLockedWorkItems(workQueueItem, true, userToken).FirstOrDefault();
     }
 
     private IEnumerable<IWorkItem> RetrieveLockedWorkItems(IWorkQueue workQueueItem, bool lockChildren, string usertoken="", bool allVersions= false, int? version =null)
