@@ -109,7 +109,7 @@ namespace Capture.Core.Data.WorkItems
             CoreDb = cluster.CoreDB;
             BatchID = GUID;
             Documents = new Capture.Core.Data.WorkItems.DocumentCollection(this);
-            Status = Contracts.WorkItems.ItemStatus.New;
+            Status = status;
             Version = 1;
             _readOnly = false;
             ActivityActive = activityActive;
