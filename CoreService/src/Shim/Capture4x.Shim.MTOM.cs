@@ -46,7 +46,10 @@ namespace CoreService.Shim
                 {
                     lock (_clusterLock)
                     {
-                        _cluster = new Cluster(new CoreDB(Sql.GetCoreConnectionString()));
+                        if (_cluster == null || _cluster.IsExpired)
+                        {
+                            _cluster = new Cluster(new CoreDB(Sql.GetCoreConnectionString()));
+                        }
                     }
                 }
 
