@@ -76,7 +76,11 @@ namespace Capture.Core.Data.Tests
                 var batch = BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload;
                 var document = DocumentLogic.Add(cluster, batch, null, null, null, null, null, null).Payload;
                 var file = DocumentFileLogic.Add(cluster, document, DocumentFileType.OCR, null, new MemoryStream(new byte[] { 7 }), "text", ".txt").Payload;
+                Assert.Equal(".txt", file.Extension);
                 var page = PageLogic.Add(cluster, document, null, null).Payload;
+                // Moved without a new location, a page goes to the end of its document and a document to the end of its batch.
+                Assert.False(PageLogic.Move(cluster, document, page, null).HasErrors());
+                Assert.False(DocumentLogic.Move(cluster, batch, document, null, null).HasErrors());
                 var pageFile = PageFileLogic.Add(cluster, page, PageFileType.Raw, "tif", null, null, new MemoryStream(new byte[] { 1, 2 })).Payload;
                 DocumentMetadataLogic.Set(cluster, document, "Index", "Type", "Invoice");
                 PageMetadataLogic.Set(cluster, page, "Index", "Side", "Front");
