@@ -223,26 +223,20 @@ namespace EVVIVO.FileConvert.LibtiffFileConvert
                         tiffConvertOptions = new LibtiffTiffConvertOptions();
                     }
 
+                    var outputFormat = outputFileType == FileType.Jpeg || outputFileType == FileType.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp;
                     using (Bitmap transformedBmp = TransformImage(bmp, tiffConvertOptions))
                     {
                         if (bitmapWidth != bmp.Width && bitmapHeight != bmp.Height)
                         {
-                            try
-                            {
-                                var thumbnailImage = transformedBmp.GetThumbnailImage((int)bitmapWidth, (int)bitmapHeight,
-                                                            () => false,
-                                                            IntPtr.Zero);
-                                thumbnailImage.Save(output, outputFileType == FileType.Jpeg || outputFileType == FileType.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp);
-                                thumbnailImage.Dispose();
-                            }
-                            catch (Exception)
-                            {
-                                throw;
-                            }
+                            var thumbnailImage = transformedBmp.GetThumbnailImage((int)bitmapWidth, (int)bitmapHeight,
+                                                        () => false,
+                                                        IntPtr.Zero);
+                            thumbnailImage.Save(output, outputFormat);
+                            thumbnailImage.Dispose();
                         }
                         else
                         {
-                            transformedBmp.Save(output, outputFileType == FileType.Jpeg || outputFileType == FileType.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp);
+                            transformedBmp.Save(output, outputFormat);
                         }
                     }
                     output.Position = 0;
