@@ -98,17 +98,17 @@ namespace WebCapture.Persistence.SQLite
                     sqlConnection.Open();
 
                     // Create the database (does nothing if it exists already)
-                    int result = -1;
+                    int existingTables;
                     using (var command = new SQLiteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type='table' AND name=@name;", sqlConnection))
                     {
                         command.Parameters.AddWithValue("@name", tableName);
-                        result = Convert.ToInt32(command.ExecuteScalar());
+                        existingTables = Convert.ToInt32(command.ExecuteScalar());
                     }
                     using (var command = new SQLiteCommand(string.Format(tableCreateCommandFormatString, tableName), sqlConnection))
                     {
                         command.ExecuteNonQuery();
                     }
-                    ApplyDatabaseSchemaChanges(sqlConnection, tableName, schemaUpdateRequests, result == 0);
+                    ApplyDatabaseSchemaChanges(sqlConnection, tableName, schemaUpdateRequests, existingTables == 0);
 
                     sqlConnection.Close();
                 }

@@ -52,11 +52,12 @@ namespace Capture.Core.Data.Configuration
 
                 return apiReturn;
             }
+            var passwordPtr = GenerateApiHelper.GetApiParameterValue(password);
             var rdb = new ReportingDatabase(cluster.Payload.CoreDB, GenerateApiHelper.GetApiParameterValue(database), GenerateApiHelper.GetApiParameterValue(server),
                 GenerateApiHelper.GetApiParameterValue(instance), GenerateApiHelper.GetApiParameterValue(port), GenerateApiHelper.GetApiParameterValue(userName),
-                !String.IsNullOrWhiteSpace(GenerateApiHelper.GetApiParameterValue(password))
-                ? Encryptor.EncryptKey(GenerateApiHelper.GetApiParameterValue(password))
-                : GenerateApiHelper.GetApiParameterValue(password), GenerateApiHelper.GetApiParameterValue(postPendString));
+                !String.IsNullOrWhiteSpace(passwordPtr)
+                ? Encryptor.EncryptKey(passwordPtr)
+                : passwordPtr, GenerateApiHelper.GetApiParameterValue(postPendString));
 
             rdb.AddToDB();
 
