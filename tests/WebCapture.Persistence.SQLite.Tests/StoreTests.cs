@@ -90,10 +90,12 @@ namespace WebCapture.Persistence.SQLite.Tests
             using (var connection = new SQLiteConnection("Data Source=" + BatchRelativeFileName + ";"))
             {
                 connection.Open();
-                new SQLiteCommand("CREATE TABLE Batches ([BatchName] TEXT PRIMARY KEY, [Documents] TEXT, [CreationDate] TEXT); " +
+                var command = new SQLiteCommand("CREATE TABLE Batches ([BatchName] TEXT PRIMARY KEY, [Documents] TEXT, [CreationDate] TEXT); " +
                                   "INSERT INTO Batches VALUES ('old', '[]', ''); " +
                                   "CREATE TABLE DocumentFiles ([DocumentFileUUID] varchar(36) PRIMARY KEY, [DocumentFile] BLOB); " +
-                                  $"INSERT INTO DocumentFiles VALUES ('{documentFile}', x'2A');", connection).ExecuteNonQuery();
+                                  "INSERT INTO DocumentFiles VALUES (@documentFile, x'2A');", connection);
+                command.Parameters.AddWithValue("@documentFile", documentFile.ToString());
+                command.ExecuteNonQuery();
             }
 
             // The document files' table, which shares the file, is brought up to date first.

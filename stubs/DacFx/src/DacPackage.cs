@@ -1,5 +1,6 @@
 // Stands in for DacFx's DacPackage (Microsoft.SqlServer.Dac), which deploys only to SQL Server: only the members that 005
-// calls. It holds no file open: Dispose has nothing to release. A package here is a zip archive holding one entry, postdeploy.sql: the database's script for the mysql client.
+// calls. A package here is a zip archive holding one entry, postdeploy.sql: the database's script for the mysql client.
+// It holds no file open, so Dispose has nothing to release.
 using System;
 using System.IO;
 using System.IO.Compression;
