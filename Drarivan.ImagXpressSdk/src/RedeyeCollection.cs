@@ -153,10 +153,9 @@ namespace Drarivan.ImagXpressSdk
 		public void Insert(int index, RedeyeRectangle rectangleItem)
 		{
 			int count = Count;
-			// Only positions before the current end are accepted: an index equal to or above Count
-			// leaves the collection unchanged, so appending has to go through Add, and List.Insert
-			// rejects a negative index.
-			if(index < count)
+			// Positions up to the current end are accepted (an index equal to Count appends); an index
+			// above Count leaves the collection unchanged, and List.Insert rejects a negative index.
+			if(index <= count)
 			{
 				List.Insert(index, rectangleItem);
 			}
