@@ -19,7 +19,8 @@ namespace EVVIVO.FileConvert.AsposeFileConvert.DOC
             new Dictionary<FileType, IEnumerable<SupportedFeatures>>()
             {
                 { FileType.Docx, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
-                { FileType.Doc, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
+                { FileType.Doc, new List<SupportedFeatures> { SupportedFeatures.Conversion } },
+                { FileType.Mhtml, new List<SupportedFeatures> { SupportedFeatures.Conversion } }
             };
 
         private IDictionary<FileType, IEnumerable<SupportedFeatures>> _supportedOutputFileTypes =
