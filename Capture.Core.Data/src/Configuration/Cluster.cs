@@ -173,7 +173,7 @@ namespace Capture.Core.Data.Configuration
     }
 
     public Cluster()
-      : this(null, null)
+      : this(new Access.CoreDB(Access.Sql.GetCoreConnectionString()), null)
     {
       CacheExpiration = DateTime.MaxValue;
       LoadEverything();    
