@@ -27,6 +27,8 @@ namespace Capture.Core.Data.Tests
 
                 first = batch.Documents[0];
                 var second = DocumentLogic.Copy(cluster, batch, first, null, 1, null, batch).Payload;
+                PageMetadataLogic.Set(cluster, second.Pages[0], "Index", "Side", "Back");
+                Assert.False(first.Pages[0].Metadata.ContainsKey("Index"));
                 PageLogic.Move(cluster, first, first.Pages[0], 1);
                 PageLogic.Remove(cluster, second, second.Pages.First());
                 Assert.False(BatchLogic.Save(cluster, batch).HasErrors());

@@ -239,8 +239,12 @@ namespace Capture.Core.Data.WorkItems
                 Status = ItemStatus.New,
                 Version = 1,
                 _readOnly = PagePtr._readOnly,
-                _Metadata = PagePtr._Metadata,
+                _Metadata = new Api.WorkItems.Metadata(),
             };
+            foreach (var metadataItem in PagePtr._Metadata.Items)
+            {
+                newItem._Metadata.Items.Add(metadataItem.Key, new Dictionary<string, string>(metadataItem.Value, StringComparer.OrdinalIgnoreCase));
+            }
 
             if (PagePtr.PageFiles != null && PagePtr.PageFiles.Count > 0)
             {
