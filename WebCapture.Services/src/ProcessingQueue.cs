@@ -1,7 +1,8 @@
 /*
  * Runs queued command events one at a time, in arrival order, on a single background task per
- * queue. AddWork enqueues the event and starts a new task only when none is running. That task
- * drains the queue and ends, and the next AddWork call starts another.
+ * queue. AddWork enqueues the event and counts it, and starts a new task only when the count was
+ * zero, so none is running. That task drains the queue, counting each event down, and ends when the
+ * count reaches zero; the next AddWork call starts another.
  */
 using EVVIVO.Logging.Contracts;
 using System;
@@ -21,6 +22,7 @@ namespace WebCapture.Services
         private readonly ICommandHandler[] _commandHandlers;
         private readonly ILogger _logger;
         private Task _task;
+        private int _pendingEvents;
 
         public ProcessingQueue(ICommandHandler[] commandHandlers, string queueName, ILogger logger)
         {
@@ -32,7 +34,7 @@ namespace WebCapture.Services
         public void AddWork(CommandEvent commandEvent)
         {
             _eventsToProcess.Enqueue(commandEvent);
-            if (_task == null || _task.IsCompleted)
+            if (Interlocked.Increment(ref _pendingEvents) == 1)
             {
                 _task = Task.Factory.StartNew(() =>
                 {
@@ -51,6 +53,8 @@ namespace WebCapture.Services
                         {
                             _logger.Error("Error In Processing Queue ", e);
                         }
+                        if (Interlocked.Decrement(ref _pendingEvents) == 0)
+                            break;
                     }
                 });
             }
