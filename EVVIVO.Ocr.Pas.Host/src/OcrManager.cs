@@ -238,7 +238,7 @@ namespace EVVIVO.Ocr.Pas.Host
         void unlockListenerThreads() {
             try
             {
-                using (var cs=new NamedPipeClientStream(".", "OcrWorkPipe" + Name, PipeDirection.Out, PipeOptions.Asynchronous, System.Security.Principal.TokenImpersonationLevel.Identification)) {
+                using (var cs=new NamedPipeClientStream(".", "OcrWorkPipe" + Name, PipeDirection.In, PipeOptions.Asynchronous, System.Security.Principal.TokenImpersonationLevel.Identification)) {
                     cs.Connect(timeout:100);
                 }
             }
