@@ -79,7 +79,7 @@ namespace Capture.Core.Data.Access
                     }
                     else
                     {
-                        _sQLToleranceSleepMilliseconds = 0;
+                        _sQLToleranceSleepMilliseconds = 1000;
                     }
                 }
                 return _sQLToleranceSleepMilliseconds;
