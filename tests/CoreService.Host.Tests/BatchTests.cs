@@ -35,6 +35,7 @@ namespace CoreService.Host.Tests
                 Assert.Single(portable.Documents.Single().Pages);
             }
             Assert.NotEqual(OperationResultState.Success, Service.GetPageBytes(batch.Id, Guid.NewGuid(), PageFileType.Source, StartedBackEnd.Token).State);
+            Assert.NotEqual(OperationResultState.Success, Service.DownloadBatch(Guid.NewGuid(), null, StartedBackEnd.Token).State);
         }
 
         [Fact]
