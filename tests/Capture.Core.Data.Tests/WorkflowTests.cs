@@ -44,6 +44,7 @@ namespace Capture.Core.Data.Tests
 
                 Assert.False(ActivityProcessLogic.Remove(cluster, copy, null, true).HasErrors());
                 Assert.Empty(ActivityProcessLogic.Get(cluster, copy.Id).Payload);
+                Assert.Empty(ActivityLogic.Get(cluster, null, copy.Id, null, null).Payload);
                 BatchLogic.Save(cluster, BatchLogic.New(cluster, null, workflow.Process.Id, "Batch 1", 60).Payload);
                 Assert.True(ActivityProcessLogic.Remove(cluster, workflow.Process, null, true).HasErrors());
             }

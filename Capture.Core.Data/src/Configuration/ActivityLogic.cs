@@ -162,7 +162,7 @@ namespace Capture.Core.Data.Configuration
                     }
                 }
                 //If no activity process defined at all, then search all activities
-                else
+                else if (!activityProcessIdPtr.HasValue)
                 {
                     foreach (Activity activity in clusterPtr.AllActivities.Where(pa => (!activityIdPtr.HasValue && String.IsNullOrEmpty(namePtr)) || (activityIdPtr.HasValue && pa.ID == activityIdPtr) || pa.Name.ToLower().Equals(namePtr.ToLower())))
                     {
