@@ -645,12 +645,12 @@ namespace Capture.Core.Data.Configuration
 
                             if (activityNewReturn.HasErrors())
                             {
-                                return ret;
+                                throw new Exception(@"Error adding Activity.");
                             }
                             else if (activityNewReturn.Payload == null)
                             {
                                 ret.AddError(new Exception(@"Error adding Activity."));
-                                return ret;
+                                throw new Exception(@"Error adding Activity.");
                             }
 
                             Api.Configuration.Activity activityNew = activityNewReturn.Payload;
@@ -722,6 +722,7 @@ namespace Capture.Core.Data.Configuration
                     }
 
                     ret.AddError(new Exception("Error attempting to checkout ActivityProcess."));
+                    domainActivityProcessNewDraft = null;
                 }
 
                 ret.Payload = (Api.Configuration.ActivityProcess)domainActivityProcessNewDraft;
