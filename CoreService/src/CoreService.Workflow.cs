@@ -5,8 +5,8 @@
  * object. Most paired ByObject/ById methods call the same logic method and differ only in how the
  * target is named: a passed object, or a named workflowId or workerId argument. Nothing here keeps
  * state between calls or enforces a call order. Remove calls are the exception to returning the
- * payload: step definitions and workers get a new OperationResult, while workflows get !HasError()
- * as a bool.
+ * payload: step definitions and workers get an OperationResult with the removal's errors, while
+ * workflows get !HasError() as a bool.
  */
 using System;
 using System.Collections.Generic;
@@ -121,10 +121,10 @@ namespace CoreService
         public OperationResult RemoveStepDefinition(ActivityDefinition stepDefinition)
         {
             // call the data logic
-            ActivityDefinitionLogic.Remove(Cluster, stepDefinition);
+            var result = ActivityDefinitionLogic.Remove(Cluster, stepDefinition);
 
-            // convert the result from an ApiParameter to a DataOperationResult
-            return new OperationResult();
+            // convert the result from an ApiParameter to an OperationResult carrying its errors
+            return AddErrors(new OperationResult(), Guid.NewGuid(), result, LogError);
         }
 
         #endregion
@@ -192,15 +192,14 @@ namespace CoreService
         public OperationResult RemoveWorker(Worker worker)
         {
             // call the data logic
-            WorkerLogic.Remove(Cluster, worker);
+            var removed = WorkerLogic.Remove(Cluster, worker);
 
             // convert the result from an ApiParameter to a DataOperationResult
             OperationResult result = new OperationResult();
 
-            // The OperationResult returned here is built fresh and takes nothing from
-            // WorkerLogic.Remove, whose return value is not read. Any exception from that call
-            // propagates out, since this method has no try/catch.
-            return result;
+            // The OperationResult returned here carries the errors that WorkerLogic.Remove
+            // reports. Any exception from that call propagates out, since this method has no try/catch.
+            return AddErrors(result, Guid.NewGuid(), removed, LogError);
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace CoreService.Host.Tests
 
             Assert.Equal(OperationResultState.Success, Service.RemoveWorker(worker).State);
             Assert.Empty(Service.GetWorker(worker.Id, null, null).Data);
+            Assert.Equal(OperationResultState.Error, Service.RemoveWorker(worker).State);
             Assert.True(Service.RemoveRole(role).Data);
             Assert.Empty(Service.GetRole(role.Id, null).Data);
         }

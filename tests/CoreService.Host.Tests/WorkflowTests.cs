@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Capture.Core.Data.Api.Configuration;
 using Capture.Core.Data.Contracts.Configuration;
+using CoreServiceTypes.Common;
 using Xunit;
 
 namespace CoreService.Host.Tests
@@ -94,9 +95,9 @@ namespace CoreService.Host.Tests
             Assert.Equal("Sorting", Service.GetStepDefinition(null, "Sort", null).Data.Single().Category);
             Assert.Equal(_backEnd.ManualDefinition.Id, Service.GetStepDefinition(null, null, _backEnd.ManualStep).Data.Single().Id);
 
-            Service.RemoveStepDefinition(stamp);
+            Assert.Equal(OperationResultState.Success, Service.RemoveStepDefinition(stamp).State);
             Assert.Empty(Service.GetStepDefinition(stamp.Id, null, null).Data);
-            Service.RemoveStepDefinition(_backEnd.ManualDefinition);
+            Assert.Equal(OperationResultState.Error, Service.RemoveStepDefinition(_backEnd.ManualDefinition).State);
             Assert.Single(Service.GetStepDefinition(_backEnd.ManualDefinition.Id, null, null).Data);
         }
 
