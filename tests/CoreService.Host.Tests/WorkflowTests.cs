@@ -42,7 +42,9 @@ namespace CoreService.Host.Tests
             classify.MetaData = "right";
             Assert.Equal(3, Service.SetActivityByObject(classify).Data.RetryCount);
 
-            var copy = Service.CopyWorkflowById(workflow.Id, "Intake Copy", null).Data;
+            var copyId = Guid.NewGuid();
+            var copy = Service.CopyWorkflowById(workflow.Id, "Intake Copy", copyId).Data;
+            Assert.Equal(copyId, copy.Id);
             var copied = Service.GetWorkflow(copy.Id, null, null, null).Data.Single();
             Assert.Equal("right", copied.Activities.Single(a => a.Id == copied.FirstActivityID).MetaData);
             var copyOfCopy = Service.CopyWorkflowByObject(copied, "Intake Copy 2", null).Data;

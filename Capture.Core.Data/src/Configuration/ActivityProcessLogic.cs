@@ -470,7 +470,7 @@ namespace Capture.Core.Data.Configuration
 
                 Dictionary<Guid, Api.Configuration.Activity> activitiesIdMapping = new Dictionary<Guid, Api.Configuration.Activity>();
 
-                processNew = new Configuration.ActivityProcess(clusterPtr.CoreDB, Guid.NewGuid(), processFrom.ID, 1, copiedNamePtr, processFrom.ItemType);
+                processNew = new Configuration.ActivityProcess(clusterPtr.CoreDB, specifiedGuidPtr ?? Guid.NewGuid(), processFrom.ID, 1, copiedNamePtr, processFrom.ItemType);
                 processNew.AddToDB();
                 clusterPtr.ActivityProcesses.Add(processNew);
 
