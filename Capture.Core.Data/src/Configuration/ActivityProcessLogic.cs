@@ -702,7 +702,7 @@ namespace Capture.Core.Data.Configuration
                 {
                     try
                     {
-                        foreach (Configuration.Activity activity in domainActivityProcessNewDraft.Activities)
+                        foreach (Configuration.Activity activity in domainActivityProcessNewDraft.Activities.ToList())
                         {
                             Configuration.ActivityLogic.Remove(
                                 cluster
@@ -715,6 +715,10 @@ namespace Capture.Core.Data.Configuration
                            , new ApiParameter<Api.Configuration.ActivityProcess>((Api.Configuration.ActivityProcess)domainActivityProcessNewDraft)
                            , new ApiParameter<Guid?>()
                            , new ApiParameter<bool>());
+
+                        domainActivityProcess.CheckOutUserToken = null;
+                        domainActivityProcess.CheckOutUserId = null;
+                        domainActivityProcess.UpdateInDB();
                     }
                     catch (Exception ex)
                     {
